@@ -1,0 +1,12 @@
+namespace Syncfusion.Install.Utils
+{
+	/// <summary>
+	/// Has no members beyond a constructor.
+	/// </summary>
+	public class CompilationManager
+	{
+		public CompilationManager()
+		{
+		}
+	}
+}

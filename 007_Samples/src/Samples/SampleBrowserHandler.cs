@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Web;
+using Samples;
+
+namespace Samples
+{
+	/// <summary>
+	/// Summary description for SampleBrowserHandler.
+	/// </summary>
+	public class SampleBrowserHandler : System.Web.IHttpHandler
+	{
+		private string csPath;
+		private string guid;
+		private string ResourcesPath;
+		private string csprojFileName;
+		
+		public void ProcessRequest( HttpContext con )
+		{
+			string response="";
+			csPath=con.Request.QueryString["csPath"];
+			ResourcesPath=con.Request.QueryString["resourcesPath"];
+			guid=con.Request.QueryString["guid"];
+
+			response+=con.Request.QueryString["absoluteUrl"]+"|";
+			response+=con.Request.QueryString["linkId"]+"|";
+			response+=csPath+"|";
+			response+=ResourcesPath+"|";
+
+			if(guid=="null")
+			{
+				CreateIniFile();
+			}
+			response+=CheckStatus()+"|";
+			response+=guid+"|";
+			response+=csprojFileName+"|";
+
+			if(con.Request.QueryString["query"]=="CheckResultStatus")
+				response+=Convert.ToInt32(con.Request.QueryString["incrementvalue"])+1;
+			response+="|"+WebForm1.WaitingTime;
+		
+			con.Response.Write(response);
+		}
+
+		private void CreateIniFile()
+		{
+			string resultPath=ResourcesPath;
+			// Create Guid and create ini file
+			guid=System.Guid.NewGuid().ToString();
+			StreamWriter sw = File.CreateText(resultPath+"\\BuildJobs\\"+guid+".ini");
+			string temp= csPath+"/"+GetCsProjName();
+			temp=temp.Replace("/","\\");
+			sw.WriteLine("build="+ temp);
+			sw.Close();
+		}
+		private string GetCsProjName()
+		{
+			DirectoryInfo dInfo = new DirectoryInfo(csPath);
+							
+			FileInfo[] files = dInfo.GetFiles("*.csproj");
+			csprojFileName=files[0].Name;
+			return csprojFileName;
+		}
+
+		public string CheckStatus()
+		{
+			if(File.Exists(ResourcesPath+"/BuildOutput/"+guid+".txt"))
+			{
+				StreamReader srFile=File.OpenText(ResourcesPath+"/BuildOutput/"+guid+".txt");
+				string result="";
+				result=srFile.ReadLine();
+				srFile.Close();
+
+				string []splitResult=null;
+				splitResult=result.Split('=');
+				if(splitResult[1]=="0")
+				{
+					return "Success";
+				}
+				else
+				{
+					return "Failure";
+				}
+
+			}
+			return "Not Found";
+		}
+
+
+		public bool IsReusable
+		{
+			// The IsReusable property returns true if your HTTP handler
+			// can be used to service multiple requests.
+			get { return true; }
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Windows.Forms;
+using System.Diagnostics;
+
+using System.Runtime.CompilerServices;
+
+namespace CallEnableLicensing
+{
+	/// <summary>
+	/// Entry point: takes exactly one argument, a folder path, and runs the enabler on the project
+	/// folder found above it.
+	/// </summary>
+	class Application
+	{
+		
+
+		static string ApplicationName = "Syncfusion Licensing Enabler";
+		static string LicensingEnablerExeName = "EnableLicensingConsole.exe";
+
+        [STAThread]
+		static void Main(string[] args)
+		{			
+			if (args.GetLength(0) != 1)
+			{
+				TraceUsage();
+				return;
+			}
+
+
+			string projectPath = args[0];
+			string actualPath = projectPath;
+
+			PathSniffer ps = new PathSniffer();
+		
+			// If no parent folder holds a project file, the given path is passed on unchanged.
+			if ( ps.TryGetPath(projectPath, out actualPath) )
+			{
+				CallLicensingEnabler(actualPath);
+			}
+			else
+			{
+				CallLicensingEnabler(projectPath);
+			}
+		}
+
+		 static void CallLicensingEnabler(string path)
+		{
+			// The exe name has no folder, so it is resolved against the working directory or PATH.
+			ProcessStartInfo processInfo = new ProcessStartInfo(LicensingEnablerExeName);
+			processInfo.CreateNoWindow = true;
+			processInfo.UseShellExecute = false;
+			// Output is redirected but never read; a tool that writes a lot could block once the
+			// pipe fills.
+			processInfo.RedirectStandardOutput = true;
+			processInfo.Arguments = string.Format("\"{0}\" {1}", path, "silent");
+			Process proc = new Process();
+			proc.StartInfo = processInfo;
+			proc.Start();
+			proc.WaitForExit();
+
+			// Only exit code 0 counts as success; any other code shows the failure text.
+			if (proc.ExitCode == 0)
+			{
+				MessageForm mf = new MessageForm(ApplicationName, "message.rtf");
+				mf.ShowInTaskbar = true;
+				mf.ShowDialog();
+			}
+			else
+			{				
+
+				MessageForm mf = new MessageForm(ApplicationName, "failed.rtf");
+				mf.ShowInTaskbar = true;
+				mf.ShowDialog();
+			}
+
+		}
+
+        static void TraceUsage()
+        {
+            MessageBox.Show("Invalid usage", ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+	}
+}

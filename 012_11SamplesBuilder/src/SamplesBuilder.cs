@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using System.Threading;
+using Microsoft.Win32;
+
+namespace _11SamplesBuilder
+{
+    class SamplesBuilder
+    {
+        private string pathName;
+        private string iniFileName;
+        private int status;
+        private bool exit;
+        
+        public SamplesBuilder()
+        {
+            pathName =  AppDomain.CurrentDomain.BaseDirectory.ToString();
+            exit = false;
+        }
+        public void BuildSample(string entry)
+        {
+            ProcessStartInfo VS = new ProcessStartInfo();
+            VS.FileName = GetVS11Path();
+
+            VS.ErrorDialog = true;
+            VS.Arguments =  entry + " /build release /out result.log" ;
+            Process proc = Process.Start(VS);
+            proc.WaitForExit();
+            status = proc.ExitCode;
+            proc.Close();
+
+            CreateOutputFile();
+        }
+        public void ProcessNewJobs()
+        {
+            FileSystemWatcher watcher = new FileSystemWatcher();
+            watcher.Path = pathName + "BuildJobs\\";
+
+            // Only watch ini files.
+            watcher.Filter = "*.ini";
+
+            // Add event handlers.
+            watcher.Created += new FileSystemEventHandler(OnChanged);
+            watcher.EnableRaisingEvents = true;
+           
+
+            while (exit == false)
+            {
+                Thread.Sleep(1000);
+                Console.WriteLine("");
+            }
+
+        }
+        // Define the event handlers. 
+        private void OnChanged(object source, FileSystemEventArgs e)
+        {
+            iniFileName = e.Name;
+            string pathToProcess = e.FullPath;
+            
+            if (iniFileName.IndexOf("terminate") < 0)
+            {
+                while (true)
+                {
+                    try
+                    {
+                        FileInfo f = new FileInfo(pathToProcess);
+                        StreamReader findPath = File.OpenText(f.FullName);
+                        string text = "";
+
+                        while (text != null)
+                        {
+                            text = findPath.ReadLine();
+                            if ((text != null) && (text != ""))
+                            {
+                                string[] parts = null;
+                                parts = text.Split(new char[] { '=' });
+
+                                string entry = "\"" + parts[1].Replace("\"", "") + "\"";
+                                Console.WriteLine(entry);
+
+                                BuildSample(entry);
+                                break;
+
+                            }
+                        }
+                        findPath.Close();
+                        Console.WriteLine("finished");
+                    }
+                    catch { Console.WriteLine("Exception catched while fetching the file path"); continue; }
+                    break;
+                }
+            }
+            else
+            {
+                exit = true;
+                while (true)
+                {
+                    try
+                    {
+                        File.Delete(pathToProcess);
+                        Console.WriteLine(pathToProcess);
+                    }
+                    catch
+                    {
+                         continue;
+                    }
+                    break;
+                }
+            }
+
+              
+         }
+
+        public void CreateOutputFile()
+        {
+            try
+            {
+                string resultFile = iniFileName.Replace(".ini", ".txt");
+                StreamWriter outputFile = new StreamWriter(pathName + "BuildOutput\\" + resultFile);
+                outputFile.WriteLine("result=" + status);
+                outputFile.Close();
+            }
+            catch { Console.WriteLine("Exception catched while creating output file"); }
+
+
+        }
+        internal static string GetVS11Path()
+        {
+            string installPath = string.Empty;
+            try
+            {
+                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\VisualStudio\7.1", true);
+                installPath = (string)regKey.GetValue("InstallDir");
+
+                if (!installPath.EndsWith(@"\"))
+                {
+                    installPath += @"\";
+                }
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+
+           
+            return string.Format(@"{0}devenv.exe", installPath);
+
+                
+        }
+    }
+}

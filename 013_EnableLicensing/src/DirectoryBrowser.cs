@@ -1,0 +1,54 @@
+using System.Windows.Forms.Design;
+
+namespace EnableLicensing
+{
+	/// <summary>
+	/// Folder picker dialog wrapper; ReturnPath is empty unless the user confirmed with OK.
+	/// </summary>
+	public class DirectoryBrowser : System.Windows.Forms.Design.FolderNameEditor
+	{
+		private string _description = @"Choose Directory";
+		private string _returnPath  = string.Empty;
+
+		public string Description
+		{
+			get
+			{
+				return _description;
+			}
+			set
+			{
+				_description = value;
+			}
+		}
+		public string ReturnPath
+		{
+			get
+			{
+				return _returnPath;
+			}
+		}
+		private FolderBrowser fb = new FolderBrowser();
+
+		public DirectoryBrowser()
+		{
+		}
+
+		public System.Windows.Forms.DialogResult ShowDialog()
+		{
+			fb.Description    = _description;
+			// The dialog always starts at My Computer, whatever path was chosen last.
+			fb.StartLocation  = FolderBrowserFolder.MyComputer;
+			System.Windows.Forms.DialogResult val = fb.ShowDialog();
+			if(val == System.Windows.Forms.DialogResult.OK)
+			{
+				_returnPath = fb.DirectoryPath;
+			}
+			else
+			{
+				_returnPath = string.Empty;
+			}
+			return val;
+		}
+	}
+}
