@@ -108,7 +108,7 @@ namespace Syncfusion.Install.Utils
 				Process pProcess = new Process();
 
 				//exePath is path and file name of command to run
-				pProcess.StartInfo.FileName = exePath;
+				pProcess.StartInfo.FileName = Path.GetFullPath( exePath );
 
 				pProcess.StartInfo.Arguments = args;
 
