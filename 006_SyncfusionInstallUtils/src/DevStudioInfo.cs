@@ -281,7 +281,7 @@ namespace Syncfusion.Install.Utils
 
             string install = GetInstallPath();
             // Check in install dir
-            string installLocation = string.Format(@"{0}publicassemblies", install);
+            string installLocation = string.Format(@"{0}publicassemblies", string.IsNullOrEmpty(install) ? string.Empty : System.IO.Path.GetDirectoryName(install) + "\\");
             if (System.IO.Directory.Exists(installLocation))
             {
                 return installLocation;
