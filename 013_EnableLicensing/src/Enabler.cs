@@ -41,7 +41,7 @@ namespace EnableLicensing
 			{
 				node = node.Substring(0, node.Length-1);
 			}
-			this.node = node;
+			this.node = Path.GetFullPath(node);
 		}
 
 		public bool DoIt()

@@ -138,7 +138,7 @@ namespace MergeIni
 
 			foreach(string dir in dirs )
 			{
-				File.Copy(Application.IniFileName, string.Format("{0}\\{1}", dir, Application.IniFileName),true);
+				File.Copy(Application.IniFileName, Path.Combine(dir, Application.IniFileName),true);
 			}
 		}
 		
