@@ -7,6 +7,8 @@ namespace Syncfusion.Install.Utils
 	{
 		User,
 		Prebuilt,
+		All,
+		Configured,
 		Default = Prebuilt
 	}
 

@@ -24,6 +24,7 @@ namespace Syncfusion.Install.Utils
             switch (assemblyType)
             {
                 case AssemblyType.User:
+                case AssemblyType.Configured:
                     this.userAssembly = true;
                     this.assemblyPath = context.EssentialStudio.GetUserAssembliesLocation(context.AssemblyFileName, context.SDKInfo.AsVersion(), configType);
                     if (!System.IO.File.Exists(this.assemblyPath))
@@ -38,6 +39,7 @@ namespace Syncfusion.Install.Utils
                     }
                     break;
                 case AssemblyType.Prebuilt:
+                case AssemblyType.All:
                     this.userAssembly = false;
                     this.assemblyPath = context.EssentialStudio.GetAssemblyLocation(context.AssemblyFileName, context.SDKInfo);
                     break;

@@ -22,6 +22,7 @@ namespace Syncfusion.Install.Utils
 			switch(assemblyType)
 			{
 				case AssemblyType.User:
+				case AssemblyType.Configured:
 					path = context.EssentialStudio.GetUserAssembliesLocation(context.AssemblyFileName, context.DevStudio.AsVersion(), configType);
 					if(!File.Exists(path))
 					{
@@ -38,6 +39,7 @@ namespace Syncfusion.Install.Utils
 					break;
 
 				case AssemblyType.Prebuilt:
+				case AssemblyType.All:
 					path = context.EssentialStudio.GetAssemblyLocation(context.AssemblyFileName, context.DevStudio);
 					break;
 			}
@@ -51,17 +53,15 @@ namespace Syncfusion.Install.Utils
 
 			File.Copy(path, targetFile, true);
 
-			// The whole path is lowercased before ".dll" is replaced, so targets get lowercase
-			// names; a path with ".dll" elsewhere is altered there too.
-			string	xmlSource = path.ToLower().Replace(".dll", ".xml");
-			string	xmlTarget = targetFile.ToLower().Replace(".dll", ".xml");
+			string	xmlSource = Path.ChangeExtension(path, ".xml");
+			string	xmlTarget = Path.ChangeExtension(targetFile, ".xml");
 			if(File.Exists(xmlSource))
 			{
 				File.Copy(xmlSource, xmlTarget, true);
 			}
 
-			string	pdbSource = path.ToLower().Replace(".dll", ".pdb");
-			string	pdbTarget = targetFile.ToLower().Replace(".dll", ".pdb");
+			string	pdbSource = Path.ChangeExtension(path, ".pdb");
+			string	pdbTarget = Path.ChangeExtension(targetFile, ".pdb");
 			if(File.Exists(pdbSource))
 			{
 				File.Copy(pdbSource, pdbTarget, true);
@@ -91,13 +91,13 @@ namespace Syncfusion.Install.Utils
 
 			File.Delete(targetFile);
 
-			string	xmlTarget = targetFile.ToLower().Replace(".dll", ".xml");
+			string	xmlTarget = Path.ChangeExtension(targetFile, ".xml");
 			if(File.Exists(xmlTarget))
 			{
 				File.Delete(xmlTarget);
 			}
 
-			string	pdbTarget = targetFile.ToLower().Replace(".dll", ".pdb");
+			string	pdbTarget = Path.ChangeExtension(targetFile, ".pdb");
 			if(File.Exists(pdbTarget))
 			{
 				File.Delete(pdbTarget);
