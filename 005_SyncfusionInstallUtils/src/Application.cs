@@ -196,7 +196,14 @@ namespace Syncfusion.Install.Utils
 		public void Initialize()
 		{
 			IOleMessageFilter oldMessageFilter;
-			CoRegisterMessageFilter(this,out oldMessageFilter);
+			try
+			{
+				CoRegisterMessageFilter(this,out oldMessageFilter);
+			}
+			catch (DllNotFoundException)
+			{
+				// No OLE on this machine, so there are no calls to filter.
+			}
 		}
 
 		public int MessagePending(IntPtr hTaskCallee, int dwTickCount, int dwPendingType)

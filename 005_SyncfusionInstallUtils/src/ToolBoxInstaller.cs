@@ -122,7 +122,16 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         protected object GetDteObject(string id)
         {
-            Type objType = Type.GetTypeFromProgID(id);
+            Type objType;
+            try
+            {
+                objType = Type.GetTypeFromProgID(id);
+            }
+            catch (NotImplementedException)
+            {
+                // No COM activation (Mono): the exe's config names the automation type under the ProgID.
+                objType = Type.GetType(System.Configuration.ConfigurationManager.AppSettings[id]);
+            }
             
             object obj2 = Activator.CreateInstance(objType, true);
             return obj2;
