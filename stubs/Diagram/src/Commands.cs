@@ -22,6 +22,7 @@ namespace Syncfusion.Windows.Forms.Diagram
 			MaxHistory = 16;
 		}
 
+		// Only held: this stand-in keeps no undo history.
 		public int MaxHistory { get; set; }
 		public BindingList<INode> SelectionList { get; private set; }
 

@@ -52,6 +52,7 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
 		public Model Model { get; private set; }
 		public Controller Controller { get; private set; }
 		public View View { get; private set; }
+		// Only held: this stand-in has no sizing box and lays out no nodes itself.
 		public bool SmartSizeBox { get; set; }
 		public object LayoutManager { get; set; }
 

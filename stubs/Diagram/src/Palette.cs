@@ -11,6 +11,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 namespace Syncfusion.Windows.Forms.Diagram.Controls
 {
+	// EditMode is only held: these stand-ins offer no editing of palettes.
 	public class PaletteGroupBar : GroupBar
 	{
 		public bool EditMode { get; set; }
@@ -26,7 +27,7 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
 			Text = symbolModel.Name;
 		}
 
-		public string Text { get; set; }
+		public string Text { get; private set; }
 	}
 
 	public class PaletteGroupView : Control

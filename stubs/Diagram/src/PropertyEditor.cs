@@ -1,5 +1,5 @@
 // Stand-in for the vendor's property editor (Syncfusion.Windows.Forms.Diagram.Controls): a
-// property grid on the nodes selected in its diagram.
+// property grid on the nodes selected in its diagram; a change made there repaints the diagram.
 using System.Collections;
 using System.Windows.Forms;
 
@@ -23,6 +23,7 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
 			{
 				diagram = value;
 				diagram.Controller.SelectionList.ListChanged += delegate { grid.SelectedObjects = new ArrayList(diagram.Controller.SelectionList).ToArray(); };
+				grid.PropertyValueChanged += delegate { diagram.Model.UpdateViews(); };
 			}
 		}
 	}
