@@ -2,12 +2,6 @@ using System;
 using Microsoft.Win32;
 namespace Syncfusion.Install.Utils
 {
-	public enum ConfigType
-	{
-		Debug,
-		Release
-	}
-
 	/// <summary>
 	/// Gathers Installation information about the SDK
 	/// </summary>

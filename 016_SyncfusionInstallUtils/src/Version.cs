@@ -12,7 +12,7 @@ namespace Syncfusion.Install.Utils
 	{
 		string ToShortString();
 		string Descriptor {get;}
-		System.Version AsVersion();
+		Version AsVersion();
 		string GetFullySpecifiedAssemblyNameFormat();
 		int GetFrameworkVersionEncoding();
 	}

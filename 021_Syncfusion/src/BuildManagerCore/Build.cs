@@ -554,18 +554,18 @@ namespace BuildManagerCore
 		private string GetUserAssembliesDestination(string product, string configuration)
 		{
             // The suite version is the name of the root folder's last segment.
-            suiteVersion = RootFolder.Substring(RootFolder.LastIndexOf("\\") + 1);
+            suiteVersion = Path.GetFileName(RootFolder);
             destPath = RootFolder + @"\" + userAssemblyFolder + @"\" + suiteVersion + @"\" + version + @"\";
             
 			// Only "debug" and "release" get their folder created; any other configuration needs
 			// its folder to exist already, or the copy fails.
 			if(configuration.ToLower() == "debug")
 			{
-				Directory.CreateDirectory(destPath + @"debug\").ToString();
+				Directory.CreateDirectory(destPath + configuration + @"\").ToString();
 			}
 			else if(configuration.ToLower() == "release")
 			{
-				Directory.CreateDirectory(destPath + @"release\").ToString();
+				Directory.CreateDirectory(destPath + configuration + @"\").ToString();
 			}
 			return destPath + configuration + @"\Syncfusion." + product + ".dll";
 		}
@@ -582,7 +582,7 @@ namespace BuildManagerCore
 
 		private string GetPreCompiledDestination(string product)
 		{
-            suiteVersion = RootFolder.Substring(RootFolder.LastIndexOf("\\") + 1);
+            suiteVersion = Path.GetFileName(RootFolder);
             destPath = RootFolder + @"\" + preCompiledFolder + @"\" + suiteVersion + @"\" + version + @"\";
 			return destPath + "Syncfusion." + product + ".dll";
 		}

@@ -1,0 +1,6 @@
+namespace Syncfusion.Windows.Forms
+{
+	public class SharedBase
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Syncfusion.Windows.Forms.Grid
+{
+	public class GridControl
+	{
+	}
+}
