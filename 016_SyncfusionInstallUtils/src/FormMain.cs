@@ -481,6 +481,7 @@ namespace Syncfusion.Install.Utils
 			this.MinimizeBox = false;
 			this.Name = "FormMain";
 			this.Text = "Build Manager";
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.FormMain_Closing);
 			this.gbFrameworkVersion.ResumeLayout(false);
 			this.gbProduct.ResumeLayout(false);
 			this.gbProductType.ResumeLayout(false);

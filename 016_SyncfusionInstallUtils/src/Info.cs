@@ -94,8 +94,7 @@ namespace Syncfusion.Install.Utils
 
                 if (File.Exists(file))
                 {
-                    string[] pieces = childDirectory.Split('\\');
-                    string productName = pieces[pieces.GetUpperBound(0)];
+                    string productName = Path.GetFileName(childDirectory);
                     return productName;
                 }
             }
