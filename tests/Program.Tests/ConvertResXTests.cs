@@ -48,9 +48,8 @@ namespace Program.Tests
 		public void ConvertsTheChosenFilesToTheLoadedAssemblies()
 		{
 			TextWriter output = Console.Out, error = Console.Error;
-			using (Machine m = new Machine())
+			Machine m = Machine.Desktop.Value;
 			{
-				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", m.Env["MONO_REGISTRY_PATH"]);
 				string file = m.File("Form1.resx", Resx);
 				string broken = m.File("Broken.resx", "<root/>");
 				try

@@ -16,6 +16,19 @@ namespace Program.Tests
 		public readonly string Work;
 		public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
 
+		/// <summary>
+		/// The machine of the in-process window tests ([Collection("Windows")]), set into this
+		/// process's environment: Mono reads the registry's location once a process, so they share it.
+		/// </summary>
+		public static readonly Lazy<Machine> Desktop = new Lazy<Machine>(() =>
+		{
+			Machine m = new Machine();
+			foreach (KeyValuePair<string, string> pair in m.Env)
+				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
+			AppDomain.CurrentDomain.ProcessExit += delegate { m.Dispose(); };
+			return m;
+		});
+
 		public Machine()
 		{
 			Dir = Path.Combine(Path.GetTempPath(), "machine-" + Guid.NewGuid().ToString("N"));
