@@ -84,7 +84,8 @@ namespace Syncfusion.Install.Utils
 				// The URL takes the underscore form of the version, e.g. "1.1" becomes "1_1".
 				string url = string.Format(urlformat, ToUrlVersionFormat(version));
 
-				ProcessStartInfo startinfo = new ProcessStartInfo(url);
+				// Mono's shell-execute of a URL never reaches the desktop's opener: name it.
+				ProcessStartInfo startinfo = new ProcessStartInfo("xdg-open", "\"" + url + "\"");
 				startinfo.UseShellExecute = true;
 				Process.Start(startinfo);
 			}
