@@ -45,8 +45,8 @@ namespace CallEnableLicensing
 
 		 static void CallLicensingEnabler(string path)
 		{
-			// The exe name has no folder, so it is resolved against the working directory or PATH.
-			ProcessStartInfo processInfo = new ProcessStartInfo(LicensingEnablerExeName);
+			// The console is started from this program's own folder, where it is installed beside it.
+			ProcessStartInfo processInfo = new ProcessStartInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LicensingEnablerExeName));
 			processInfo.CreateNoWindow = true;
 			processInfo.UseShellExecute = false;
 			// Output is redirected but never read; a tool that writes a lot could block once the

@@ -28,7 +28,8 @@ namespace EnableLicensing
 				return _returnPath;
 			}
 		}
-		private FolderBrowser fb = new FolderBrowser();
+		// WinForms' own dialog: Mono's FolderNameEditor.FolderBrowser.ShowDialog is not implemented.
+		private System.Windows.Forms.FolderBrowserDialog fb = new System.Windows.Forms.FolderBrowserDialog();
 
 		public DirectoryBrowser()
 		{
@@ -38,11 +39,11 @@ namespace EnableLicensing
 		{
 			fb.Description    = _description;
 			// The dialog always starts at My Computer, whatever path was chosen last.
-			fb.StartLocation  = FolderBrowserFolder.MyComputer;
+			fb.RootFolder     = System.Environment.SpecialFolder.MyComputer;
 			System.Windows.Forms.DialogResult val = fb.ShowDialog();
 			if(val == System.Windows.Forms.DialogResult.OK)
 			{
-				_returnPath = fb.DirectoryPath;
+				_returnPath = fb.SelectedPath;
 			}
 			else
 			{

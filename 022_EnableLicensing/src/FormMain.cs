@@ -288,8 +288,8 @@ namespace EnableLicensing
 			// Guards against a folder removed after the Idle check enabled the button.
 			if (!System.IO.Directory.Exists (logPath))
 				return;
-			// Starting a folder path opens it in the shell's file browser.
-			System.Diagnostics.ProcessStartInfo processInfo = new System.Diagnostics.ProcessStartInfo(logPath);
+			// The desktop's opener shows the folder; Mono's shell-execute of a folder never reaches it.
+			System.Diagnostics.ProcessStartInfo processInfo = new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + logPath + "\"");
 			System.Diagnostics.Process.Start (processInfo);
 		}
 	}
