@@ -32,11 +32,12 @@ namespace Program.Tests
 			{
 				foreach (Form dialog in Application.OpenForms)
 				{
-					if (dialog == form) continue;
+					Button open = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+					if (open == null) continue;
 					Application.Idle -= idle;
 					foreach (Control c in dialog.Controls)
 						if (c is ComboBox && c.Text == "") c.Text = path;
-					dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+					open.PerformClick();
 					return;
 				}
 			};

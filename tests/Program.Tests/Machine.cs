@@ -25,6 +25,9 @@ namespace Program.Tests
 			Machine m = new Machine();
 			foreach (KeyValuePair<string, string> pair in m.Env)
 				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
+			// A home of its own, with the Desktop folder that Mono's file dialogs start in.
+			Environment.SetEnvironmentVariable("HOME", Path.Combine(m.Dir, "home"));
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 			AppDomain.CurrentDomain.ProcessExit += delegate { m.Dispose(); };
 			return m;
 		});
