@@ -35,7 +35,7 @@ namespace _11SamplesBuilder
         public void ProcessNewJobs()
         {
             FileSystemWatcher watcher = new FileSystemWatcher();
-            watcher.Path = pathName + "BuildJobs\\";
+            watcher.Path = Path.Combine(pathName, "BuildJobs");
 
             // Only watch ini files.
             watcher.Filter = "*.ini";
@@ -85,6 +85,7 @@ namespace _11SamplesBuilder
                             }
                         }
                         findPath.Close();
+                        if (text == null) continue; // the job file is seen before its writer has written it
                         Console.WriteLine("finished");
                     }
                     catch { Console.WriteLine("Exception catched while fetching the file path"); continue; }
@@ -117,7 +118,7 @@ namespace _11SamplesBuilder
             try
             {
                 string resultFile = iniFileName.Replace(".ini", ".txt");
-                StreamWriter outputFile = new StreamWriter(pathName + "BuildOutput\\" + resultFile);
+                StreamWriter outputFile = new StreamWriter(Path.Combine(pathName, "BuildOutput", resultFile));
                 outputFile.WriteLine("result=" + status);
                 outputFile.Close();
             }

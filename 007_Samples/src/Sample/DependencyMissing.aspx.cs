@@ -28,7 +28,7 @@ namespace Sample
 			
 			foreach(string s in dlls)
 			{
-				if(products.BinarySearch(s)<0)
+				if(products.IndexOf(s)<0)
 				{
 					if(flag==0)
 					{

@@ -431,7 +431,7 @@ namespace Samples
                 dependentDllsSet = this.DependentDlls.Split(',');
                 foreach (string str in dependentDllsSet)
                 {
-                    if (WebForm1.productNames.BinarySearch(str) < 0)
+                    if (WebForm1.productNames.IndexOf(str) < 0)
                         return true;
                 }
             }

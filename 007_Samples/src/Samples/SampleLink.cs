@@ -37,10 +37,10 @@ namespace Samples
             {
                 writer.AddStyleAttribute(HtmlTextWriterStyle.Color, "green");
             }
-            string aspxFileUrl = "/Samples/" + sDir.Version + "/" + sDir.SampleDirName + "/cs";
+            string aspxFileUrl = "/samples/" + sDir.Version + "/" + sDir.SampleDirName + "/cs";
             string sampleFilePath = sDir.SampleDirUrl + aspxFileUrl;
 
-            string categoryFileUrl = "/Samples/" + sDir.Version + "/" + sDir.CategoryName + "/" + sDir.SampleDirName + "/cs";
+            string categoryFileUrl = "/samples/" + sDir.Version + "/" + sDir.CategoryName + "/" + sDir.SampleDirName + "/cs";
             string categorySampleFilePath = sDir.SampleDirUrl + categoryFileUrl;
             
             // Samples whose dependent products are missing always link to the notice page, before

@@ -68,7 +68,7 @@ namespace Samples
 		private void GetPathDetails()
 		{
 			String path=Request.PhysicalPath;
-			DirectoryInfo dir=new DirectoryInfo(path.Substring(0,path.LastIndexOf('\\')));
+			DirectoryInfo dir=new DirectoryInfo(path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar)));
 			FileInfo[] files=dir.GetFiles("samplebrowser.ini");
 
 			StreamReader srFile=File.OpenText(files[0].FullName);
@@ -97,9 +97,9 @@ namespace Samples
                                 if (physicalPath == String.Empty)
                                 {
                                     string parentPath = Page.Request.PhysicalApplicationPath;
-                                    string activePath = parentPath.Substring(0, parentPath.LastIndexOf("\\"));
-                                    string framworkPath = activePath.Substring(0, activePath.LastIndexOf("\\"));
-                                    string webPath = framworkPath.Substring(0, framworkPath.LastIndexOf("\\"));
+                                    string activePath = parentPath.Substring(0, parentPath.LastIndexOf(Path.DirectorySeparatorChar));
+                                    string framworkPath = activePath.Substring(0, activePath.LastIndexOf(Path.DirectorySeparatorChar));
+                                    string webPath = framworkPath.Substring(0, framworkPath.LastIndexOf(Path.DirectorySeparatorChar));
                                     physicalPath = webPath;
                                 }
 								rootUri=splitInput[1]+Sample.Framework;
@@ -209,7 +209,7 @@ namespace Samples
                                 foreach (DirectoryInfo drii in sampleSubFolder)
                                 {
                                     featureLength++;
-                                    sampleUrl = webFolder + "/" + dr.Name + "/samples/" + versionNo + "/" + dri.Name + "/" + drii + "/cs";
+                                    sampleUrl = webFolder + "/" + dr.Name + "/samples/" + versionNo + "/" + dri.Name + "/" + drii.Name + "/cs";
                                     if (Directory.Exists(sampleUrl))
                                     {
                                         tempSampleDir = new SampleDir(rootUri + "/Web/" + dr.Name, versionNo, mode, categoryDisplay);

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<html><body>GridInline sample</body></html>

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Program.Tests
+{
+	/// <summary>
+	/// The web sample browser (007) in nginx and Mono's FastCGI server, started by
+	/// 007_Samples/host/start on a free loopback port for a copy of examples/007 (products Grid and
+	/// Chart, Grid's category Editing, Chart's Pie sample needing the absent product Gauge).
+	/// </summary>
+	public class WebSite : IDisposable
+	{
+		public readonly Machine Machine = new Machine();
+		public readonly string Studio;
+		public readonly string Url;
+		readonly Process host;
+
+		public WebSite()
+		{
+			Studio = Path.Combine(Machine.Work, "studio");
+			Copy(Path.Combine(Machine.Root, "examples/007"), Studio);
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			Url = "http://127.0.0.1:" + port + "/";
+			Machine.Env["CONFIGURATION"] = new FileInfo(Machine.ProgramPath("012_11SamplesBuilder", "StartSampleBuilder")).Directory.Parent.Name;
+			host = Background(Machine, Path.Combine(Machine.Root, "007_Samples/host/start") + " " + Machine.Quote(Studio) + " " + port, Machine.Work);
+			for (int i = 0; ; i++)
+			{
+				try { Get("Sample.aspx"); break; }
+				catch (WebException) { if (i == 120) throw; Thread.Sleep(1000); }
+			}
+		}
+
+		public string Get(string path)
+		{
+			using (WebClient client = new WebClient())
+				return client.DownloadString(Url + path);
+		}
+
+		public string Post(string path, NameValueCollection form)
+		{
+			using (WebClient client = new WebClient())
+				return Encoding.UTF8.GetString(client.UploadValues(Url + path, form));
+		}
+
+		/// <summary>Runs a bash command line in the machine's environment, its output in a log beside it.</summary>
+		public static Process Background(Machine m, string command, string dir)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("bash", "-c " + Machine.Quote("exec " + command.Replace("\"", "\\\"") + " >> host.log 2>&1"));
+			info.UseShellExecute = false;
+			info.WorkingDirectory = dir;
+			foreach (var pair in m.Env)
+				info.EnvironmentVariables[pair.Key] = pair.Value;
+			return Process.Start(info);
+		}
+
+		static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string f in Directory.GetFiles(from))
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach (string d in Directory.GetDirectories(from))
+				Copy(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		public void Dispose()
+		{
+			Process.Start("kill", "-TERM " + host.Id).WaitForExit();
+			host.WaitForExit(20000);
+			Machine.Dispose();
+		}
+	}
+
+	public class WebSampleBrowserTests : IClassFixture<WebSite>
+	{
+		readonly WebSite site;
+
+		public WebSampleBrowserTests(WebSite site)
+		{
+			this.site = site;
+		}
+
+		[Fact]
+		public void EntryPageFramesTheTreeThatShowsProductsCategoriesAndLinks()
+		{
+			string entry = site.Get("Sample.aspx");
+			Assert.Contains("src=\"WebForm1.aspx\"", entry);
+			Assert.Contains("name=\"sampleframe\"", entry);
+			string tree = site.Get("WebForm1.aspx");
+			// Version 1.1 from the registry's RootVer; Grid (sortorder 1) before Chart (2).
+			Assert.Contains("[Framework: 1.1 ]", tree);
+			Assert.True(tree.IndexOf("ProductHeader_Grid") < tree.IndexOf("ProductHeader_Chart"));
+			Assert.Contains("id=\"CategoryHeader_Grid_Editing\"", tree);
+			Assert.Contains("Inline Editing", tree);
+			// Install mode without a built dll: the link asks for a build of the sample's folder.
+			Assert.Contains("RequestOutputFileStatus(&#39;/sfsamples1_1/Web/Grid/samples/1.1/Basic/cs/Default.aspx&#39;", tree);
+			Assert.Contains("href=\"DependencyMissing.aspx?dependentDlls=Gauge\"", tree);
+			Assert.Contains("Need to install Gauge to view this sample", site.Get("DependencyMissing.aspx?dependentDlls=Grid,Gauge"));
+			Assert.Contains("GridBasic sample", site.Get("sfsamples1_1/Web/Grid/samples/1.1/Basic/cs/Default.aspx"));
+		}
+
+		[Fact]
+		public void CategoryFilterPostbackKeepsOnlyItsSamples()
+		{
+			site.Get("Sample.aspx");
+			string tree = site.Get("WebForm1.aspx");
+			NameValueCollection form = new NameValueCollection();
+			foreach (string name in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
+				form[name] = WebUtility.HtmlDecode(Regex.Match(tree, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
+			form["__EVENTTARGET"] = "CategoryList";
+			form["CategoryList"] = "AJAX";
+			string ajax = site.Post("WebForm1.aspx", form);
+			Assert.Contains("id=\"SampleLink_EditingInline\"", ajax);
+			Assert.DoesNotContain("SampleLink_GridBasic", ajax);
+			Assert.Contains("No AJAX sample found in this product", ajax);
+		}
+
+		[Fact]
+		public void BuildRequestThroughTheHandlerEndsInSuccessOrFailure()
+		{
+			string resources = Path.Combine(site.Studio, "infrastructure/samplebrowserasp/resources");
+			Process builder = WebSite.Background(site.Machine, "mono StartSampleBuilder.exe", resources);
+			try
+			{
+				site.Get("Sample.aspx");
+				string tree = site.Get("WebForm1.aspx");
+				Assert.Equal("Success", Build(tree, "SampleLink_EditingInline"));
+				Assert.Equal("Failure", Build(tree, "SampleLink_EditingBroken"));
+				Assert.True(File.Exists(Path.Combine(site.Studio, "Web/Grid/samples/1.1/Editing/Inline/cs/bin/GridInline.dll")));
+				// Built now, the sample is linked directly.
+				Assert.Contains("href=\"/sfsamples1_1/Web/Grid/samples/1.1/Editing/Inline/cs/Default.aspx\"", site.Get("WebForm1.aspx"));
+			}
+			finally
+			{
+				File.WriteAllText(Path.Combine(resources, "BuildJobs/terminate.ini"), "terminate");
+				if (!builder.WaitForExit(20000))
+					builder.Kill();
+			}
+		}
+
+		/// <summary>Does what the link's RequestOutputFileStatus does: queues the build, polls to the end.</summary>
+		string Build(string tree, string linkId)
+		{
+			string[] args = Regex.Match(WebUtility.HtmlDecode(tree), "id=\"" + linkId + "\"[^>]*RequestOutputFileStatus\\('([^']*)','([^']*)','([^']*)','([^']*)'").Groups
+				.Cast<Group>().Skip(1).Select(g => Uri.EscapeDataString(g.Value)).ToArray();
+			string query = "SampleBrowserHandler.ashx?absoluteUrl=" + args[0] + "&linkId=" + args[1] + "&csPath=" + args[2] + "&resourcesPath=" + args[3];
+			string[] answer = site.Get(query + "&guid=null").Split('|');
+			for (int i = 0; answer[4] == "Not Found" && i < 120; i++)
+			{
+				Thread.Sleep(1000);
+				answer = site.Get(query + "&guid=" + answer[5] + "&query=CheckResultStatus&incrementvalue=" + i).Split('|');
+			}
+			return answer[4];
+		}
+	}
+}
