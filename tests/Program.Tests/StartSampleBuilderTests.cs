@@ -21,17 +21,25 @@ namespace Program.Tests
 					+ "<Import Project=\"$(MSBuildBinPath)\\Microsoft.CSharp.targets\" /></Project>");
 				m.File("lib/A.cs", "class A { }");
 				Process builder = WebSite.Background(m, "mono StartSampleBuilder.exe", dir);
-				Thread.Sleep(3000);
-				File.WriteAllText(Path.Combine(dir, "BuildJobs/job1.ini"), "build=" + m.File("lib/Lib.csproj").Replace('/', '\\') + "\n");
-				string output = Path.Combine(dir, "BuildOutput/job1.txt");
-				for (int i = 0; i < 120 && !File.Exists(output); i++)
+				try
+				{
+					Thread.Sleep(3000);
+					File.WriteAllText(Path.Combine(dir, "BuildJobs/job1.ini"), "build=" + m.File("lib/Lib.csproj").Replace('/', '\\') + "\n");
+					string output = Path.Combine(dir, "BuildOutput/job1.txt");
+					for (int i = 0; i < 120 && !File.Exists(output); i++)
+						Thread.Sleep(500);
 					Thread.Sleep(500);
-				Thread.Sleep(500);
-				Assert.Equal("result=0", File.ReadAllText(output).Trim());
-				Assert.True(File.Exists(m.File("lib/bin/Lib.dll")));
-				File.WriteAllText(Path.Combine(dir, "BuildJobs/terminate.ini"), "terminate");
-				Assert.True(builder.WaitForExit(20000));
-				Assert.False(File.Exists(Path.Combine(dir, "BuildJobs/terminate.ini")));
+					Assert.Equal("result=0", File.ReadAllText(output).Trim());
+					Assert.True(File.Exists(m.File("lib/bin/Lib.dll")));
+					File.WriteAllText(Path.Combine(dir, "BuildJobs/terminate.ini"), "terminate");
+					Assert.True(builder.WaitForExit(20000));
+					Assert.False(File.Exists(Path.Combine(dir, "BuildJobs/terminate.ini")));
+				}
+				finally
+				{
+					if (!builder.HasExited)
+						builder.Kill();
+				}
 			}
 		}
 	}

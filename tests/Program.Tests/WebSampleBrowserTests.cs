@@ -38,7 +38,7 @@ namespace Program.Tests
 			for (int i = 0; ; i++)
 			{
 				try { Get("Sample.aspx"); break; }
-				catch (WebException) { if (i == 120) throw; Thread.Sleep(1000); }
+				catch (WebException) { if (i == 120) { Dispose(); throw; } Thread.Sleep(1000); }
 			}
 		}
 
