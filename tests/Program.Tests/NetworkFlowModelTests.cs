@@ -10,6 +10,7 @@ using DiagramControl = Syncfusion.Windows.Forms.Diagram.Controls.Diagram;
 
 namespace Program.Tests
 {
+	[Collection("Windows")]
 	public class NetworkFlowModelTests
 	{
 		// The window shown (so Form1_Load builds the diagram), its model, and its toolbar clicked
