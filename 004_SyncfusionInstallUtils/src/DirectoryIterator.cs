@@ -34,7 +34,7 @@ namespace Syncfusion.Install.Utils
 				if (category.ToLower() != "all")
 				{
 
-					string[] foldersWithCS = Directory.GetDirectories(dir, "CS");
+					string[] foldersWithCS = Directory.GetDirectories(dir, "cs");
 					if (foldersWithCS.Length == 0 && ShouldAddThisFolder(dir,category))
 					{
 						currentPos = nodeFoundDelegate.Invoke(new Node(dir),parentPosition);

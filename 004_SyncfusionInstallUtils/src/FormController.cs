@@ -385,7 +385,7 @@ Log file will be displayed next and will provide additional details.",displayCon
 		{
 			string entryPath = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
 			// CodeBase is a file URI; removing the scheme leaves a forward-slash path.
-			entryPath = entryPath.Replace("file:///","");
+			entryPath = entryPath.Replace("file://","");
 			int foundIndex = entryPath.ToLower().IndexOf("/infrastructure/samplebrowser");
 			if (foundIndex != -1)
 			{

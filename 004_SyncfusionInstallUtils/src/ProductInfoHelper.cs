@@ -41,7 +41,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleFolderPath()
 		{
-			return string.Format(@"{0}\{1}", path, SampleInfo.SampleFolderName);
+			return Path.GetFullPath(string.Format(@"{0}\{1}", path, SampleInfo.SampleFolderName));
 		}
 
 		public string GetSampleName()
@@ -96,7 +96,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleBinPath()
 		{
-			return string.Format(@"{0}\bin", this.GetSampleFolderPath());
+			return Path.GetFullPath(string.Format(@"{0}\bin", this.GetSampleFolderPath()));
 		}
 
 		public string GetVBSampleBinPath()
@@ -106,7 +106,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleOutputPath()
 		{
-			return string.Format(@"{0}\bin\release", this.GetSampleFolderPath());
+			return Path.GetFullPath(string.Format(@"{0}\bin\release", this.GetSampleFolderPath()));
 		}
 
 		public string GetVBSampleOutputPath()
@@ -195,7 +195,7 @@ namespace Syncfusion.Install.Utils
 		{
 			// A path segment matches when it equals the product name plus ".windows", compared
 			// case-insensitively. A ".Grouping" part is removed from the returned name.
-			string[] pathArray = this.path.Split('\\');
+			string[] pathArray = this.path.Split('\\', '/');
 			foreach(string str in pathArray)
 			{
 				foreach(string product in SampleInfo.Products)
