@@ -207,6 +207,61 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void ProductPageButtonsOpenTheirSitesInTheBrowser()
+		{
+			using (FormMain form = Open())
+			{
+				Select(form, "/Grid samples");
+				ClickPage(form, "Brochure");
+				ClickPage(form, "Product Site");
+				string opened = Path.Combine(fx.M.Dir, "opened.txt");
+				for (int i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 2); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal(new[] { "http://www.vendor.example/Products/Grid/windows/default.aspx", "http://www.vendor.example/squiffler/2005/brochures/essential_grid.pdf" },
+					File.ReadAllLines(opened).OrderBy(l => l).ToArray());
+			}
+		}
+
+		[Fact]
+		public void FailedBuildOffersItsLog()
+		{
+			string broken = Path.Combine(fx.Samples, "Grid.Windows/Broken");
+			Directory.CreateDirectory(Path.Combine(broken, "cs"));
+			File.WriteAllText(Path.Combine(broken, "sample.htm"), "<p>Broken</p>");
+			File.WriteAllText(Path.Combine(broken, "cs/Broken_2005.sln"), "not a solution");
+			try
+			{
+				using (FormMain form = Open())
+				{
+					Select(form, "/Grid samples/Broken");
+					string message = MessageOf(() => ClickPage(form, "Run Sample"));
+					Assert.StartsWith("Sample compilation failed. Details have been logged to " + Path.Combine(fx.M.Work, "bin") + "\\build.log.", message);
+				}
+			}
+			finally
+			{
+				Directory.Delete(broken, true);
+			}
+		}
+
+		[Fact]
+		public void WithoutSamplesTreeSaysSoAndEnds()
+		{
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = fx.M.Dir;
+			try
+			{
+				MethodInfo main = typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+				Assert.Equal("Unable to locate Syncfusion Essential Studio installation. Application will now close.",
+					MessageOf(() => main.Invoke(null, new object[] { new string[0] })));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+			}
+		}
+
+		[Fact]
 		public void SourceLinkWithoutItsFolderSaysSo()
 		{
 			using (FormMain form = Open())
