@@ -111,7 +111,7 @@ namespace Syncfusion.Install.Utils
 		private static string ReadFromFile(string path)
 		{
 			string s = string.Empty;
-			using (StreamReader reader = new StreamReader(Path.GetFullPath(path)))
+			using (StreamReader reader = new StreamReader(path))
 			{
 				// Read the stream to a string
 				s = reader.ReadToEnd();

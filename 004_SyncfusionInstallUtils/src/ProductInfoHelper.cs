@@ -41,7 +41,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleFolderPath()
 		{
-			return Path.GetFullPath(string.Format(@"{0}\{1}", path, SampleInfo.SampleFolderName));
+			return string.Format(@"{0}\{1}", path, SampleInfo.SampleFolderName);
 		}
 
 		public string GetSampleName()
@@ -96,7 +96,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleBinPath()
 		{
-			return Path.GetFullPath(string.Format(@"{0}\bin", this.GetSampleFolderPath()));
+			return string.Format(@"{0}\bin", this.GetSampleFolderPath());
 		}
 
 		public string GetVBSampleBinPath()
@@ -106,7 +106,7 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleOutputPath()
 		{
-			return Path.GetFullPath(string.Format(@"{0}\bin\release", this.GetSampleFolderPath()));
+			return string.Format(@"{0}\bin\release", this.GetSampleFolderPath());
 		}
 
 		public string GetVBSampleOutputPath()
