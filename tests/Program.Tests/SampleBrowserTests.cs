@@ -20,11 +20,16 @@ namespace Program.Tests
 	{
 		public readonly Machine M = new Machine();
 		public readonly string Samples;
+		readonly Dictionary<string, string> saved = new Dictionary<string, string>();
+		readonly string cwd = Environment.CurrentDirectory;
 
 		public SampleBrowserFixture()
 		{
 			foreach (KeyValuePair<string, string> pair in M.Env)
+			{
+				saved[pair.Key] = Environment.GetEnvironmentVariable(pair.Key);
 				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
+			}
 			Samples = Path.Combine(M.Work, "samples");
 			Copy(Path.Combine(Machine.Root, "examples/004"), Samples);
 			foreach (string dir in new[] { "templates", "images" })
@@ -44,6 +49,9 @@ namespace Program.Tests
 
 		public void Dispose()
 		{
+			foreach (KeyValuePair<string, string> pair in saved)
+				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
+			Environment.CurrentDirectory = cwd;
 			M.Dispose();
 		}
 	}

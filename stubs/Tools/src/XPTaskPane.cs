@@ -3,6 +3,7 @@
 // a menu item and a close button on the right; the pages sit in a WizardContainer.
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using Syncfusion.Drawing;
 
@@ -44,7 +45,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			Button button = new Button();
 			button.Text = text;
 			button.Name = text;
-			button.AutoSize = true;
+			button.Size = new Size(50, 20);
+			button.Margin = Padding.Empty;
 			button.FlatStyle = FlatStyle.Flat;
 			button.Click += click;
 			return button;
@@ -120,7 +122,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		public XPTaskPaneMenuItem()
 		{
-			AutoSize = true;
+			Size = new Size(50, 20);
+			Margin = Padding.Empty;
 			FlatStyle = FlatStyle.Flat;
 		}
 
