@@ -49,6 +49,11 @@ namespace Program.Tests
 
 		public void Dispose()
 		{
+			// The progress windows the browser hides stay open; they go before the process ends.
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				form.Dispose();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			foreach (KeyValuePair<string, string> pair in saved)
 				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
 			Environment.CurrentDirectory = cwd;
