@@ -184,14 +184,14 @@ namespace Syncfusion.Windows.Forms.HTMLUI
 				HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 				if (showTitle && title != null)
 					AddText(title.InnerText, new Font(Font.FontFamily, Font.Size * 1.5f, FontStyle.Bold), true);
-				Show(html.DocumentNode, null, Font);
+				Render(html.DocumentNode, null, Font);
 				ResumeLayout();
 				if (LoadFinished != null)
 					LoadFinished(this, EventArgs.Empty);
 			}
 		}
 
-		private void Show(HtmlNode node, BaseElement parent, Font font)
+		private void Render(HtmlNode node, BaseElement parent, Font font)
 		{
 			foreach (HtmlNode child in node.ChildNodes)
 			{
@@ -213,7 +213,7 @@ namespace Syncfusion.Windows.Forms.HTMLUI
 				if (child.Name == "img" || child.Name == "a" || (element.ID != "" && child.SelectSingleNode("./*") == null))
 					AddButton(element, caption, childFont);
 				else
-					Show(child, element, childFont);
+					Render(child, element, childFont);
 				if (block)
 					Break();
 			}

@@ -3,7 +3,6 @@
 // a menu item and a close button on the right; the pages sit in a WizardContainer.
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using Syncfusion.Drawing;
 
@@ -45,7 +44,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			Button button = new Button();
 			button.Text = text;
 			button.Name = text;
-			button.Size = new Size(50, 20);
+			button.AutoSize = true;
 			button.Margin = Padding.Empty;
 			button.FlatStyle = FlatStyle.Flat;
 			button.Click += click;
@@ -122,7 +121,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		public XPTaskPaneMenuItem()
 		{
-			Size = new Size(50, 20);
+			AutoSize = true;
 			Margin = Padding.Empty;
 			FlatStyle = FlatStyle.Flat;
 		}
