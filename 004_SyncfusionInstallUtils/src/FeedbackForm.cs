@@ -14,7 +14,7 @@ namespace Syncfusion.Install.Utils
 	}
 
 	/// <summary>
-	/// Small borderless window in the middle of the screen showing one line of text.
+	/// Small fixed window in the middle of the screen showing one line of text.
 	/// </summary>
 	public class FeedbackForm : Form, IDisplayFeedback
 	{
