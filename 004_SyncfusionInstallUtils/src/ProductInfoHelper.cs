@@ -195,7 +195,7 @@ namespace Syncfusion.Install.Utils
 		{
 			// A path segment matches when it equals the product name plus ".windows", compared
 			// case-insensitively. A ".Grouping" part is removed from the returned name.
-			string[] pathArray = this.path.Split('\\');
+			string[] pathArray = this.path.Split('\\', '/');
 			foreach(string str in pathArray)
 			{
 				foreach(string product in SampleInfo.Products)
