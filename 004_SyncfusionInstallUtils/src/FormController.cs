@@ -158,7 +158,8 @@ namespace Syncfusion.Install.Utils
 			}
 			else
 			{
-				StartProcess(folder,string.Empty);
+				// Mono's shell-execute of a folder never reaches the desktop's opener: name it.
+				StartProcess("xdg-open","\"" + folder + "\"");
 			}
 		}
 		void RunSample()
@@ -399,7 +400,7 @@ Log file will be displayed next and will provide additional details.",displayCon
  Do you wish to view this log file now?",logFileName);
 			DialogResult result = MessageBox.Show(displayMessage,SampleInfo.ApplicationName,MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk);
 			if (result == DialogResult.Yes)
-				Process.Start(logFileName);
+				Process.Start("xdg-open", "\"" + logFileName + "\"");
 		}
 		string GetProductUrl()
 		{

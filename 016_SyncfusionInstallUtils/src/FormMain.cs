@@ -949,12 +949,13 @@ namespace Syncfusion.Install.Utils
 				// handler normally keeps the button disabled in that case.
 				if( fileNames.GetLength(0) == 1 )
 				{
-					Process.Start(fileNames[0]);
+					// Mono's shell-execute of a file never reaches the desktop's opener: name it.
+					Process.Start("xdg-open", "\"" + fileNames[0] + "\"");
 				}
 				else
 				{
 					DisplayStatusUpdate("***Information*** More than one log file is available. Opening folder instead.");
-					Process.Start(".");
+					Process.Start("xdg-open", ".");
 				}
 			}
 			catch(Exception)

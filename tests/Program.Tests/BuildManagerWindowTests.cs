@@ -2,6 +2,7 @@ extern alias BuildManagerWindow;
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using FormMain = BuildManagerWindow::Syncfusion.Install.Utils.FormMain;
@@ -82,6 +83,13 @@ namespace Program.Tests
 				Assert.Contains("Syncfusion.Grid.Windows_2005.sln Built Successfully", status.Text);
 				Assert.Contains("Please run Syncfusion Assembly Manager", status.Text);
 				Assert.True(File.Exists(studio.M.File("3.2/UserAssemblies/3.2/2.0/Debug/Syncfusion.Grid.Windows.dll")));
+
+				// View Log hands the build's log (or the folder, when there are several) to the opener.
+				Find<Button>(form, "btnLog").PerformClick();
+				string opened = Path.Combine(studio.M.Dir, "opened.txt");
+				for (int i = 0; i < 50 && !File.Exists(opened); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Matches(@"(\.log|^\.)$", File.ReadAllLines(opened).Last());
 			}
 		}
 

@@ -220,10 +220,10 @@ namespace Program.Tests
 				ClickPage(form, "Brochure");
 				ClickPage(form, "Product Site");
 				string opened = Path.Combine(fx.M.Dir, "opened.txt");
-				for (int i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 2); i++)
+				for (int i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Count(l => l.StartsWith("http")) < 2); i++)
 					System.Threading.Thread.Sleep(100);
 				Assert.Equal(new[] { "http://www.vendor.example/Products/Grid/windows/default.aspx", "http://www.vendor.example/squiffler/2005/brochures/essential_grid.pdf" },
-					File.ReadAllLines(opened).OrderBy(l => l).ToArray());
+					File.ReadAllLines(opened).Where(l => l.StartsWith("http")).OrderBy(l => l).ToArray());
 			}
 		}
 
@@ -267,12 +267,18 @@ namespace Program.Tests
 		}
 
 		[Fact]
-		public void SourceLinkWithoutItsFolderSaysSo()
+		public void SourceLinkOpensItsFolderOrSaysItIsMissing()
 		{
 			using (FormMain form = Open())
 			{
 				Select(form, "/Tools samples/Docking");
 				Assert.Equal("C# source code is not available for this sample.", MessageOf(() => ClickPage(form, "C# source")));
+				Select(form, "/Grid samples/Hello Grid");
+				ClickPage(form, "C# source");
+				string opened = Path.Combine(fx.M.Dir, "opened.txt");
+				for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllText(opened).Contains("Hello")); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Contains(File.ReadAllLines(opened), l => Path.GetFullPath(l.Replace('\\', '/')) == Path.Combine(fx.Samples, "Grid.Windows/Hello/cs"));
 			}
 		}
 	}
