@@ -85,9 +85,10 @@ namespace Program.Tests
 				Assert.True(File.Exists(studio.M.File("3.2/UserAssemblies/3.2/2.0/Debug/Syncfusion.Grid.Windows.dll")));
 
 				// View Log hands the build's log (or the folder, when there are several) to the opener.
-				Find<Button>(form, "btnLog").PerformClick();
 				string opened = Path.Combine(studio.M.Dir, "opened.txt");
-				for (int i = 0; i < 50 && !File.Exists(opened); i++)
+				int before = File.Exists(opened) ? File.ReadAllLines(opened).Length : 0;
+				Find<Button>(form, "btnLog").PerformClick();
+				for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllLines(opened).Length > before); i++)
 					System.Threading.Thread.Sleep(100);
 				Assert.Matches(@"(\.log|^\.)$", File.ReadAllLines(opened).Last());
 			}
