@@ -173,7 +173,7 @@ namespace Program.Tests
 				Select(form, "/Grid samples/Hello Grid");
 				Assert.Equal("Grid sample|Run Sample|C# source|VB.NET source|The Hello sample writes hello.txt beside itself when it runs.", Page(form));
 				Select(form, "/Grid samples");
-				Assert.Equal("Essential Grid|Product Site|Brochure|Grid samples: a grid that shows and edits tables.", Page(form));
+				Assert.Equal("Grid|Product Site|Brochure|Grid samples: a grid that shows and edits tables.", Page(form));
 			}
 		}
 
