@@ -25,8 +25,7 @@ namespace Program.Tests
 			Machine m = new Machine();
 			foreach (KeyValuePair<string, string> pair in m.Env)
 				Environment.SetEnvironmentVariable(pair.Key, pair.Value);
-			// A home of its own, with the Desktop folder that Mono's file dialogs start in.
-			Environment.SetEnvironmentVariable("HOME", Path.Combine(m.Dir, "home"));
+			// Mono's file dialogs start in the Desktop folder, which a fresh machine lacks.
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 			AppDomain.CurrentDomain.ProcessExit += delegate { m.Dispose(); };
 			return m;
