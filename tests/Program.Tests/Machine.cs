@@ -93,6 +93,16 @@ namespace Program.Tests
 			return path;
 		}
 
+		/// <summary>Copies a folder tree, such as example data, into the machine.</summary>
+		public static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				System.IO.File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string dir in Directory.GetDirectories(from))
+				Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+		}
+
 		public static string Quote(string s)
 		{
 			return "\"" + s + "\"";

@@ -25,20 +25,11 @@ namespace Program.Tests
 		public SampleBrowserFixture()
 		{
 			Samples = Path.Combine(M.Work, "samples");
-			Copy(Path.Combine(Machine.Root, "examples/004"), Samples);
+			Machine.Copy(Path.Combine(Machine.Root, "examples/004"), Samples);
 			foreach (string dir in new[] { "templates", "images" })
-				Copy(Path.Combine(Machine.Root, "004_SyncfusionInstallUtils", dir), Path.Combine(M.Work, dir));
+				Machine.Copy(Path.Combine(Machine.Root, "004_SyncfusionInstallUtils", dir), Path.Combine(M.Work, dir));
 			Directory.CreateDirectory(Path.Combine(M.Work, "bin"));
 			Environment.CurrentDirectory = Path.Combine(M.Work, "bin");
-		}
-
-		static void Copy(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-			foreach (string dir in Directory.GetDirectories(from))
-				Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
 		}
 
 		public void Dispose()

@@ -27,7 +27,7 @@ namespace Program.Tests
 		public WebSite()
 		{
 			Studio = Path.Combine(Machine.Work, "studio");
-			Copy(Path.Combine(Machine.Root, "examples/007"), Studio);
+			Machine.Copy(Path.Combine(Machine.Root, "examples/007"), Studio);
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -63,15 +63,6 @@ namespace Program.Tests
 			foreach (var pair in m.Env)
 				info.EnvironmentVariables[pair.Key] = pair.Value;
 			return Process.Start(info);
-		}
-
-		static void Copy(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string f in Directory.GetFiles(from))
-				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
-			foreach (string d in Directory.GetDirectories(from))
-				Copy(d, Path.Combine(to, Path.GetFileName(d)));
 		}
 
 		public void Dispose()
