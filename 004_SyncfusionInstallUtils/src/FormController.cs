@@ -158,8 +158,9 @@ namespace Syncfusion.Install.Utils
 			}
 			else
 			{
-				// Mono's shell-execute of a folder never reaches the desktop's opener: name it.
-				StartProcess("xdg-open","\"" + folder + "\"");
+				// Mono's shell-execute of a folder never reaches the desktop's opener: name it, with
+				// '/' separators, since MONO_IOMAP maps paths only inside this program.
+				StartProcess("xdg-open","\"" + folder.Replace('\\', '/') + "\"");
 			}
 		}
 		void RunSample()
@@ -400,7 +401,7 @@ Log file will be displayed next and will provide additional details.",displayCon
  Do you wish to view this log file now?",logFileName);
 			DialogResult result = MessageBox.Show(displayMessage,SampleInfo.ApplicationName,MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk);
 			if (result == DialogResult.Yes)
-				Process.Start("xdg-open", "\"" + logFileName + "\"");
+				Process.Start("xdg-open", "\"" + logFileName.Replace('\\', '/') + "\"");
 		}
 		string GetProductUrl()
 		{

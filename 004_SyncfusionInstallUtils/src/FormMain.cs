@@ -285,7 +285,6 @@ namespace Syncfusion.Install.Utils
             // filterComboBx
             // 
             this.filterComboBx.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.filterComboBx.ItemHeight = 13;
             this.filterComboBx.Items.AddRange(new object[] {
                                                                "All",
                                                                "Featured",
@@ -680,7 +679,7 @@ namespace Syncfusion.Install.Utils
                 }
                 // tn is only set when tParent is not null, so tParent.Collapse is reached only
                 // with a previous node.
-                if (tn != null && tn.IsExpanded)
+                if (tn != null && tn.IsExpanded && tn.Nodes.Count > 0)
                 {
                     tParent.Collapse();
                 }

@@ -184,6 +184,11 @@ namespace Program.Tests
 				Assert.Equal("Docking", Tree(form).SelectedNode.Text);
 				back.PerformClick();
 				Assert.Equal("Tools samples", Tree(form).SelectedNode.Text);
+				// Back from a product folder opens the collapsed folder above it at its last sample.
+				Tree(form).SelectedNode.Collapse();
+				Select(form, "/Grid samples");
+				back.PerformClick();
+				Assert.Equal("Docking", Tree(form).SelectedNode.Text);
 			}
 		}
 
@@ -269,7 +274,8 @@ namespace Program.Tests
 				string opened = Path.Combine(fx.M.Dir, "opened.txt");
 				for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllText(opened).Contains("Hello")); i++)
 					System.Threading.Thread.Sleep(100);
-				Assert.Contains(File.ReadAllLines(opened), l => Path.GetFullPath(l.Replace('\\', '/')) == Path.Combine(fx.Samples, "Grid.Windows/Hello/cs"));
+				// The opener is another program: it gets a path without backslashes.
+				Assert.Contains(File.ReadAllLines(opened), l => !l.Contains("\\") && Path.GetFullPath(l) == Path.Combine(fx.Samples, "Grid.Windows/Hello/cs"));
 			}
 		}
 	}
