@@ -52,10 +52,14 @@ namespace Program.Tests
 			using (MainForm form = Open())
 			{
 				MaskedEditBox box = Get<MaskedEditBox>(form, "maskedEditBox1");
+				ErrorProvider errors = (ErrorProvider)typeof(MainForm).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				// Ctrl+C, Ctrl+X, Ctrl+V, Ctrl+Z are no text the mask refuses.
+				Type(box, "\x03\x18\x16\x1a");
+				Assert.Equal("", Get<TextBox>(form, "textBox5").Text);
+				Assert.Equal("", errors.GetError(box));
 				Type(box, "ab7");
 				string line = "Event: ValidationError InvalidText: 7 Position: 2\r\n";
 				Assert.Equal(line, Get<TextBox>(form, "textBox5").Text);
-				ErrorProvider errors = (ErrorProvider)typeof(MainForm).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 				Assert.Equal(line, errors.GetError(box));
 				Assert.Equal("Ab", box.Text.TrimEnd());
 			}

@@ -135,7 +135,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		private void Rejected(object sender, MaskInputRejectedEventArgs e)
 		{
-			if (ValidationError != null)
+			// Mono's box also rejects control keys (Ctrl+C, Ctrl+V...): they are no refused text.
+			if (ValidationError != null && !(entered.Length == 1 && char.IsControl(entered[0])))
 				ValidationError(this, new ValidationErrorArgs(entered, e.Position));
 		}
 	}
