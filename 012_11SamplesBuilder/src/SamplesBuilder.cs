@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Microsoft.Win32;
 
@@ -52,7 +53,9 @@ namespace _11SamplesBuilder
             }
 
         }
-        // Define the event handlers. 
+        // Define the event handlers. Mono raises them on several threads at once: one job at a
+        // time, since the job is kept in fields.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void OnChanged(object source, FileSystemEventArgs e)
         {
             iniFileName = e.Name;
@@ -60,6 +63,7 @@ namespace _11SamplesBuilder
             
             if (iniFileName.IndexOf("terminate") < 0)
             {
+                int waits = 0;
                 while (true)
                 {
                     try
@@ -85,7 +89,8 @@ namespace _11SamplesBuilder
                             }
                         }
                         findPath.Close();
-                        if (text == null) continue; // the job file is seen before its writer has written it
+                        // the job file may be seen before its writer has written it: wait up to 5 s for it
+                        if (text == null && ++waits < 50) { Thread.Sleep(100); continue; }
                         Console.WriteLine("finished");
                     }
                     catch { Console.WriteLine("Exception catched while fetching the file path"); continue; }
