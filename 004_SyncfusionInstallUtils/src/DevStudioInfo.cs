@@ -236,9 +236,10 @@ namespace Syncfusion.Install.Utils
 			string pubPath = GlobalInfo.LookupKeyValue(keyName);			
 			if (Directory.Exists(pubPath))				
 				return pubPath;  // We found the path			
-			// GetInstallPath can return null or empty, leaving only the bare folder name to test.
+			// GetInstallPath gives devenv's file path, or null or empty, leaving only the bare
+			// folder name to test.
 			string installPath = GetInstallPath();				
-			pubPath = string.Format(@"{0}publicassemblies", installPath);				
+			pubPath = string.Format(@"{0}\publicassemblies", installPath == string.Empty ? installPath : Path.GetDirectoryName(installPath));				
 			if (Directory.Exists(pubPath))					
 				return pubPath;			
 			
@@ -288,6 +289,8 @@ namespace Syncfusion.Install.Utils
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0";
 			}
+			else
+				key.Close();
 
 			return InternalGetInstallPath(keyName);
 		}
@@ -311,6 +314,8 @@ namespace Syncfusion.Install.Utils
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0\AssemblyFolders\PublicAssemblies";
 			}
+			else
+				key.Close();
 
 			return InternalGetPublicAssembliesPath(keyName);
 		}
@@ -331,6 +336,8 @@ namespace Syncfusion.Install.Utils
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.1";
 			}
+			else
+				key.Close();
 			
 			return InternalGetInstallPath(keyName);
 		}
@@ -349,6 +356,8 @@ namespace Syncfusion.Install.Utils
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.1\AssemblyFolders\PublicAssemblies";
 			}
+			else
+				key.Close();
 
             return InternalGetPublicAssembliesPath(keyName);
 		}
@@ -400,6 +409,7 @@ namespace Syncfusion.Install.Utils
 			}
 			else
 			{
+				studioKey.Close();
 				location = InternalGetInstallPath(keyName);
 			}
 

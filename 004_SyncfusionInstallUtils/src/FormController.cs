@@ -41,8 +41,8 @@ namespace Syncfusion.Install.Utils
 					element.Format.Cursor = Cursors.Hand;
 				}
 			}
-				// This handler is added again on every load, so after several loads it runs more
-				// than once; it only cancels navigation, so repeated runs do the same thing.
+				// Taken off before it is added again, so each load leaves it attached once.
+				frmMain.HtmlView.LinkClicked -= new LinkForwardEventHandler(OnLinkClicked);
 				frmMain.HtmlView.LinkClicked += new LinkForwardEventHandler(OnLinkClicked);
 		}
 
@@ -143,7 +143,7 @@ namespace Syncfusion.Install.Utils
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine(ex.ToString());
+				MessageBox.Show(ex.Message,SampleInfo.ApplicationName,MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
 
 
@@ -189,14 +189,14 @@ namespace Syncfusion.Install.Utils
 				{
 					sampleExePath = helper.GetSampleExePath();
 				}
-				// A missing executable triggers a build; after a successful build the C# path is
-				// looked up again, with the VB path used when the C# path is empty.
+				// A missing executable triggers a build; after a successful build the path of the
+				// language built is looked up again, with the VB path used when it is empty.
 				if (!File.Exists(sampleExePath))
 				{
 					bool buildSuccessful = BuildSample();
 					if (buildSuccessful)
 					{
-						sampleExePath = helper.GetSampleExePath();
+						sampleExePath = vb ? helper.GetVBSampleExePath() : helper.GetSampleExePath();
 						if(sampleExePath == "")
 						{
 							sampleExePath = helper.GetVBSampleExePath();

@@ -525,7 +525,7 @@ namespace Syncfusion.Install.Utils
         }
         private void FormMain_Load(object sender, System.EventArgs e)
         {   
-            progressForm.Hide();
+            progressForm.Close();
 
             controller = new FormController(this);
             // Item 1 of the right header toolbar is hidden; the Back and Next events stay wired to

@@ -55,6 +55,11 @@ namespace Syncfusion.Install.Utils
 			catch (Exception)
 			{
 			}
+			finally
+			{
+				if (key != null)
+					key.Close();
+			}
 
 			return string.Empty;
 		}

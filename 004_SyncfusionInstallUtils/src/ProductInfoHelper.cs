@@ -56,11 +56,11 @@ namespace Syncfusion.Install.Utils
 			return sampleName;
 		}
 
-		public string GetSolutionName(string studioVersionDescriptor)
+		public string GetSolutionName(string folderPath, string studioVersionDescriptor)
 		{
-			// Throws if the sample folder does not exist. If several files match, the last one
+			// Throws if the folder does not exist. If several files match, the last one
 			// listed wins; if none match, the result is null.
-			string[] files = Directory.GetFiles(this.GetSampleFolderPath());
+			string[] files = Directory.GetFiles(folderPath);
 			string solutionName = null;
 			foreach (string file in files)
 			{
@@ -175,7 +175,7 @@ namespace Syncfusion.Install.Utils
 			// When the name-based file is missing, falls back to the descriptor search. A null
 			// result there still yields a path, "\.sln", which callers must check for existence.
 			if (!File.Exists(path))
-				path = string.Format(@"{0}\{1}.sln", this.GetSampleFolderPath(), this.GetSolutionName(studioVersionDescriptor));
+				path = string.Format(@"{0}\{1}.sln", this.GetSampleFolderPath(), this.GetSolutionName(this.GetSampleFolderPath(), studioVersionDescriptor));
 
 			return path;
 		}
@@ -186,7 +186,7 @@ namespace Syncfusion.Install.Utils
 				this.GetVBSampleFolderPath(), this.GetSampleName(), studioVersionDescriptor);
 
 			if (!File.Exists(path))
-				path = string.Format(@"{0}\{1}.sln", this.GetVBSampleFolderPath(), this.GetSolutionName(studioVersionDescriptor));
+				path = string.Format(@"{0}\{1}.sln", this.GetVBSampleFolderPath(), this.GetSolutionName(this.GetVBSampleFolderPath(), studioVersionDescriptor));
 
 			return path;
 		}

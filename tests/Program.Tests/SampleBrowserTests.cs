@@ -34,7 +34,7 @@ namespace Program.Tests
 
 		public void Dispose()
 		{
-			// The progress windows the browser hides stay open; they go before the process ends.
+			// Any window the browser leaves open goes before the process ends.
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 				form.Dispose();
 			GC.Collect();
