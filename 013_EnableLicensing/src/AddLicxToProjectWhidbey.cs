@@ -45,9 +45,9 @@ namespace EnableLicensing
 				XmlElement itemElem = nodes[0].ParentNode as XmlElement;
 
 				bool embeddedNodeFound = false;
-				// Only EmbeddedResource items in that ItemGroup are checked, so a licx entry in
-				// another ItemGroup is not seen and a second one is added.
-				nodes = itemElem.GetElementsByTagName(EmbeddedResourceNodeName);
+				// EmbeddedResource items of every ItemGroup are checked, so a licx entry in
+				// another ItemGroup is seen too.
+				nodes = doc.GetElementsByTagName(EmbeddedResourceNodeName);
 				embeddedNodeFound = nodes != null && nodes.Count > 0;
 				bool found = false;
 				if(embeddedNodeFound)
@@ -85,9 +85,10 @@ namespace EnableLicensing
 					// remove it first before saving.
 					string buf = sw.ToString().Replace(@" xmlns=""""", "");
 
-					StreamWriter srw = File.CreateText(fileName);
-					srw.Write(buf);
-					srw.Close();
+					using (StreamWriter srw = File.CreateText(fileName))
+					{
+						srw.Write(buf);
+					}
 				}
 			}
 			catch(UnauthorizedAccessException e)
@@ -117,8 +118,8 @@ namespace EnableLicensing
 
 					foreach(XmlNode node in refs.ChildNodes)
 					{
-						// Every child of that group is assumed to have an Include attribute.
-						exists |= node.Attributes.GetNamedItem("Include").Value == "Syncfusion.Core";
+						// A comment or a child without an Include attribute gives "".
+						exists |= node is XmlElement && ((XmlElement)node).GetAttribute("Include") == "Syncfusion.Core";
 					}
 
 					if (!exists)

@@ -56,6 +56,11 @@ namespace Program.Tests
 				Assert.Equal(text, File.ReadAllText(project));
 				Assert.False(File.Exists(project + ".bak"));
 				Assert.False(File.Exists(Path.Combine(dir, "licenses.licx.bak")));
+				// A licx entry in an ItemGroup of its own is found as well.
+				string apart = text.Replace("<EmbeddedResource Include=\"licenses.licx\" />", "").Replace("</Project>", "<ItemGroup><EmbeddedResource Include=\"licenses.licx\" /></ItemGroup></Project>");
+				File.WriteAllText(project, apart);
+				Assert.Equal(0, m.Run(Exe, "New.csproj silent", dir).Code);
+				Assert.Equal(apart, File.ReadAllText(project));
 			}
 		}
 
