@@ -42,16 +42,29 @@ namespace Program.Tests
 			}
 		}
 
-		public string Get(string path)
+		/// <summary>A visitor: a client that keeps its session cookie, as a browser does.</summary>
+		public class Visitor : WebClient
 		{
-			using (WebClient client = new WebClient())
-				return client.DownloadString(Url + path);
+			readonly CookieContainer cookies = new CookieContainer();
+
+			protected override WebRequest GetWebRequest(Uri address)
+			{
+				HttpWebRequest request = (HttpWebRequest)base.GetWebRequest(address);
+				request.CookieContainer = cookies;
+				return request;
+			}
+		}
+
+		readonly Visitor visitor = new Visitor();
+
+		public string Get(string path, Visitor other = null)
+		{
+			return (other ?? visitor).DownloadString(Url + path);
 		}
 
 		public string Post(string path, NameValueCollection form)
 		{
-			using (WebClient client = new WebClient())
-				return Encoding.UTF8.GetString(client.UploadValues(Url + path, form));
+			return Encoding.UTF8.GetString(visitor.UploadValues(Url + path, form));
 		}
 
 		/// <summary>Runs a bash command line in the machine's environment, its output in a log beside it.</summary>
@@ -115,6 +128,38 @@ namespace Program.Tests
 			Assert.Contains("id=\"SampleLink_EditingInline\"", ajax);
 			Assert.DoesNotContain("SampleLink_GridBasic", ajax);
 			Assert.Contains("No AJAX sample found in this product", ajax);
+		}
+
+		[Fact]
+		public void EachVisitorKeepsItsOwnQuerySettings()
+		{
+			WebSite.Visitor other = new WebSite.Visitor();
+			site.Get("Sample.aspx?browseto=Grid$Editing$Inline");
+			site.Get("Sample.aspx", other);
+			Assert.Contains("class=\"expandlink\"", site.Get("WebForm1.aspx"));
+			Assert.DoesNotContain("expandlink", site.Get("WebForm1.aspx", other));
+		}
+
+		[Fact]
+		public void ShownValuesAreEncodedAndBuildJobsStayInTheSiteFolders()
+		{
+			Assert.Contains("Need to install A &lt; B to view this sample", site.Get("DependencyMissing.aspx?dependentDlls=Grid,A%20%3C%20B"));
+			string jobs = Path.Combine(site.Studio, "infrastructure/samplebrowserasp/resources/BuildJobs");
+			string[] queued = Directory.GetFiles(jobs);
+			string sample = Path.Combine(site.Studio, "infrastructure/samplebrowserasp/syncfusion/Web/Grid/samples/1.1/Editing/Inline/cs");
+			string other = Path.Combine(site.Machine.Work, "other");
+			Directory.CreateDirectory(Path.Combine(other, "BuildJobs"));
+			string[] answer = site.Get("SampleBrowserHandler.ashx?absoluteUrl=a&linkId=Inline%20%3C%201&guid=null&csPath=" + Uri.EscapeDataString(sample) + "&resourcesPath=" + Uri.EscapeDataString(other)).Split('|');
+			Assert.Equal("Inline &lt; 1", answer[1]);
+			string job = Path.Combine(jobs, answer[5] + ".ini");
+			Assert.True(File.Exists(job));
+			File.Delete(job);
+			Assert.Empty(Directory.GetFiles(Path.Combine(other, "BuildJobs")));
+			// A project outside the studio's Web folder is not queued.
+			File.Copy(Path.Combine(sample, "GridInline.csproj"), Path.Combine(other, "Other.csproj"));
+			WebException refused = Assert.Throws<WebException>(() => site.Get("SampleBrowserHandler.ashx?absoluteUrl=a&linkId=b&guid=null&csPath=" + Uri.EscapeDataString(other) + "&resourcesPath=" + Uri.EscapeDataString(other)));
+			Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)refused.Response).StatusCode);
+			Assert.Equal(queued, Directory.GetFiles(jobs));
 		}
 
 		[Fact]

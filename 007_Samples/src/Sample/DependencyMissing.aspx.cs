@@ -18,7 +18,7 @@ namespace Sample
 		{
 			ArrayList products=WebForm1.productNames;
 
-			String dllnames=Request.QueryString["dependentDlls"].ToString();
+			String dllnames=Request.QueryString["dependentDlls"]+"";
 
 			String appends="";
 			String[] dlls=null;
@@ -42,7 +42,7 @@ namespace Sample
 				}
 			}
 
-			lblMissingDll.Text="Need to install "+appends+" to view this sample";
+			lblMissingDll.Text="Need to install "+HttpUtility.HtmlEncode(appends)+" to view this sample";
 		}
 
 		#region Web Form Designer generated code

@@ -15,7 +15,7 @@ namespace Sample
 	/// </summary>
 	public class Global : System.Web.HttpApplication
 	{
-		public string resourcesPath;
+		public static string resourcesPath;
 
 		/// <summary> 
 		/// Required designer variable.

@@ -20,8 +20,7 @@ namespace Samples
 
         /// <summary>
         /// Copies the sort number from the sample's additional-category entries of the form
-        /// "name:number". Any entry that merely contains this category name matches, and the last
-        /// match wins.
+        /// "name:number". An entry whose name is this category matches, and the last match wins.
         /// </summary>
         public CategoryDir(string str, SampleDir s, string pName)
         {
@@ -34,7 +33,7 @@ namespace Samples
             string[] sortArray;
             foreach (string str1 in s.AdditionalCategorySortNumber)// Checks for the category's additional sort number in the sample.ini        
             {
-                if (str1.IndexOf(categoryDirName) >= 0)            //File in each sample.
+                if (str1.Split(':')[0] == categoryDirName)            //File in each sample.
                 {
                     sortArray = null;
                     sortArray = str1.Split(':');
@@ -143,13 +142,14 @@ namespace Samples
         {
             // Default sort number when the ini gives none.
             sortNumber = 1000;
+            StreamReader streamReader = null;
             try
             {
                 FileInfo[] iniFile = dir.GetFiles("*.ini");
                 foreach (FileInfo file in iniFile)
                 {
                     // Get details from ini file
-                    StreamReader streamReader = File.OpenText(file.FullName);
+                    streamReader = File.OpenText(file.FullName);
                     string detail = "";
                     while (detail != null)
                     {
@@ -187,6 +187,8 @@ namespace Samples
             }
             catch
             {
+                if (streamReader != null)
+                    streamReader.Close();
             }
         }
 

@@ -9,9 +9,22 @@ namespace Samples
 {
 	public class Sample : System.Web.UI.Page
 	{
-		public static bool excludeSamples;
-		public static string browseSamples;
-		public static string version;
+		// Each visitor's settings are kept in that visitor's session.
+		public static bool excludeSamples
+		{
+			get { return Convert.ToBoolean(HttpContext.Current.Session["excludeSamples"]); }
+			set { HttpContext.Current.Session["excludeSamples"]=value; }
+		}
+		public static string browseSamples
+		{
+			get { return (string)HttpContext.Current.Session["browseSamples"]; }
+			set { HttpContext.Current.Session["browseSamples"]=value; }
+		}
+		public static string version
+		{
+			get { return (string)HttpContext.Current.Session["version"]; }
+			set { HttpContext.Current.Session["version"]=value; }
+		}
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{

@@ -19,20 +19,28 @@ namespace Samples
 		{
 			string response="";
 			csPath=con.Request.QueryString["csPath"];
-			ResourcesPath=con.Request.QueryString["resourcesPath"];
+			// The jobs go to the site's own resources folder, as the sample links name it.
+			try
+			{
+				ResourcesPath=con.Server.MapPath("/sfsamplesres");
+			}
+			catch
+			{
+				ResourcesPath=con.Request.PhysicalApplicationPath+"\\Resources";
+			}
 			guid=con.Request.QueryString["guid"];
 
-			response+=con.Request.QueryString["absoluteUrl"]+"|";
-			response+=con.Request.QueryString["linkId"]+"|";
-			response+=csPath+"|";
-			response+=ResourcesPath+"|";
+			response+=HttpUtility.HtmlEncode(con.Request.QueryString["absoluteUrl"])+"|";
+			response+=HttpUtility.HtmlEncode(con.Request.QueryString["linkId"])+"|";
+			response+=HttpUtility.HtmlEncode(csPath)+"|";
+			response+=HttpUtility.HtmlEncode(ResourcesPath)+"|";
 
 			if(guid=="null")
 			{
 				CreateIniFile();
 			}
 			response+=CheckStatus()+"|";
-			response+=guid+"|";
+			response+=HttpUtility.HtmlEncode(guid)+"|";
 			response+=csprojFileName+"|";
 
 			if(con.Request.QueryString["query"]=="CheckResultStatus")
@@ -45,6 +53,9 @@ namespace Samples
 		private void CreateIniFile()
 		{
 			string resultPath=ResourcesPath;
+			// Only a sample under the studio's Web folder is built.
+			if(!Path.GetFullPath(csPath).StartsWith(Path.GetFullPath(HttpContext.Current.Server.MapPath("/syncfusion")+"/Web")+Path.DirectorySeparatorChar))
+				throw new HttpException(403,"Forbidden");
 			// Create Guid and create ini file
 			guid=System.Guid.NewGuid().ToString();
 			StreamWriter sw = File.CreateText(resultPath+"\\BuildJobs\\"+guid+".ini");
@@ -89,9 +100,9 @@ namespace Samples
 
 		public bool IsReusable
 		{
-			// The IsReusable property returns true if your HTTP handler
-			// can be used to service multiple requests.
-			get { return true; }
+			// The handler keeps each request's values in its fields, so an instance serves
+			// one request only.
+			get { return false; }
 		}
 	}
 }

@@ -80,7 +80,7 @@ namespace Samples
                         writer.AddStyleAttribute("cursor", "pointer");
                         string path = Page.MapPath("/syncfusion") + "/Web/" + sDir.ProductName + aspxFileUrl;
                         path = path.Replace("\\", "/");
-						writer.AddAttribute("onclick", "RequestOutputFileStatus(" + "'" + sampleFilePath + "/" + sDir.AspxFileName + "','" + linkId + "','" + path +"','"+resourcesFolderPath+"','null'" + ")");
+						writer.AddAttribute("onclick", "RequestOutputFileStatus(" + "'" + sampleFilePath + "/" + sDir.AspxFileName + "','" + linkId + "','" + path +"','"+resourcesFolderPath+"','null'" + ");ChangeSampleLinkColor('" + linkId + "')");
                     }
                 }
                 else
@@ -94,7 +94,7 @@ namespace Samples
                         writer.AddStyleAttribute("cursor", "pointer");
                         string path = Page.MapPath("/syncfusion") + "/Web/" + sDir.ProductName + categoryFileUrl;
                         path = path.Replace("\\", "/");
-						writer.AddAttribute("onclick", "RequestOutputFileStatus(" + "'" + categorySampleFilePath + "/" + sDir.AspxFileName + "','" + linkId + "','" + path + "','"+resourcesFolderPath+"','null'" + ")");
+						writer.AddAttribute("onclick", "RequestOutputFileStatus(" + "'" + categorySampleFilePath + "/" + sDir.AspxFileName + "','" + linkId + "','" + path + "','"+resourcesFolderPath+"','null'" + ");ChangeSampleLinkColor('" + linkId + "')");
                     }
                 }
             }
@@ -111,7 +111,8 @@ namespace Samples
             }
                         
             writer.AddAttribute(HtmlTextWriterAttribute.Target, "sampleframe");
-            // This second onclick attribute is added after any RequestOutputFileStatus handler.
+            // Where a RequestOutputFileStatus handler came first, browsers keep only that one, so it
+            // calls ChangeSampleLinkColor itself.
             writer.AddAttribute("onclick", "ChangeSampleLinkColor('" + linkId + "')");
             writer.RenderBeginTag(HtmlTextWriterTag.A);
 

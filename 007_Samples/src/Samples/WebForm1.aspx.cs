@@ -254,14 +254,14 @@ namespace Samples
                                         bool isThere = false;
                                         foreach (CategoryDir cdir in finalCatDir)
                                         {
-                                            if ((category == cdir.CategoryDirName) || (madeNames.IndexOf(category) >= 0))
+                                            if ((category == cdir.CategoryDirName) || (madeNames.IndexOf("," + category + ",") >= 0))
                                             {
                                                 isThere = true;
                                             }
                                         }
                                         if (isThere == false)
                                         {
-                                            madeNames += category;
+                                            madeNames += "," + category + ",";
                                             CategoryDir catDir = new CategoryDir(category, sd, dr.Name);
                                             catDirList.Add(catDir);
                                         }
