@@ -82,8 +82,8 @@ namespace Syncfusion.Install.Utils
             }
             catch (Exception exception)
             {
-                // Errors are swallowed here and Main returns void, so the process exit code is 0
-                // whether or not the operation succeeded.
+                // The exit code tells calling scripts that the operation failed.
+                Environment.ExitCode = 1;
                 if (!silent)
                 {
                     Console.WriteLine("Error occured: {0}", exception.Message);

@@ -26,6 +26,7 @@ namespace Program.Tests
 			using (Machine m = new Machine())
 			{
 				Result r = m.Run(Exe, "/version:4.4.0.51 /install", Vendor(m));
+				Assert.Equal(0, r.Code);
 				Assert.Contains("Installing All assemblies to GAC...", r.Output);
 				Assert.True(File.Exists(Path.Combine(Directory.GetDirectories(Gac(m, "Vendor.Grid"), "4.402.0.51__*")[0], "Vendor.Grid.dll")));
 				Assert.True(Directory.Exists(Gac(m, "Vendor.Tools")));
@@ -82,7 +83,9 @@ namespace Program.Tests
 		{
 			using (Machine m = new Machine())
 			{
+				// A failed run exits with 1, so setup scripts that start it see the failure.
 				Result r = m.Run(Exe, "/version:4.4.0.51 /install /assembly:Some", Vendor(m));
+				Assert.Equal(1, r.Code);
 				Assert.Contains("Error occured: Invalid Assembly Type", r.Output);
 				Assert.Contains("Usage: AssemblyManagerConsole", r.Output);
 
