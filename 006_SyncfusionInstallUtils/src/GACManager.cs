@@ -1,8 +1,7 @@
 namespace Syncfusion.Install.Utils
 {
 	/// <summary>
-	/// Front for the library cache; one GacUtil is made on first use and reused, so its per-call
-	/// state carries over between calls.
+	/// Front for the library cache; one GacUtil is made on first use and reused.
 	/// </summary>
 	public class GACManager
 	{

@@ -81,6 +81,7 @@ namespace Syncfusion.Install.Utils
         public bool Remove(Context context)
         {
             string strongName = string.Empty;
+            this.userAssembly = false;
             strongName = context.EssentialStudio.GetFullySpecifiedAssemblyName(context.AssemblyName, context.SDKInfo);
             string args = string.Format("/u \"{0}\"", strongName);
             bool success = RunGACUtil(args, context);
@@ -125,7 +126,9 @@ namespace Syncfusion.Install.Utils
             StreamReader sout = proc.StandardOutput;
             
             string output = sout.ReadToEnd();
-            return proc.ExitCode == 0; 
+            bool success = proc.ExitCode == 0;
+            proc.Close();
+            return success;
 		}
 
 		private string GetGACUtilPath(Context context)
