@@ -47,8 +47,8 @@ namespace Syncfusion.Install.Utils
 
         #region Properties
         /// <summary>
-        /// Holds the last failure text; GacUtil overwrites it and never clears it, so a stale
-        /// message can survive a later success.
+        /// Holds the last failure text; GacUtil and PublicAssembliesManager clear it once the
+        /// file to install is found.
         /// </summary>
         public string Error
         {

@@ -51,6 +51,7 @@ namespace Syncfusion.Install.Utils
                 System.Console.WriteLine("File {0} is not available on disk", this.assemblyPath);
                 return false;
             }
+            context.Error = string.Empty;
             if (userAssembly)
             {
                 string strArguments = null;

@@ -26,8 +26,8 @@ namespace Syncfusion.Install.Utils
 					path = context.EssentialStudio.GetUserAssembliesLocation(context.AssemblyFileName, context.DevStudio.AsVersion(), configType);
 					if(!File.Exists(path))
 					{
-						// A missing user build falls back to the prebuilt copy, and the error
-						// stays set even if that fallback succeeds.
+						// A missing user build falls back to the prebuilt copy; the error is
+						// cleared below if that fallback is found.
 						context.Error = string.Format("File {0} is not available on disk", path);
 						Console.WriteLine("Using precompiled file {0}", Path.GetFileName(path));
 						path = context.EssentialStudio.GetAssemblyLocation(context.AssemblyFileName, context.DevStudio);
@@ -50,6 +50,7 @@ namespace Syncfusion.Install.Utils
 				Console.WriteLine("File {0} is not available on disk", path);
 				return false;
 			}
+			context.Error = string.Empty;
 
 			File.Copy(path, targetFile, true);
 
