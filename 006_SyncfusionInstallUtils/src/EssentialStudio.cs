@@ -66,7 +66,7 @@ namespace Syncfusion.Install.Utils
             int frameworkVersion = info.GetFrameworkVersionEncoding();
             int minor = this.studioVersion.Minor;
             int newMinor = minor * 100 + frameworkVersion;
-            return new System.Version(this.studioVersion.Major, newMinor, this.studioVersion.Build, this.studioVersion.Revision);
+            return new System.Version(this.studioVersion.Major, newMinor, Math.Max(this.studioVersion.Build, 0), Math.Max(this.studioVersion.Revision, 0));
         }
 
 		public string GetFullySpecifiedAssemblyName(string assemblyName, IInfoBase info)
@@ -114,10 +114,10 @@ namespace Syncfusion.Install.Utils
                     legacyPublicAssembliesFolder = "Invalid folder";
                 }
 			}
-			if(!System.IO.Directory.Exists(legacyPublicAssembliesFolder))
+			if(!System.IO.Directory.Exists(legacyPublicAssembliesFolder) && this.studioPath != string.Empty)
 			{
-				// Falls back to an "assemblies" folder beside the studio folder; GetParent throws
-				// if studioPath is empty.
+				// Falls back to an "assemblies" folder beside the studio folder, when the studio
+				// folder is known.
 				string path = string.Format(@"{0}\assemblies", System.IO.Directory.GetParent(this.studioPath));
 				if(System.IO.Directory.Exists(path))
 				{
