@@ -112,7 +112,7 @@ namespace Syncfusion.Install.Utils
 			{
 				// Empty until IsInstalled has been read, because DevEnvLocation is filled by
 				// CheckIfInstalled.
-				return System.IO.Path.GetDirectoryName(this.DevEnvLocation);
+				return string.IsNullOrEmpty(this.DevEnvLocation) ? string.Empty : System.IO.Path.GetDirectoryName(this.DevEnvLocation);
 			}
 		}
 
