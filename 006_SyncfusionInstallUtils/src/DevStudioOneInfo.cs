@@ -24,6 +24,10 @@ namespace Syncfusion.Install.Utils
             {
                 wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.0";
             }
+            else
+            {
+                keyAsSubKey.Close();
+            }
             return this.InternalGetInstallPath(wow64KeyPath);
         }
 
@@ -52,6 +56,10 @@ namespace Syncfusion.Install.Utils
             if (keyAsSubKey == null)
             {
                 wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.0\\AssemblyFolders\\PublicAssemblies";
+            }
+            else
+            {
+                keyAsSubKey.Close();
             }
             return this.InternalGetPublicAssembliesPath(wow64KeyPath);
         }

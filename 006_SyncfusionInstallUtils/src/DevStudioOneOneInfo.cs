@@ -24,6 +24,10 @@ namespace Syncfusion.Install.Utils
             {
                 wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.1";
             }
+            else
+            {
+                keyAsSubKey.Close();
+            }
             return this.InternalGetInstallPath(wow64KeyPath);
         }
 
@@ -42,6 +46,10 @@ namespace Syncfusion.Install.Utils
             if (keyAsSubKey == null)
             {
                 wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.1\\AssemblyFolders\\PublicAssemblies";
+            }
+            else
+            {
+                keyAsSubKey.Close();
             }
             return this.InternalGetPublicAssembliesPath(wow64KeyPath);
         }
