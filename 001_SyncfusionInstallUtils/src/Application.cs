@@ -20,6 +20,7 @@ namespace Syncfusion.Install.Utils
 		[STAThread]
 		static void Main(string[] args)
 		{
+			Log whitbeyLog = null;
 
   			try
 			{
@@ -41,7 +42,7 @@ namespace Syncfusion.Install.Utils
 
 
                 //Creating log file - Start
-				Log whitbeyLog =new Log(strLogFilePath);
+				whitbeyLog =new Log(strLogFilePath);
   				//Log file creation - End
 				
 				Hashtable _hashtable = new Hashtable ();
@@ -265,9 +266,11 @@ namespace Syncfusion.Install.Utils
 			}
 			catch(Exception ex)
 			{
-				// Any exception, including a bad flag or a failed delete, ends the run with only
-				// its message on the console.
+				// Any exception, including a bad flag or a failed delete, ends the run with its
+				// message on the console; the log is closed so what it holds is written.
 				Console.WriteLine("Error:-{0}",ex.Message);
+				if(whitbeyLog!=null)
+					whitbeyLog.Close();
 			}
 		}
 		#endregion

@@ -126,9 +126,13 @@ namespace Syncfusion.Install.Utils
 
 				//Now, wait for the process to terminate
 				pProcess.WaitForExit();
+				pProcess.Close();
 			}
-			catch( Exception )
+			catch( Exception e )
 			{
+				// A program that cannot be started is reported, and the run exits with 1.
+				Console.WriteLine( "Unable to run {0}: {1}", exePath, e.Message );
+				Environment.ExitCode = 1;
 			}
 		}
 	}

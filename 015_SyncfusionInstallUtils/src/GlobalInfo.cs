@@ -60,6 +60,13 @@ namespace Syncfusion.Install.Utils
 			catch( System.Exception )
 			{
 			}
+			finally
+			{
+				if ( key != null )
+				{
+					key.Close();
+				}
+			}
 
 			return string.Empty;
 		}
