@@ -85,6 +85,20 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void PrebuiltAllBuildsAProductEarlierCopiedAsADependency()
+		{
+			using (Machine m = new Machine())
+			{
+				// Grid.Base, listed before Shared.Base, has Shared.Base copied from the precompiled
+				// assemblies; Shared.Base has a dependency list of its own.
+				string dir = Studio(m, "<add key=\"Grid.Base\" value=\"Shared.Base\" /><add key=\"Shared.Base\" value=\"Tools.Base\" />");
+				Result r = Run(m, dir, "VS.NET2.0 all Base Debug True");
+				Assert.Contains("(Syncfusion.Shared.Base.dll) Copied from PreCompiledAssemblies.", r.Output);
+				Assert.True(File.Exists(m.File("3.2/UserAssemblies/3.2/2.0/Debug/Syncfusion.Shared.Base.dll")), r.Output);
+			}
+		}
+
+		[Fact]
 		public void FailingBuildIsLoggedAsFailed()
 		{
 			using (Machine m = new Machine())

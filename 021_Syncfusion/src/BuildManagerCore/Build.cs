@@ -264,7 +264,7 @@ namespace BuildManagerCore
                     this.DependencyCheckForPreBuilt(studioVersion, SubCount, depType);
 				}
 
-				if(!dependency.Contains(tempProduct))
+				if(this.product == tempProduct || !dependency.Contains(tempProduct))
 				{
 					if(this.product == tempProduct)
 					{
@@ -292,9 +292,9 @@ namespace BuildManagerCore
                     tempFile.CopyTo(this.PublicAssemblyDestination, true);
                     tempFile.Delete();
 
-                    // delete any pdb associated to temp assembly
+                    // restore the pdb saved with the temp assembly, then delete it
                     string pdbFile = Path.ChangeExtension(tempFile.FullName, "pdb");
-                    if(File.Exists(pdbFile))  { File.Delete(pdbFile); }
+                    if(File.Exists(pdbFile))  { File.Copy(pdbFile, Path.ChangeExtension(this.PublicAssemblyDestination, "pdb"), true); File.Delete(pdbFile); }
 
                 }
 			}
