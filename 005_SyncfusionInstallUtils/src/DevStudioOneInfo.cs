@@ -22,12 +22,14 @@ namespace Syncfusion.Install.Utils
 		{
 			// Just in case 2002 is running on Window x64
 			string keyName = @"SOFTWARE\Wow6432Node\Microsoft\VisualStudio\7.0";
-			// The key opened only to test for existence is never closed.
+			// The key is opened only to test for existence.
 			RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName);
 			if (key ==  null)
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0";
 			}
+			else
+				key.Close();
 			// The Wow6432Node key is preferred when it exists, which is the 64-bit Windows case.
 			return InternalGetInstallPath(keyName);
 		}
@@ -56,6 +58,8 @@ namespace Syncfusion.Install.Utils
 			{
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0\AssemblyFolders\PublicAssemblies";
 			}
+			else
+				key.Close();
 			return InternalGetPublicAssembliesPath(keyName);
 		}
 	}

@@ -143,10 +143,9 @@ namespace Syncfusion.Install.Utils
 			}
 
 			// Added to resolve VSI issue: no proper path found due to mismatch in location. 
-			if(!Directory.Exists(legacyPublicAssembliesFolder))
+			if(!Directory.Exists(legacyPublicAssembliesFolder) && installPath != string.Empty)
 			{
-				// Uses the parent of the install folder; Directory.GetParent throws on an empty
-				// install path, and that exception is not caught here.
+				// Uses the parent of the install folder, when there is one.
 				string guessPath=string.Format("{0}\\assemblies",Directory.GetParent(installPath));
 				if(Directory.Exists(guessPath))
 				{
@@ -215,6 +214,7 @@ namespace Syncfusion.Install.Utils
 			if (key != null)
 			{
 				string path = key.GetValue(valueName) as string;
+				key.Close();
 				if (path != null)
 				{
 					return path.TrimEnd('\\');

@@ -34,6 +34,7 @@ namespace Syncfusion.Install.Utils
                 if (key == null) key = Registry.CurrentUser.OpenSubKey(keyName);
                 if (key != null) {
                     string path = key.GetValue(valueName) as string;
+                    key.Close();
                     if (path != null) return path.TrimEnd('\\');
                 }
             }

@@ -82,7 +82,7 @@ namespace Syncfusion.Install.Utils
         protected abstract void AddTab(string tabName);
         /// <summary>
         /// The order matters: old tabs are deleted before AddTab so the new tab is not removed by
-        /// its own name. If Initialise fails, nothing runs and the log is never closed.
+        /// its own name. If Initialise fails, nothing runs but ShutDown.
         /// </summary>
         public virtual void ProcessIniFile(string tabName,string filePath,bool removeOnly)
         {
@@ -96,8 +96,8 @@ namespace Syncfusion.Install.Utils
                     AssemblyCollection(filePath);
                     ProcessAssemblies(tabName, filePath);
                 }
-                ShutDown();
             }
+            ShutDown();
         }
 
         public ToolBoxInstaller(DevStudioInfo info, EssentialStudio essentialStudio)
@@ -352,19 +352,34 @@ namespace Syncfusion.Install.Utils
 
         #region Other Methods
         /// <summary>
-        /// Uses the same stop-at-blank-line rule as ProcessAssemblies. The reader is never closed,
-        /// so the file stays open until it is collected.
+        /// Uses the same stop-at-blank-line rule as ProcessAssemblies, and like it logs a failure
+        /// and closes the reader.
         /// </summary>
         protected void AssemblyCollection(string filePath)
         {
-            StreamReader sr = new StreamReader(filePath);
-            assemblyList = new System.Collections.ArrayList();
-            string path = sr.ReadLine();
-
-            while (path != null && path != "")
+            StreamReader sr = null;
+            try
             {
-                assemblyList.Add(path.Trim(';'));
-                path = sr.ReadLine();
+                sr = new StreamReader(filePath);
+                assemblyList = new System.Collections.ArrayList();
+                string path = sr.ReadLine();
+
+                while (path != null && path != "")
+                {
+                    assemblyList.Add(path.Trim(';'));
+                    path = sr.ReadLine();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                GetLogger().LogMessage("Error occured when reading the assembly list - {0}. Logging exception details...", DateTime.Now);
+                System.Console.WriteLine(ex.Message);
+                GetLogger().LogMessage(ex.Message);
+            }
+            finally
+            {
+                if(sr!=null)
+                    sr.Close();
             }
         }
         

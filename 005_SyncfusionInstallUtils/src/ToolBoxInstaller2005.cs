@@ -98,6 +98,7 @@ namespace Syncfusion.Install.Utils
                     process.Start();
 
                     process.WaitForExit();
+                    process.Close();
                 }
 
                 GetLogger().LogMessage("Tab added successfully");

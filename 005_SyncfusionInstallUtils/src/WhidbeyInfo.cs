@@ -65,6 +65,7 @@ namespace Syncfusion.Install.Utils
 			}
 			else
 			{
+				key.Close();
 				instalPath = InternalGetInstallPath(keyName);
 			}
 			return instalPath;
