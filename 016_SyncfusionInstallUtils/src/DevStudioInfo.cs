@@ -588,13 +588,15 @@ namespace Syncfusion.Install.Utils
 		{
 			// Try the 64-bit key first
 			string keyName = @"SOFTWARE\Wow6432Node\Microsoft\VisualStudio\7.0";
-			// The opened key is used only as an existence test and is never disposed.
+			// The opened key is used only as an existence test.
 			Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
 			if( key == null)
 			{
 				// If the key isn't found, we've on 32-bit!
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0";
 			}
+			else
+				key.Close();
 			return this.InternalGetInstallPath( keyName );
 		}
 
@@ -626,6 +628,8 @@ namespace Syncfusion.Install.Utils
 				// If the key isn't found, we've on 32-bit!
 				keyName = @"SOFTWARE\Microsoft\VisualStudio\7.0\AssemblyFolders\PublicAssemblies";
 			}
+			else
+				key.Close();
 			return this.InternalGetPublicAssembliesPath( keyName );
 		}
 	}
@@ -754,9 +758,8 @@ namespace Syncfusion.Install.Utils
 				// If the key isn't found, we've on 32-bit!
 				keyName = @"SOFTWARE\Microsoft\.NETFramework";
 			}
-			// Opened with write access, which can throw without enough rights; IsInstalled catches
-			// that and reports the studio as not found.
-			RegistryKey pubAssemblyKey = Registry.LocalMachine.OpenSubKey( keyName, true );
+			// Opened for reading only, which needs no write rights to the machine hive.
+			RegistryKey pubAssemblyKey = Registry.LocalMachine.OpenSubKey( keyName );
 			if(pubAssemblyKey == null)
 			{
 				return string.Empty;
@@ -778,7 +781,7 @@ namespace Syncfusion.Install.Utils
 				{
 					// If no "v2." subkey exists, pubAssemblyKey keeps pointing at the
 					// .NETFramework key and the lookup below fails to empty.
-					pubAssemblyKey = pubAssemblyKey.OpenSubKey( subKeyNames[ index ], true );				
+					pubAssemblyKey = pubAssemblyKey.OpenSubKey( subKeyNames[ index ] );				
 					break;
 				}
 			}
@@ -789,7 +792,7 @@ namespace Syncfusion.Install.Utils
 				return string.Empty;
 			}
 
-			RegistryKey assmFoldersKey = pubAssemblyKey.OpenSubKey( @"AssemblyFoldersEx\Public Assemblies", true );
+			RegistryKey assmFoldersKey = pubAssemblyKey.OpenSubKey( @"AssemblyFoldersEx\Public Assemblies" );
 			if(assmFoldersKey != null)
 			{
 				object value = assmFoldersKey.GetValue( "" );

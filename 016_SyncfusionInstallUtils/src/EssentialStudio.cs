@@ -173,8 +173,8 @@ namespace Syncfusion.Install.Utils
 			}
 
 			// Runs on every call: when the folder is missing, "assemblies" beside the parent of
-			// studioPath is tried instead.
-			if(!System.IO.Directory.Exists( this.legacyPublicAssembliesFolder ))
+			// studioPath, if there is one, is tried instead.
+			if(!System.IO.Directory.Exists( this.legacyPublicAssembliesFolder ) && this.studioPath != string.Empty)
 			{
 				// we need to go one folder up from the legacy (old) products folder.
 				// Check for the existence of the assemblies folder before actually assigning it 
@@ -256,12 +256,17 @@ namespace Syncfusion.Install.Utils
 			if(key != null && key.GetValue( valueName ) != null)
 			{
 				string installLocation = key.GetValue( valueName ) as string;
+				key.Close();
 				
 				//	Remove backward slash if any
 				if(installLocation != null)
 				{
 					return installLocation.TrimEnd( new char[] { '\\' } );
 				}
+			}
+			else if(key != null)
+			{
+				key.Close();
 			}
 
 			return string.Empty;

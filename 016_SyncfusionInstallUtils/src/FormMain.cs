@@ -97,6 +97,11 @@ namespace Syncfusion.Install.Utils
 
 			DevStudioEnvironment		installed	= new DevStudioEnvironment();
 			DevStudioInfo[]				studios		= installed.InstalledStudioInformation;
+			// Null when no studio is installed: every version button stays disabled.
+			if(studios == null)
+			{
+				return;
+			}
 
 			string	studioVersion;
 			foreach(DevStudioInfo studio in studios)
@@ -509,6 +514,7 @@ namespace Syncfusion.Install.Utils
 			}
 			catch(Exception)
 			{
+				HideCancelButton();
 				DisplayGeneralError();
 			}
 		}
@@ -532,13 +538,18 @@ namespace Syncfusion.Install.Utils
 			// This blocks the UI thread until the checker exits. It is skipped when the exe is
 			// absent from the current directory.
 			SpawnVSNetChecker();			
-			// Show the cancel button before starting, so a failure later in DoAction leaves the
-			// button swapped. btnAction_Click then only shows a general error.
+			// Show the cancel button before starting; if a later step fails, btnAction_Click
+			// swaps the buttons back and shows a general error.
 			ShowCancelButton();
 			SetStatusWindowToWaitState();
 			string studioVersion, productName, productType, configuration;
 			bool prebuiltLibraries;
 			ComposeArguments(out studioVersion, out productName, out productType, out configuration, out prebuiltLibraries);
+			if(studioVersion == string.Empty)
+			{
+				HideCancelButton();
+				return;
+			}
 			SpawnProcess(studioVersion, productName, productType, configuration, prebuiltLibraries);
 			reader	= new OutputReader(this);
 			reader.Read(p, new OutputNotificationDelegate(OnUpdateStatus));
@@ -596,8 +607,7 @@ namespace Syncfusion.Install.Utils
 			}
 			else
 			{
-				// A missing selection is only reported. The build still starts with an empty
-				// argument, which shifts the positions the console builder reads.
+				// A missing selection is reported, and DoAction then starts no build.
 				System.Console.WriteLine("VS Version has not been Selected");
 				DisplayStatusUpdate("VS Version has not been Selected.");
 			}

@@ -382,6 +382,13 @@ namespace Syncfusion.Install.Utils
 			catch(System.Exception)
 			{
 			}
+			finally
+			{
+				if(key != null)
+				{
+					key.Close();
+				}
+			}
 			return string.Empty;
 		}
 		#endregion

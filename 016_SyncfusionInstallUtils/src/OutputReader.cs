@@ -51,9 +51,10 @@ namespace Syncfusion.Install.Utils
 
                 while (!process.HasExited) 
                 {
-                    // ReadLine returns null at end of stream, and that null is still passed to the
-                    // delegate.
+                    // ReadLine returns null at end of stream, which ends the loop.
                     text = reader.ReadLine();
+                    if (text == null)
+                        break;
                     if (notificationDelegate != null)
                     {
                         // Invoke marshals to the UI thread and blocks until the handler returns,

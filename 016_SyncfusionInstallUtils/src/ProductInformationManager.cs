@@ -155,9 +155,9 @@ namespace Syncfusion.Install.Utils
                 string pathFor = $"{directory}\\{"src"}";
                 if (Directory.Exists(pathFor))
                 {
-                    // Any path containing "legacy" is skipped, including when the word appears in
-                    // the root path itself, which would exclude everything.
-                    if (pathFor.ToLower().IndexOf("legacy") == -1)
+                    // A product folder whose name contains "legacy" is skipped; the root path
+                    // above it is not looked at.
+                    if (Path.GetFileName(directory).ToLower().IndexOf("legacy") == -1)
                     {
                         products.Add(GetProductNameFromPath(directory, type));
                     }
