@@ -60,7 +60,7 @@ namespace Syncfusion.Install.Utils
             {
                 string value = string.Empty;
 
-                if (IsArgPresent("remove"))
+                if (GetArgValue("remove").Length > 0)
                     value = GetArgValue("remove");
                 else
                     value = VirtualDirectory;

@@ -75,6 +75,9 @@ namespace Program.Tests
 				Assert.DoesNotContain("samples", Metabase(m));
 				Assert.Contains("W3SVC/1/Root\tKeyType", Metabase(m));
 				Assert.Contains("Virtual directory Samples does not exist", m.Run(Exe, "/remove:Samples").Output);
+				// A bare /remove takes the /vdir name.
+				m.Run(Exe, Site(m) + " /vdir:Samples");
+				Assert.Contains("Virtual Directory samples has been deleted", m.Run(Exe, "/remove /vdir:Samples").Output);
 			}
 		}
 
