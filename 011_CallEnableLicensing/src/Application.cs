@@ -49,13 +49,15 @@ namespace CallEnableLicensing
 			ProcessStartInfo processInfo = new ProcessStartInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LicensingEnablerExeName));
 			processInfo.CreateNoWindow = true;
 			processInfo.UseShellExecute = false;
-			// Output is redirected but never read; a tool that writes a lot could block once the
-			// pipe fills.
+			// Output is redirected and read to its end, so a tool that writes a lot cannot block on
+			// a full pipe.
 			processInfo.RedirectStandardOutput = true;
-			processInfo.Arguments = string.Format("\"{0}\" {1}", path, "silent");
+			// Trailing backslashes are doubled so they do not escape the closing quote.
+			processInfo.Arguments = string.Format("\"{0}\" {1}", System.Text.RegularExpressions.Regex.Replace(path, @"(\\+)$", "$1$1"), "silent");
 			Process proc = new Process();
 			proc.StartInfo = processInfo;
 			proc.Start();
+			proc.StandardOutput.ReadToEnd();
 			proc.WaitForExit();
 
 			// Only exit code 0 counts as success; any other code shows the failure text.

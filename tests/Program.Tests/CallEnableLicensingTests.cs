@@ -48,6 +48,17 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void FolderWithTrailingBackslashIsEnabled()
+		{
+			using (Machine m = new Machine())
+			{
+				m.File("projects/App/App.csproj", EnableLicensingTests.Project);
+				Assert.StartsWith("Syncfusion Licensing Enabler: Licensing has been enabled", Run(m.File("projects") + "\\"));
+				Assert.True(File.Exists(m.File("projects/App/licenses.licx")));
+			}
+		}
+
+		[Fact]
 		public void ConsoleFailureShowsFailedText()
 		{
 			using (Machine m = new Machine())
