@@ -31,7 +31,7 @@ namespace _11SamplesBuilder
                 {
                     //Make sure that the process is running from the exe file.
                     if (System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/", "\\")
-                           == current.MainModule.FileName)
+                           == process.MainModule.FileName)
                     {
 
                         //Return the other process instance.  

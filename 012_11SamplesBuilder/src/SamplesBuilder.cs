@@ -64,12 +64,13 @@ namespace _11SamplesBuilder
             if (iniFileName.IndexOf("terminate") < 0)
             {
                 int waits = 0;
+                StreamReader findPath = null;
                 while (true)
                 {
                     try
                     {
                         FileInfo f = new FileInfo(pathToProcess);
-                        StreamReader findPath = File.OpenText(f.FullName);
+                        findPath = File.OpenText(f.FullName);
                         string text = "";
 
                         while (text != null)
@@ -93,7 +94,13 @@ namespace _11SamplesBuilder
                         if (text == null && ++waits < 50) { Thread.Sleep(100); continue; }
                         Console.WriteLine("finished");
                     }
-                    catch { Console.WriteLine("Exception catched while fetching the file path"); continue; }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine("Exception catched while fetching the file path");
+                        if (findPath != null) findPath.Close();
+                        // only a job file not yet readable is tried again, for up to 5 s; a bad line or build start is given up
+                        if (ex is IOException && ++waits < 50) { Thread.Sleep(100); continue; }
+                    }
                     break;
                 }
             }
@@ -136,7 +143,7 @@ namespace _11SamplesBuilder
             string installPath = string.Empty;
             try
             {
-                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\VisualStudio\7.1", true);
+                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\VisualStudio\7.1");
                 installPath = (string)regKey.GetValue("InstallDir");
 
                 if (!installPath.EndsWith(@"\"))

@@ -27,8 +27,9 @@ namespace Program.Tests
 				try
 				{
 					Thread.Sleep(3000);
-					// A job file left empty is given up on; two jobs written together each get their own result.
+					// A job file left empty or without "build=" is given up on; two jobs written together each get their own result.
 					File.WriteAllText(Path.Combine(dir, "BuildJobs/empty.ini"), "");
+					File.WriteAllText(Path.Combine(dir, "BuildJobs/noentry.ini"), "build\n");
 					foreach (string lib in new[] { "good", "bad" })
 						File.WriteAllText(Path.Combine(dir, "BuildJobs/" + lib + ".ini"), "build=" + m.File(lib + "/Lib.csproj").Replace('/', '\\') + "\n");
 					string good = Path.Combine(dir, "BuildOutput/good.txt"), bad = Path.Combine(dir, "BuildOutput/bad.txt");
@@ -39,6 +40,7 @@ namespace Program.Tests
 					Assert.NotEqual("result=0", File.ReadAllText(bad).Trim());
 					Assert.True(File.Exists(m.File("good/bin/Lib.dll")));
 					Assert.False(File.Exists(Path.Combine(dir, "BuildOutput/empty.txt")));
+					Assert.False(File.Exists(Path.Combine(dir, "BuildOutput/noentry.txt")));
 					File.WriteAllText(Path.Combine(dir, "BuildJobs/terminate.ini"), "terminate");
 					Assert.True(builder.WaitForExit(20000));
 					Assert.False(File.Exists(Path.Combine(dir, "BuildJobs/terminate.ini")));
