@@ -26,7 +26,7 @@ namespace Syncfusion.Install.Utils
         /// Any Virtual directory does not exist in file system will be created by the application.
         /// It will also adds quick links to samples easy navigation which are selected for installation.
         /// </summary>
-        public void CreateVirtualDirectory(DirectoryEntry IIsDirectory, DirectoryInfo directory, bool addChild, bool isIIsApplication, string[] dirNames)
+        public bool CreateVirtualDirectory(DirectoryEntry IIsDirectory, DirectoryInfo directory, bool addChild, bool isIIsApplication, string[] dirNames)
         {
             DirectoryEntry directoryEntry = null;
             string fullName = "";
@@ -71,7 +71,7 @@ namespace Syncfusion.Install.Utils
                             // Non-recursive mode creates only the root and returns before any
                             // child folders are scanned.
                             InstanceSettings(directoryEntry, directory.FullName, ConfigurationSettings.AppSettings["Base"] + directoryEntry.Path.Substring(16), argumentsExtracted.VirtualDirectoryExtracted, addChild, false);
-                            return;
+                            return true;
                         }
                     }
                     else
@@ -102,7 +102,8 @@ namespace Syncfusion.Install.Utils
                                 {
                                     // Matching sample folders become applications with addChild
                                     // false, so they are not scanned further.
-                                    CreateVirtualDirectory(directoryEntry, child, false, true, dirNames);
+                                    if (!CreateVirtualDirectory(directoryEntry, child, false, true, dirNames))
+                                        continue;
                                     System.Console.WriteLine("{0} has been created as an IIS application - {1}.", directory.FullName + "\\" + child.Name, DateTime.Now);
                                     GetLogger().LogMessage("{0} has been created as an IIS application - {1}.", directory.FullName + "\\" + child.Name, DateTime.Now);
                                 }
@@ -121,7 +122,9 @@ namespace Syncfusion.Install.Utils
                 System.Console.WriteLine(exception.Message);
                 GetLogger().LogMessage("Error has occurred while creating virtual directory - {0}. Logging Exception Detail...", DateTime.Now);
                 GetLogger().LogMessage(exception.Message);
+                return false;
             }
+            return true;
         }
 
         private bool IsDirNameValid(string nameToCheck, string[] validNames)
@@ -164,6 +167,8 @@ namespace Syncfusion.Install.Utils
                 GetLogger().LogMessage("Error occurred in InstanceSettings method for {0} - {1}. Logging Exception details...", path, DateTime.Now);
                 System.Console.WriteLine(exception.Message);
                 GetLogger().LogMessage(exception.Message);
+                // The entry is not committed or reported as created.
+                throw;
             }
         }
 
