@@ -93,10 +93,10 @@ namespace MergeIni
 				using( StreamReader reader = new StreamReader( file ) )
 				{
 					contents = reader.ReadToEnd();
-					// Trimming drops the trailing whitespace, but a file that lacks a final ';'
-					// has its last entry glued to the next file's first entry.
+					// Trimming drops the trailing whitespace; the ';' added keeps a file that lacks a
+					// final one from gluing its last entry to the next file's first entry.
 					contents = contents.Trim();
-					data += contents;
+					data += contents + ";";
 				}
 			}
 
