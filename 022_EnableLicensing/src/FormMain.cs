@@ -254,6 +254,7 @@ namespace EnableLicensing
 			}
 			catch (Exception ex)
 			{
+				lblNode.Text = node;
 				string msg = string.Format("Error occured: {0}", ex.Message);
 				MessageBox.Show (msg, FormMain.ApplicationCaption,  MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
