@@ -326,6 +326,7 @@ namespace MaskedEditBoxDemo
             AboutForm aboutdlg = new AboutForm(loadedAssemblies);
             // ShowDialog blocks until the about box closes.
             aboutdlg.ShowDialog();
+            aboutdlg.Dispose();
         }
 
         //This event is for closing the demo
