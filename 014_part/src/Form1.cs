@@ -643,9 +643,9 @@ using Microsoft.Win32;
 
 				{
 
-					// Compares a simple name with e.Name, which is normally a full display name,
-					// so this matches only when the request carries a bare name.
-					if(assemblies[i].GetName().Name == e.Name)
+					// Compares simple names, so a loaded assembly answers a request by its full
+					// display name too.
+					if(assemblies[i].GetName().Name == new AssemblyName(e.Name).Name)
 
 					{
 
