@@ -93,10 +93,12 @@ namespace MergeIni
 				using( StreamReader reader = new StreamReader( file ) )
 				{
 					contents = reader.ReadToEnd();
-					// Trimming drops the trailing whitespace; the ';' added keeps a file that lacks a
-					// final one from gluing its last entry to the next file's first entry.
+					// Trimming drops the trailing whitespace; a ';' is added to a file that lacks a
+					// final one, so its last entry is not glued to the next file's first entry.
 					contents = contents.Trim();
-					data += contents + ";";
+					if( contents.Length > 0 && ! contents.EndsWith( ";" ) )
+						contents += ";";
+					data += contents;
 				}
 			}
 
