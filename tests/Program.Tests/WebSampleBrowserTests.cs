@@ -143,6 +143,8 @@ namespace Program.Tests
 		[Fact]
 		public void ShownValuesAreEncodedAndBuildJobsStayInTheSiteFolders()
 		{
+			site.Get("Sample.aspx?browseto=Grid$Editing$Bob's");
+			Assert.Contains("value='Grid$Editing$Bob\\u0027s';", site.Get("WebForm1.aspx"));
 			Assert.Contains("Need to install A &lt; B to view this sample", site.Get("DependencyMissing.aspx?dependentDlls=Grid,A%20%3C%20B"));
 			string jobs = Path.Combine(site.Studio, "infrastructure/samplebrowserasp/resources/BuildJobs");
 			string[] queued = Directory.GetFiles(jobs);

@@ -343,7 +343,7 @@ namespace Samples
 		{
 			StringBuilder strBuild=new StringBuilder();
 			strBuild.Append("\n<script language=\"javascript\">\n<!--\n");
-			strBuild.Append("document.getElementById('hdnBrowseto').value='"+browseto+"';");
+			strBuild.Append("document.getElementById('hdnBrowseto').value='"+HttpUtility.JavaScriptStringEncode(browseto)+"';");
 			strBuild.Append("\n// -->\n</script>\n");
 
 			return strBuild.ToString();
