@@ -253,7 +253,7 @@ namespace Syncfusion.Install.Utils
 			catch{}
 
 			// Non-string values, such as DWORDs, also yield an empty string.
-			if(key != null && key.GetValue( valueName ) != null)
+			if(key != null)
 			{
 				string installLocation = key.GetValue( valueName ) as string;
 				key.Close();
@@ -263,10 +263,6 @@ namespace Syncfusion.Install.Utils
 				{
 					return installLocation.TrimEnd( new char[] { '\\' } );
 				}
-			}
-			else if(key != null)
-			{
-				key.Close();
 			}
 
 			return string.Empty;
