@@ -5,15 +5,15 @@ namespace Program.Tests
 {
 	public class BuildManagerConsoleTests
 	{
-		static readonly string Exe = Machine.ProgramPath("001_SyncfusionInstallUtils", "BuildManagerConsole");
+		static readonly string Exe = Machine.ProgramPath("BuildManagerConsole", "BuildManagerConsole");
 
 		/// <summary>
-		/// Lays out the example studio tree (examples/001) in the machine with the built program two
+		/// Lays out the example studio tree (examples/BuildManagerConsole) in the machine with the built program two
 		/// levels below its root, optionally with more appSettings; returns the program's folder.
 		/// </summary>
 		public static string Studio(Machine m, string settings = "")
 		{
-			Assert.Equal(0, m.Start("cp", "-r " + Machine.Quote(Path.Combine(Machine.Root, "examples/001/3.2")) + " .", m.Work).Code);
+			Assert.Equal(0, m.Start("cp", "-r " + Machine.Quote(Path.Combine(Machine.Root, "examples/BuildManagerConsole/3.2")) + " .", m.Work).Code);
 			string dir = m.File("3.2/Utilities/BuildManager");
 			Directory.CreateDirectory(dir);
 			foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Exe)))
