@@ -49,7 +49,7 @@ namespace Program.Tests
 			}
 		}
 
-		/// <summary>The built program of a part: ProgramPath("003_ReplaceTool", "ReplaceTool").</summary>
+		/// <summary>The built program of a part: ProgramPath("ReplaceTool", "ReplaceTool").</summary>
 		public static string ProgramPath(string folder, string name)
 		{
 			return Path.Combine(Root, folder, "bin", Configuration, "net48", name + ".exe");

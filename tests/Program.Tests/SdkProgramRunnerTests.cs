@@ -16,7 +16,7 @@ namespace Program.Tests
 				foreach (string v in new[] { "1.1", "2.0" })
 				{
 					Directory.CreateDirectory(Path.Combine(m.Work, v));
-					File.Copy(Machine.ProgramPath("003_ReplaceTool", "ReplaceTool"), Path.Combine(m.Work, v, "ReplaceTool.exe"));
+					File.Copy(Machine.ProgramPath("ReplaceTool", "ReplaceTool"), Path.Combine(m.Work, v, "ReplaceTool.exe"));
 					m.File(v + "/list.ini", "t" + v + ".txt");
 					m.File("t" + v + ".txt", "old");
 				}
