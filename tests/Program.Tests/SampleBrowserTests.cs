@@ -12,7 +12,7 @@ using Xunit;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The 004 sample browser in-process under Xvfb, on a copy of examples/004 in one stand-in
+	/// The 004 sample browser in-process under Xvfb, on a copy of examples/SampleBrowser in one stand-in
 	/// machine (the registry and the page templates are read once per process); App.config gives
 	/// it SamplesPath ..\samples from the working folder <work>/bin.
 	/// </summary>
@@ -25,9 +25,9 @@ namespace Program.Tests
 		public SampleBrowserFixture()
 		{
 			Samples = Path.Combine(M.Work, "samples");
-			Machine.Copy(Path.Combine(Machine.Root, "examples/004"), Samples);
+			Machine.Copy(Path.Combine(Machine.Root, "examples/SampleBrowser"), Samples);
 			foreach (string dir in new[] { "templates", "images" })
-				Machine.Copy(Path.Combine(Machine.Root, "004_SyncfusionInstallUtils", dir), Path.Combine(M.Work, dir));
+				Machine.Copy(Path.Combine(Machine.Root, "SampleBrowser", dir), Path.Combine(M.Work, dir));
 			Directory.CreateDirectory(Path.Combine(M.Work, "bin"));
 			Environment.CurrentDirectory = Path.Combine(M.Work, "bin");
 		}
