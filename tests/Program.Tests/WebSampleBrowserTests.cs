@@ -14,7 +14,7 @@ namespace Program.Tests
 {
 	/// <summary>
 	/// The web sample browser (007) in nginx and Mono's FastCGI server, started by
-	/// 007_Samples/host/start on a free loopback port for a copy of examples/007 (products Grid and
+	/// WebSampleBrowser/host/start on a free loopback port for a copy of examples/WebSampleBrowser (products Grid and
 	/// Chart, Grid's category Editing, Chart's Pie sample needing the absent product Gauge).
 	/// </summary>
 	public class WebSite : IDisposable
@@ -27,14 +27,14 @@ namespace Program.Tests
 		public WebSite()
 		{
 			Studio = Path.Combine(Machine.Work, "studio");
-			Machine.Copy(Path.Combine(Machine.Root, "examples/007"), Studio);
+			Machine.Copy(Path.Combine(Machine.Root, "examples/WebSampleBrowser"), Studio);
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 			Url = "http://127.0.0.1:" + port + "/";
 			Machine.Env["CONFIGURATION"] = new FileInfo(Machine.ProgramPath("012_11SamplesBuilder", "StartSampleBuilder")).Directory.Parent.Name;
-			host = Background(Machine, Path.Combine(Machine.Root, "007_Samples/host/start") + " " + Machine.Quote(Studio) + " " + port, Machine.Work);
+			host = Background(Machine, Path.Combine(Machine.Root, "WebSampleBrowser/host/start") + " " + Machine.Quote(Studio) + " " + port, Machine.Work);
 			for (int i = 0; ; i++)
 			{
 				try { Get("Sample.aspx"); break; }
