@@ -6,8 +6,8 @@ namespace Program.Tests
 	/// <summary>013 LicensingEnabler through 008 EnableLicensingConsole.</summary>
 	public class LicensingEnablerTests
 	{
-		static readonly string Exe = Machine.ProgramPath("008_EnableLicensing", "EnableLicensingConsole");
-		static readonly string Examples = Path.Combine(Machine.Root, "examples", "008");
+		static readonly string Exe = Machine.ProgramPath("EnableLicensingConsole", "EnableLicensingConsole");
+		static readonly string Examples = Path.Combine(Machine.Root, "examples", "EnableLicensingConsole");
 
 		static string Copy(Machine m, string name)
 		{
