@@ -21,7 +21,7 @@ namespace Program.Tests
 					m.File("t" + v + ".txt", "old");
 				}
 				Directory.CreateDirectory(Path.Combine(m.Work, "3.0"));
-				Result r = m.Run(Machine.ProgramPath("015_SyncfusionInstallUtils", "SdkProgramRunner"), "list.ini " + Machine.Quote(m.Work) + " old \"new text\"");
+				Result r = m.Run(Machine.ProgramPath("SdkProgramRunner", "SdkProgramRunner"), "list.ini " + Machine.Quote(m.Work) + " old \"new text\"");
 				Assert.Equal(0, r.Code);
 				Assert.Equal("new text", File.ReadAllText(m.File("t1.1.txt")));
 				Assert.Equal("new text", File.ReadAllText(m.File("t2.0.txt")));
