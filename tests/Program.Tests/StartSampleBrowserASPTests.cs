@@ -6,7 +6,7 @@ namespace Program.Tests
 {
 	public class StartSampleBrowserASPTests
 	{
-		static readonly string Exe = Machine.ProgramPath("017_SyncfusionInstallUtils", "StartSampleBrowserASP");
+		static readonly string Exe = Machine.ProgramPath("StartSampleBrowserASP", "StartSampleBrowserASP");
 
 		static string Metabase(Machine m)
 		{
