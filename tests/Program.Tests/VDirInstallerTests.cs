@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class VDirInstallerTests
 	{
-		static readonly string Exe = Machine.ProgramPath("018_SyncfusionInstallUtils", "VDirInstaller");
+		static readonly string Exe = Machine.ProgramPath("VDirInstaller", "VDirInstaller");
 
 		static string Metabase(Machine m)
 		{
