@@ -6,7 +6,7 @@ namespace Program.Tests
 	/// <summary>002's Checker behind the refusing key decoder, through 019, 023 and 024.</summary>
 	public class LicenseCheckTests
 	{
-		static readonly string Component = Machine.ProgramPath("019_SyncfusionInstallUtils", "ComponentLicenseCheck");
+		static readonly string Component = Machine.ProgramPath("ComponentLicenseCheck", "ComponentLicenseCheck");
 		static readonly string KeyValidity = Machine.ProgramPath("023_SyncfusionInstallUtils", "KeyValidityCheck");
 		static readonly string MergeIni = Machine.ProgramPath("024_MergeIni", "MergeIni");
 
