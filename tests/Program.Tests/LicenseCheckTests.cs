@@ -7,7 +7,7 @@ namespace Program.Tests
 	public class LicenseCheckTests
 	{
 		static readonly string Component = Machine.ProgramPath("ComponentLicenseCheck", "ComponentLicenseCheck");
-		static readonly string KeyValidity = Machine.ProgramPath("023_SyncfusionInstallUtils", "KeyValidityCheck");
+		static readonly string KeyValidity = Machine.ProgramPath("KeyValidityCheck", "KeyValidityCheck");
 		static readonly string MergeIni = Machine.ProgramPath("024_MergeIni", "MergeIni");
 
 		[Fact]
