@@ -8,7 +8,7 @@ namespace Program.Tests
 	{
 		static readonly string Component = Machine.ProgramPath("ComponentLicenseCheck", "ComponentLicenseCheck");
 		static readonly string KeyValidity = Machine.ProgramPath("KeyValidityCheck", "KeyValidityCheck");
-		static readonly string MergeIni = Machine.ProgramPath("024_MergeIni", "MergeIni");
+		static readonly string MergeIni = Machine.ProgramPath("MergeIni", "MergeIni");
 
 		[Fact]
 		public void ComponentIsNotLicensedAndBadArgumentsExit1()
