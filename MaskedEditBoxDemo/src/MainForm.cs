@@ -367,14 +367,14 @@ namespace MaskedEditBoxDemo
         /// </summary>
         private void maskedEditBox1_ValidationError(object sender, Syncfusion.Windows.Forms.Tools.ValidationErrorArgs e)
         {
-            string s;
-            string str1 = e.StartPosition.ToString();
-            s = "Event: "+ "ValidationError" + " InvalidText: " + e.InvalidText + " " + "Position: " + str1 + "\r\n";           
+            string message;
+            string position = e.StartPosition.ToString();
+            message = "Event: "+ "ValidationError" + " InvalidText: " + e.InvalidText + " " + "Position: " + position + "\r\n";           
             // Entries are only appended and never trimmed. The trailing CRLF puts each entry on
             // its own line.
-            textBox5.Text = textBox5.Text + s;
+            textBox5.Text = textBox5.Text + message;
             // Each new rejection replaces the error text shown beside that box.
-            errorProvider1.SetError((Control)sender, s);	
+            errorProvider1.SetError((Control)sender, message);	
             return;
 
         }
