@@ -982,8 +982,7 @@ namespace NetworkFlowModel
 
                     // Edges holds every link touching this symbol, whichever end it sits on. That
                     // is why the direction is checked below.
-                    ICollection iCol = thisSymbol.Edges;
-                    foreach (Link currentLink in iCol)
+                    foreach (Link currentLink in thisSymbol.Edges)
                     {
                         // Picks the far end of the link, whichever end this symbol is. For
                         // example, link3 runs from symbol11 to symbol. Visiting symbol gives
