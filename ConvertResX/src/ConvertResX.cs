@@ -216,23 +216,23 @@ using System.Reflection;
 
 				{
 
-					string[] args = name.Split( new char[] { ',' } );
+					string[] parts = name.Split( new char[] { ',' } );
 
-					if ( args != null && args.Length >= 2 )
+					if ( parts != null && parts.Length >= 2 )
 
 					{
 
-						string traitTypeAssembly = args[1].Trim();
+						string traitTypeAssembly = parts[1].Trim();
 
 
 
-						for ( int i = 2; i < args.Length; i++ )
+						for ( int i = 2; i < parts.Length; i++ )
 
 						{
 
-							string argument = args[i].Trim();
+							string part = parts[i].Trim();
 
-							if ( argument.StartsWith("Version=") || argument.StartsWith("version=") )
+							if ( part.StartsWith("Version=") || part.StartsWith("version=") )
 
 							{							
 
@@ -251,7 +251,7 @@ using System.Reflection;
 
 							{
 
-								traitTypeAssembly = traitTypeAssembly + ", " + argument;
+								traitTypeAssembly = traitTypeAssembly + ", " + part;
 
 							}
 
@@ -295,7 +295,7 @@ using System.Reflection;
 
 						if ( assem != null )
 
-							t = assem.GetType( args[0].Trim() );
+							t = assem.GetType( parts[0].Trim() );
 
 					}
 
