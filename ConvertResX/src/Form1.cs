@@ -471,7 +471,7 @@ using Microsoft.Win32;
 		{
 			// Stored in a static field because the type loader reads Form1.baseVersion while
 			// rewriting references.
-			baseVersion = baseVersionTextBox.Text.ToString();
+			baseVersion = baseVersionTextBox.Text;
 
 			// Assemblies are cached across clicks, so changing the version text later has no
 			// effect on them in this process.
