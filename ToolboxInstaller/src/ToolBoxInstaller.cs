@@ -133,8 +133,7 @@ namespace Syncfusion.Install.Utils
                 objType = Type.GetType(System.Configuration.ConfigurationManager.AppSettings[id]);
             }
             
-            object obj2 = Activator.CreateInstance(objType, true);
-            return obj2;
+            return Activator.CreateInstance(objType, true);
         }
 
         protected virtual bool Initialise()
