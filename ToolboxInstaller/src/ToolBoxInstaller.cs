@@ -281,8 +281,7 @@ namespace Syncfusion.Install.Utils
                     string assemblyItem = path.Trim();
                     // Example: "  Foo.Tools.dll; " becomes "Foo.Tools.dll" here and "Foo.Tools"
                     // after the extension is stripped.
-                    string trimmedAssemblyItem = assemblyItem.TrimEnd(';');
-                    assemblyItem = trimmedAssemblyItem;
+                    assemblyItem = assemblyItem.TrimEnd(';');
                     assemblyItem = assemblyItem.Trim();
 
                     string assemblyFileName = assemblyItem;
