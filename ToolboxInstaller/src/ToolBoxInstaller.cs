@@ -398,12 +398,12 @@ namespace Syncfusion.Install.Utils
         {
             // Example: "Syncfusion.Grid.Windows.dll" with productType "Windows" and subDirectory
             // "Samples" gives "grid", so the path tested is "<installed>\Samples\grid.Samples".
-            string temp = assembly.Substring(assembly.IndexOf(".") + 1);
-            temp = temp.ToLower();
-            temp = temp.Substring(0, temp.IndexOf("." + productType.ToLower()));
+            string productName = assembly.Substring(assembly.IndexOf(".") + 1);
+            productName = productName.ToLower();
+            productName = productName.Substring(0, productName.IndexOf("." + productType.ToLower()));
             string installedPath = InstalledPath();
 
-            if (System.IO.Directory.Exists(installedPath + @"\" + subDirectory + @"\" + temp + "." + subDirectory))
+            if (System.IO.Directory.Exists(installedPath + @"\" + subDirectory + @"\" + productName + "." + subDirectory))
             {
                 return true;
             }
