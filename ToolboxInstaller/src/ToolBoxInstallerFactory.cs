@@ -22,8 +22,7 @@ namespace Syncfusion.Install.Utils
 			// must check.
 			if (info.Descriptor == "_2005")
 			{
-            ExpressVersion version = expressVersion;
-                switch (version)
+                switch (expressVersion)
                 {
                     case ExpressVersion.CSharp:
                         return new ToolBoxInstallerExpressCS2005(info, studio);
