@@ -26,27 +26,27 @@ namespace Syncfusion.Install.Utils
             {
                 DeleteExistingTabs(tabName);
 
-                string TmpDirectory = GetCommunityFolder();
+                string communityFolder = GetCommunityFolder();
                 // Example: "...\Visual Studio 2005\Controls\Syncfusion\" loses the trailing slash,
                 // then "\Syncfusion", leaving the Controls folder to scan.
-                string directory = TmpDirectory.Substring(0, TmpDirectory.LastIndexOf(@"\"));
-                DirectoryInfo TempInfo = new DirectoryInfo(directory.Substring(0, directory.LastIndexOf(@"\")));
+                string directory = communityFolder.Substring(0, communityFolder.LastIndexOf(@"\"));
+                DirectoryInfo controlsFolder = new DirectoryInfo(directory.Substring(0, directory.LastIndexOf(@"\")));
 
                 // Every subfolder of Controls whose name contains "Syncfusion" is removed
                 // recursively, so a remove-only run clears earlier copies.
-                foreach (DirectoryInfo var in TempInfo.GetDirectories())
+                foreach (DirectoryInfo folder in controlsFolder.GetDirectories())
                 {
-                    if (var.Name.IndexOf("Syncfusion") !=-1) 
+                    if (folder.Name.IndexOf("Syncfusion") !=-1) 
                     {
-                        Directory.Delete(var.FullName,true);
-                        GetLogger().LogMessage("{0} directory has been deleted - {1}", var.FullName, DateTime.Now);
+                        Directory.Delete(folder.FullName,true);
+                        GetLogger().LogMessage("{0} directory has been deleted - {1}", folder.FullName, DateTime.Now);
                     }
                 }
                 if (!removeOnly)
                 {
                     // Trimming the backslashes gives a path without the trailing separator, and
                     // CreateDirectory does nothing if it already exists.
-                    Directory.CreateDirectory(TmpDirectory.Trim(@"\".ToCharArray()));
+                    Directory.CreateDirectory(communityFolder.Trim(@"\".ToCharArray()));
                     AssemblyCollection(filePath);
                     ProcessAssemblies(tabName, filePath);
                     AddTab(tabName);
