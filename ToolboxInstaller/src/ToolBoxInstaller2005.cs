@@ -179,11 +179,11 @@ namespace Syncfusion.Install.Utils
                 EnvDTE.Window toolBarWindow = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                 EnvDTE.ToolBox toolBox = (EnvDTE.ToolBox)toolBarWindow.Object;
                 EnvDTE.ToolBoxTab toolBoxTabTemp = null;
-                foreach (EnvDTE.ToolBoxTab var in toolBox.ToolBoxTabs)
+                foreach (EnvDTE.ToolBoxTab tab in toolBox.ToolBoxTabs)
                 {
-                    if (var.Name == assemblyInformation.TabName)
+                    if (tab.Name == assemblyInformation.TabName)
                     {
-                        toolBoxTabTemp = var;
+                        toolBoxTabTemp = tab;
                         break;
                     }
                 }
