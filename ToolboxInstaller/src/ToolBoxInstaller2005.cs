@@ -86,15 +86,15 @@ namespace Syncfusion.Install.Utils
 
                     string argument = @"/command Tools.InstallCommunityControls";
 
-                    System.Diagnostics.ProcessStartInfo info =
+                    System.Diagnostics.ProcessStartInfo startInfo =
                        new System.Diagnostics.ProcessStartInfo(fullPath, argument);
-                    info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     // Runs the Express IDE with only the install command and waits for it. A
                     // missing or empty executable path skips the step silently.
-                    info.CreateNoWindow = false;
+                    startInfo.CreateNoWindow = false;
 
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
-                    process.StartInfo = info;
+                    process.StartInfo = startInfo;
                     process.Start();
 
                     process.WaitForExit();
