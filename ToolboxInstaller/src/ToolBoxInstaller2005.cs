@@ -151,7 +151,7 @@ namespace Syncfusion.Install.Utils
         {
             try
             {
-                string LanguageEnv2 = "VisualBasic";
+                string fallbackLanguageEnv = "VisualBasic";
                 string fileName = essentialStudio.GetAssemblyLocation(assemblyInformation.AssemblyFileName, info);
                 // GetTempFileName also creates an empty file; only its name is used for the
                 // project folder.
@@ -165,7 +165,7 @@ namespace Syncfusion.Install.Utils
                 // exists.
                 if (ProjectTemplatePathUser == null)
                 {
-                    ProjectTemplatePathUser = solution.GetProjectTemplate(templateName, LanguageEnv2);
+                    ProjectTemplatePathUser = solution.GetProjectTemplate(templateName, fallbackLanguageEnv);
                 }
 
                 if (ProjectTemplatePathUser == null)
