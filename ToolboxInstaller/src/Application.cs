@@ -222,7 +222,7 @@ namespace Syncfusion.Install.Utils
 			if (dwRejectType == 2)
 			{
 				// Retry the call after 50 milliseconds.
-				return 5 * 10;
+				return 50;
 			}
 			else
 			{
