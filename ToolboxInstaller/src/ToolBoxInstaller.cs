@@ -133,8 +133,7 @@ namespace Syncfusion.Install.Utils
                 objType = Type.GetType(System.Configuration.ConfigurationManager.AppSettings[id]);
             }
             
-            object obj2 = Activator.CreateInstance(objType, true);
-            return obj2;
+            return Activator.CreateInstance(objType, true);
         }
 
         protected virtual bool Initialise()
@@ -282,8 +281,7 @@ namespace Syncfusion.Install.Utils
                     string assemblyItem = path.Trim();
                     // Example: "  Foo.Tools.dll; " becomes "Foo.Tools.dll" here and "Foo.Tools"
                     // after the extension is stripped.
-                    string trimmedAssemblyItem = assemblyItem.TrimEnd(';');
-                    assemblyItem = trimmedAssemblyItem;
+                    assemblyItem = assemblyItem.TrimEnd(';');
                     assemblyItem = assemblyItem.Trim();
 
                     string assemblyFileName = assemblyItem;
@@ -400,12 +398,12 @@ namespace Syncfusion.Install.Utils
         {
             // Example: "Syncfusion.Grid.Windows.dll" with productType "Windows" and subDirectory
             // "Samples" gives "grid", so the path tested is "<installed>\Samples\grid.Samples".
-            string temp = assembly.Substring(assembly.IndexOf(".") + 1);
-            temp = temp.ToLower();
-            temp = temp.Substring(0, temp.IndexOf("." + productType.ToLower()));
+            string productName = assembly.Substring(assembly.IndexOf(".") + 1);
+            productName = productName.ToLower();
+            productName = productName.Substring(0, productName.IndexOf("." + productType.ToLower()));
             string installedPath = InstalledPath();
 
-            if (System.IO.Directory.Exists(installedPath + @"\" + subDirectory + @"\" + temp + "." + subDirectory))
+            if (System.IO.Directory.Exists(installedPath + @"\" + subDirectory + @"\" + productName + "." + subDirectory))
             {
                 return true;
             }

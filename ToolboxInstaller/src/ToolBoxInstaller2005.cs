@@ -26,27 +26,27 @@ namespace Syncfusion.Install.Utils
             {
                 DeleteExistingTabs(tabName);
 
-                string TmpDirectory = GetCommunityFolder();
+                string communityFolder = GetCommunityFolder();
                 // Example: "...\Visual Studio 2005\Controls\Syncfusion\" loses the trailing slash,
                 // then "\Syncfusion", leaving the Controls folder to scan.
-                string directory = TmpDirectory.Substring(0, TmpDirectory.LastIndexOf(@"\"));
-                DirectoryInfo TempInfo = new DirectoryInfo(directory.Substring(0, directory.LastIndexOf(@"\")));
+                string directory = communityFolder.Substring(0, communityFolder.LastIndexOf(@"\"));
+                DirectoryInfo controlsFolder = new DirectoryInfo(directory.Substring(0, directory.LastIndexOf(@"\")));
 
                 // Every subfolder of Controls whose name contains "Syncfusion" is removed
                 // recursively, so a remove-only run clears earlier copies.
-                foreach (DirectoryInfo var in TempInfo.GetDirectories())
+                foreach (DirectoryInfo folder in controlsFolder.GetDirectories())
                 {
-                    if (var.Name.IndexOf("Syncfusion") !=-1) 
+                    if (folder.Name.IndexOf("Syncfusion") !=-1) 
                     {
-                        Directory.Delete(var.FullName,true);
-                        GetLogger().LogMessage("{0} directory has been deleted - {1}", var.FullName, DateTime.Now);
+                        Directory.Delete(folder.FullName,true);
+                        GetLogger().LogMessage("{0} directory has been deleted - {1}", folder.FullName, DateTime.Now);
                     }
                 }
                 if (!removeOnly)
                 {
                     // Trimming the backslashes gives a path without the trailing separator, and
                     // CreateDirectory does nothing if it already exists.
-                    Directory.CreateDirectory(TmpDirectory.Trim(@"\".ToCharArray()));
+                    Directory.CreateDirectory(communityFolder.Trim(@"\".ToCharArray()));
                     AssemblyCollection(filePath);
                     ProcessAssemblies(tabName, filePath);
                     AddTab(tabName);
@@ -86,15 +86,15 @@ namespace Syncfusion.Install.Utils
 
                     string argument = @"/command Tools.InstallCommunityControls";
 
-                    System.Diagnostics.ProcessStartInfo info =
+                    System.Diagnostics.ProcessStartInfo startInfo =
                        new System.Diagnostics.ProcessStartInfo(fullPath, argument);
-                    info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     // Runs the Express IDE with only the install command and waits for it. A
                     // missing or empty executable path skips the step silently.
-                    info.CreateNoWindow = false;
+                    startInfo.CreateNoWindow = false;
 
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
-                    process.StartInfo = info;
+                    process.StartInfo = startInfo;
                     process.Start();
 
                     process.WaitForExit();
@@ -151,7 +151,7 @@ namespace Syncfusion.Install.Utils
         {
             try
             {
-                string LanguageEnv2 = "VisualBasic";
+                string fallbackLanguageEnv = "VisualBasic";
                 string fileName = essentialStudio.GetAssemblyLocation(assemblyInformation.AssemblyFileName, info);
                 // GetTempFileName also creates an empty file; only its name is used for the
                 // project folder.
@@ -165,7 +165,7 @@ namespace Syncfusion.Install.Utils
                 // exists.
                 if (ProjectTemplatePathUser == null)
                 {
-                    ProjectTemplatePathUser = solution.GetProjectTemplate(templateName, LanguageEnv2);
+                    ProjectTemplatePathUser = solution.GetProjectTemplate(templateName, fallbackLanguageEnv);
                 }
 
                 if (ProjectTemplatePathUser == null)
@@ -179,11 +179,11 @@ namespace Syncfusion.Install.Utils
                 EnvDTE.Window toolBarWindow = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                 EnvDTE.ToolBox toolBox = (EnvDTE.ToolBox)toolBarWindow.Object;
                 EnvDTE.ToolBoxTab toolBoxTabTemp = null;
-                foreach (EnvDTE.ToolBoxTab var in toolBox.ToolBoxTabs)
+                foreach (EnvDTE.ToolBoxTab tab in toolBox.ToolBoxTabs)
                 {
-                    if (var.Name == assemblyInformation.TabName)
+                    if (tab.Name == assemblyInformation.TabName)
                     {
-                        toolBoxTabTemp = var;
+                        toolBoxTabTemp = tab;
                         break;
                     }
                 }
