@@ -46,7 +46,7 @@ namespace Syncfusion.Install.Utils
         /// Maps a product name shown in the task bar to the tree node that SelectMenuDisplay
         /// re-roots the tree on; "All Products" maps to a node for the whole samples folder.
         /// </summary>
-        private System.Collections.Hashtable ht = new System.Collections.Hashtable();
+        private System.Collections.Hashtable productNodes = new System.Collections.Hashtable();
         /// <summary>
         /// Null means no product was picked yet; SelectMenuDisplay then falls back to the "All
         /// Products" entry.
@@ -467,20 +467,20 @@ namespace Syncfusion.Install.Utils
             xpTaskBarBox1.Items.Add(new Syncfusion.Windows.Forms.Tools.XPTaskBarItem("  All Products", Color.DarkBlue, SampleInfo.ImageIndex("All Products"), "tag1", "tooltip", true, true, "Item", new System.Drawing.Font("MS Sans Serif", 9.5f, System.Drawing.FontStyle.Bold)));
             TreeNode tnode = new TreeNode ("All Products",0,1);
             tnode.Tag = new Node (SampleInfo.SamplesPath);
-            // The box is built each call but ht lasts for the form, so duplicate keys are skipped
+            // The box is built each call but productNodes lasts for the form, so duplicate keys are skipped
             // to avoid Hashtable.Add throwing.
-            if(!ht.Contains("All Products"))
+            if(!productNodes.Contains("All Products"))
             {
-                ht.Add("All Products",tnode);
+                productNodes.Add("All Products",tnode);
             }
             
             // Each first-level folder becomes a task bar item whose text, once trimmed, is its key
-            // in ht.
+            // in productNodes.
             foreach (TreeNode tn in rootFolderNode.Nodes)
             {                
-                if(!ht.Contains(tn.Text))
+                if(!productNodes.Contains(tn.Text))
                 {
-                    ht.Add(tn.Text ,tn);
+                    productNodes.Add(tn.Text ,tn);
 
                     this.xpTaskBarBox1.Text = "Other Product Samples";
                     this.xpTaskBarBox1.Font = new System.Drawing.Font("Times New Roman",12.5f);
@@ -715,8 +715,8 @@ namespace Syncfusion.Install.Utils
         {
             currItemNode=null;
             // Item text has two leading spaces added for display, so it is trimmed before the
-            // lookup in ht.
-            currItemNode = (TreeNode)ht[ e.XPTaskBarItem.Text.Trim()];
+            // lookup in productNodes.
+            currItemNode = (TreeNode)productNodes[ e.XPTaskBarItem.Text.Trim()];
 
             foreach(Syncfusion.Windows.Forms.Tools.XPTaskBarItem xp in xpTaskBarBox1.Items )
             {
@@ -750,7 +750,7 @@ namespace Syncfusion.Install.Utils
                 
                 if(currItemNode == null )
                 {
-                    currItemNode = (TreeNode)ht[ "All Products"];
+                    currItemNode = (TreeNode)productNodes[ "All Products"];
                 }
                 // The node is refilled on every call, so old children would otherwise pile up.
                 currItemNode.Nodes.Clear();//Make sure that it is cleared up previously generated data.
