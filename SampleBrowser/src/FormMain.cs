@@ -488,9 +488,9 @@ namespace Syncfusion.Install.Utils
                     this.xpTaskBarBox1.PreferredChildPanelHeight = 200;
                     this.xpTaskBarBox1.ImageList = imgListMain;
                     //Pass the parameters
-                    Syncfusion.Windows.Forms.Tools.XPTaskBarItem box = 
+                    Syncfusion.Windows.Forms.Tools.XPTaskBarItem item = 
                         new Syncfusion.Windows.Forms.Tools.XPTaskBarItem("  " + tn.Text, Color.Black, SampleInfo.ImageIndex(tn.Text), "tag1", "tooltip", true, true, "XPTaskBarItem", new System.Drawing.Font("MS Sans Serif", 9.5f));
-                    xpTaskBarBox1.Items.Add(box);
+                    xpTaskBarBox1.Items.Add(item);
                     // Attaching the box only inside the loop means it is shown only when at least
                     // one new folder name was added.
                     this.xpTaskBarBox1.Parent = this.xpTaskBar1;
@@ -667,21 +667,21 @@ namespace Syncfusion.Install.Utils
             if(treeViewMain.SelectedNode != null)
             {
                 
-                TreeNode tParent = treeViewMain.SelectedNode.PrevVisibleNode;
+                TreeNode prevNode = treeViewMain.SelectedNode.PrevVisibleNode;
                 
                 TreeNode tn = null;
                 
-                if(tParent != null )
+                if(prevNode != null )
                 {
-                    tn = Recursion(tParent);
+                    tn = Recursion(prevNode);
                     treeViewMain.SelectedNode = tn;
                     DisplaySample(tn);
                 }
-                // tn is only set when tParent is not null, so tParent.Collapse is reached only
+                // tn is only set when prevNode is not null, so prevNode.Collapse is reached only
                 // with a previous node.
                 if (tn != null && tn.IsExpanded && tn.Nodes.Count > 0)
                 {
-                    tParent.Collapse();
+                    prevNode.Collapse();
                 }
             }
         }
@@ -698,12 +698,12 @@ namespace Syncfusion.Install.Utils
             {
 
                 treeViewMain.SelectedNode.Expand();
-                TreeNode tParent = treeViewMain.SelectedNode.NextVisibleNode;
-                if(tParent != null)
+                TreeNode nextNode = treeViewMain.SelectedNode.NextVisibleNode;
+                if(nextNode != null)
                 {   
-                    tParent.Expand();
-                    treeViewMain.SelectedNode = tParent;
-                    DisplaySample(tParent);
+                    nextNode.Expand();
+                    treeViewMain.SelectedNode = nextNode;
+                    DisplaySample(nextNode);
                 }
             }
         
