@@ -602,26 +602,22 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         private TreeNode Recursion(TreeNode tnode)
         {
-            TreeNode tNode = null;
             if(tnode != null && !tnode.IsExpanded)
             {
                 tnode.Expand();
                 if(tnode.Nodes.Count == 0)
                 {
-                    tNode = tnode;
-                    return tNode;
+                    return tnode;
                     
                 }
                 else
                 {
-                    tNode = Recursion(tnode.LastNode);
-                    return tNode;
+                    return Recursion(tnode.LastNode);
                 }
             }
             else
             {
-                tNode = tnode;
-                return tNode;
+                return tnode;
             }
 
         }   
