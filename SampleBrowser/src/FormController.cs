@@ -63,10 +63,10 @@ namespace Syncfusion.Install.Utils
 		void OnAfterSelect(object sender, TreeViewEventArgs e) 
 		{
 			TreeNode treeNode = e.Node;
-			object obj = treeNode.Tag;
-			if (obj != null && obj is Node)
+			object tag = treeNode.Tag;
+			if (tag != null && tag is Node)
 			{
-				Node node = obj as Node;
+				Node node = tag as Node;
 				string folderPath = node.Path;
 				// Each sample folder may hold its own description page; when it doesn't, a shared
 				// "not found" page is shown.
@@ -135,8 +135,8 @@ namespace Syncfusion.Install.Utils
 					}
 					else
 					{
-						AElementImpl templateBlock = sourceElement as AElementImpl;
-						OpenSite(templateBlock.Attributes["href"].Value.ToString());
+						AElementImpl anchor = sourceElement as AElementImpl;
+						OpenSite(anchor.Attributes["href"].Value.ToString());
 					}
 				}
 
@@ -323,8 +323,8 @@ namespace Syncfusion.Install.Utils
 					Directory.CreateDirectory(folderPath);
 				}
 				// A nonzero devenv exit code counts as a failed build.
-				bool processSpawned = StartProcessAndWait(lastInstalledStudio.DevEnvLocation, args);
-				if (!processSpawned)
+				bool buildSucceeded = StartProcessAndWait(lastInstalledStudio.DevEnvLocation, args);
+				if (!buildSucceeded)
 				{
 					// Shows the missing-products message when a depends.txt lists them; the
 					// general log prompt follows either way.
