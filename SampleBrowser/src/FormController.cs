@@ -422,24 +422,21 @@ Log file will be displayed next and will provide additional details.",displayCon
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string folder = helper.GetSampleFolderPath();
-			return folder;
+			return helper.GetSampleFolderPath();
 		}
 		string GetVBFolder()
 		{
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string folder = helper.GetVBSampleFolderPath();
-			return folder;
+			return helper.GetVBSampleFolderPath();
 		}
 		string GetProductName()
 		{
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string name = helper.GetProductName();
-			return name;
+			return helper.GetProductName();
 
 		}
 		ProductInfoHelper GetProductInfoHelper()
@@ -449,8 +446,7 @@ Log file will be displayed next and will provide additional details.",displayCon
 			string sampleFile = frmMain.HtmlView.Tag as string;
 			if (sampleFile == null)
 				return null;
-			ProductInfoHelper helper = new ProductInfoHelper(sampleFile);
-			return helper;
+			return new ProductInfoHelper(sampleFile);
 		}
 
 		void OpenSite(string site)
