@@ -456,13 +456,13 @@ Log file will be displayed next and will provide additional details.",displayCon
 
 		void StartProcess(string exePath, string args)
 		{
-			Process procDevEnv = new Process();
+			Process process = new Process();
 			ProcessStartInfo inf = new ProcessStartInfo(exePath, args);
 			// Runs the executable from its own folder so relative paths resolve; for a bare name
 			// such as "iexplore.exe" this is an empty string.
 			inf.WorkingDirectory = Path.GetDirectoryName(exePath);
-			procDevEnv.StartInfo = inf;
-			procDevEnv.Start();
+			process.StartInfo = inf;
+			process.Start();
 		}
 		bool StartProcessAndWait(string exePath, string args)
 		{
