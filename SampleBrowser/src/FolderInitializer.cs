@@ -65,9 +65,9 @@ namespace Syncfusion.Install.Utils
 		/// </summary>
 		internal static string MakeCharAtPosUpperCase(string text, int pos)
 		{
-			char[] array = text.ToCharArray();
-			array[pos] = new string(array[pos],1).ToUpper()[0];
-			return new string(array);
+			char[] chars = text.ToCharArray();
+			chars[pos] = new string(chars[pos],1).ToUpper()[0];
+			return new string(chars);
 		}
 	}
 }
