@@ -29,8 +29,7 @@ namespace Syncfusion.Install.Utils
 		/// <returns>If the ini file has particular property value, return true; Otherwise, return false</returns>
 		public bool HasPropertyValue(string propertyName) 
 		{
-			string s = GetPropertyValue(propertyName);
-			return (s!=null);
+			return (GetPropertyValue(propertyName)!=null);
 		}
 
 		/// <summary>
@@ -49,8 +48,7 @@ namespace Syncfusion.Install.Utils
 
 			if (propertyTable != null) 
 			{
-				Object property = propertyTable[propertyName];
-				return property as string;
+				return propertyTable[propertyName] as string;
 			}
 
 			return null;
