@@ -61,15 +61,15 @@ namespace Syncfusion.Install.Utils
 			{
 				using (StreamReader sr = File.OpenText(iniFilePath)) 
 				{
-					string s = sr.ReadToEnd();
+					string content = sr.ReadToEnd();
 
 					bool found;
 					string propertyValue;
-					// Only names listed in keyValues are ever read; any other property always
+					// Only names listed in propertyNames are ever read; any other property always
 					// returns null.
-					foreach(string propertyName in keyValues) 
+					foreach(string propertyName in propertyNames) 
 					{
-						propertyValue = LookupPropertyValue(s, propertyName, out found);
+						propertyValue = LookupPropertyValue(content, propertyName, out found);
 						if (found) 
 						{
 							if (propertyTable == null) 
@@ -85,10 +85,10 @@ namespace Syncfusion.Install.Utils
 			tryInitPropertyTable = false;
 		}
 
-		private string LookupPropertyValue(string s, string propertyName, out bool found) 
+		private string LookupPropertyValue(string content, string propertyName, out bool found) 
 		{
 			const string KEY_NAME = "keyName";
-			string ret = string.Empty;
+			string value = string.Empty;
 			found = false;
 			
 			// The property name goes into the regex unescaped and may match anywhere, even inside
@@ -96,21 +96,21 @@ namespace Syncfusion.Install.Utils
 			// end, leaving a trailing "\r" that is trimmed below.
 			string expression = String.Format("{0}=(?<{1}>.*)", propertyName, KEY_NAME);
 			Regex regExp = new Regex(expression);
-			Match m = regExp.Match(s);
+			Match m = regExp.Match(content);
 			if (m.Success && m.Groups[KEY_NAME].Success) 
 			{
-				ret = m.Groups[KEY_NAME].Value;
-				if (ret != null) 
+				value = m.Groups[KEY_NAME].Value;
+				if (value != null) 
 				{
-					ret = ret.TrimEnd(' ', '\r', '\n');
+					value = value.TrimEnd(' ', '\r', '\n');
 					found = true;
 				}
 			}
-			return ret;
+			return value;
 		}
 		#endregion
 		#region Instance Fields
-		private static string[] keyValues = new string[] { "name"};
+		private static string[] propertyNames = new string[] { "name"};
 
 		private Hashtable propertyTable;
 		private string iniFilePath;
