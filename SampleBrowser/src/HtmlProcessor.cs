@@ -63,14 +63,14 @@ namespace Syncfusion.Install.Utils
 			}
 
 			string text = ReadFromFile(filePath);
-			string bodyText = "<html>";
-			if(text.IndexOf(bodyText) == -1)
+			string htmlTag = "<html>";
+			if(text.IndexOf(htmlTag) == -1)
 			{
 				text = templateText + text;
 			}
 			else
 			{
-				text = text.Replace(bodyText, bodyText + templateText);				
+				text = text.Replace(htmlTag, htmlTag + templateText);				
 			}
 			
 			text = FixupHtml(text, Path.GetDirectoryName(filePath));
@@ -110,14 +110,14 @@ namespace Syncfusion.Install.Utils
 		}
 		private static string ReadFromFile(string path)
 		{
-			string s = string.Empty;
+			string content = string.Empty;
 			using (StreamReader reader = new StreamReader(path))
 			{
 				// Read the stream to a string
-				s = reader.ReadToEnd();
+				content = reader.ReadToEnd();
 				reader.Close();
 			}
-			return s;
+			return content;
 		}
 		#endregion		
 		#region Static Variables
