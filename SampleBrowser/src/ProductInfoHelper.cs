@@ -196,12 +196,12 @@ namespace Syncfusion.Install.Utils
 			// A path segment matches when it equals the product name plus ".windows", compared
 			// case-insensitively. A ".Grouping" part is removed from the returned name.
 			string[] pathArray = this.path.Split('\\', '/');
-			foreach(string str in pathArray)
+			foreach(string segment in pathArray)
 			{
 				foreach(string product in SampleInfo.Products)
 				{
-					string sampleName = string.Format(@"{0}.windows", product.ToLower());
-					if(str.ToLower() == sampleName)
+					string productFolderName = string.Format(@"{0}.windows", product.ToLower());
+					if(segment.ToLower() == productFolderName)
 					{
 						if(product.IndexOf(@".Grouping") != -1)
 						{

@@ -88,9 +88,9 @@ namespace Syncfusion.Install.Utils
         /// but is case sensitive, so "Xlsio samples" differs from "XlsIO samples"; unknown names
         /// get 0.
         /// </summary>
-        public static int ImageIndex(String str)
+        public static int ImageIndex(String name)
         {
-            switch (str.Trim())
+            switch (name.Trim())
             {
                 case "All Products":
                     return 2;
