@@ -169,26 +169,26 @@ namespace Syncfusion.Install.Utils
 
 		public string GetSampleSolutionPath(string studioVersionDescriptor)
 		{
-			string path = string.Format(@"{0}\{1}{2}.sln",
+			string solutionPath = string.Format(@"{0}\{1}{2}.sln",
 				this.GetSampleFolderPath(), this.GetSampleName(), studioVersionDescriptor);
 
 			// When the name-based file is missing, falls back to the descriptor search. A null
 			// result there still yields a path, "\.sln", which callers must check for existence.
-			if (!File.Exists(path))
-				path = string.Format(@"{0}\{1}.sln", this.GetSampleFolderPath(), this.GetSolutionName(this.GetSampleFolderPath(), studioVersionDescriptor));
+			if (!File.Exists(solutionPath))
+				solutionPath = string.Format(@"{0}\{1}.sln", this.GetSampleFolderPath(), this.GetSolutionName(this.GetSampleFolderPath(), studioVersionDescriptor));
 
-			return path;
+			return solutionPath;
 		}
 
 		public string GetVBSampleSolutionPath(string studioVersionDescriptor)
 		{
-			string path = string.Format(@"{0}\{1}{2}.sln",
+			string solutionPath = string.Format(@"{0}\{1}{2}.sln",
 				this.GetVBSampleFolderPath(), this.GetSampleName(), studioVersionDescriptor);
 
-			if (!File.Exists(path))
-				path = string.Format(@"{0}\{1}.sln", this.GetVBSampleFolderPath(), this.GetSolutionName(this.GetVBSampleFolderPath(), studioVersionDescriptor));
+			if (!File.Exists(solutionPath))
+				solutionPath = string.Format(@"{0}\{1}.sln", this.GetVBSampleFolderPath(), this.GetSolutionName(this.GetVBSampleFolderPath(), studioVersionDescriptor));
 
-			return path;
+			return solutionPath;
 		}
 
 		public string GetProductName()
