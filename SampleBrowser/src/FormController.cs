@@ -63,10 +63,10 @@ namespace Syncfusion.Install.Utils
 		void OnAfterSelect(object sender, TreeViewEventArgs e) 
 		{
 			TreeNode treeNode = e.Node;
-			object obj = treeNode.Tag;
-			if (obj != null && obj is Node)
+			object tag = treeNode.Tag;
+			if (tag != null && tag is Node)
 			{
-				Node node = obj as Node;
+				Node node = tag as Node;
 				string folderPath = node.Path;
 				// Each sample folder may hold its own description page; when it doesn't, a shared
 				// "not found" page is shown.
@@ -135,8 +135,8 @@ namespace Syncfusion.Install.Utils
 					}
 					else
 					{
-						AElementImpl templateBlock = sourceElement as AElementImpl;
-						OpenSite(templateBlock.Attributes["href"].Value.ToString());
+						AElementImpl anchor = sourceElement as AElementImpl;
+						OpenSite(anchor.Attributes["href"].Value.ToString());
 					}
 				}
 
@@ -323,8 +323,8 @@ namespace Syncfusion.Install.Utils
 					Directory.CreateDirectory(folderPath);
 				}
 				// A nonzero devenv exit code counts as a failed build.
-				bool processSpawned = StartProcessAndWait(lastInstalledStudio.DevEnvLocation, args);
-				if (!processSpawned)
+				bool buildSucceeded = StartProcessAndWait(lastInstalledStudio.DevEnvLocation, args);
+				if (!buildSucceeded)
 				{
 					// Shows the missing-products message when a depends.txt lists them; the
 					// general log prompt follows either way.
@@ -422,24 +422,21 @@ Log file will be displayed next and will provide additional details.",displayCon
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string folder = helper.GetSampleFolderPath();
-			return folder;
+			return helper.GetSampleFolderPath();
 		}
 		string GetVBFolder()
 		{
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string folder = helper.GetVBSampleFolderPath();
-			return folder;
+			return helper.GetVBSampleFolderPath();
 		}
 		string GetProductName()
 		{
 			ProductInfoHelper helper = GetProductInfoHelper();
 			if (helper == null)
 				return string.Empty;
-			string name = helper.GetProductName();
-			return name;
+			return helper.GetProductName();
 
 		}
 		ProductInfoHelper GetProductInfoHelper()
@@ -449,8 +446,7 @@ Log file will be displayed next and will provide additional details.",displayCon
 			string sampleFile = frmMain.HtmlView.Tag as string;
 			if (sampleFile == null)
 				return null;
-			ProductInfoHelper helper = new ProductInfoHelper(sampleFile);
-			return helper;
+			return new ProductInfoHelper(sampleFile);
 		}
 
 		void OpenSite(string site)
@@ -460,13 +456,13 @@ Log file will be displayed next and will provide additional details.",displayCon
 
 		void StartProcess(string exePath, string args)
 		{
-			Process procDevEnv = new Process();
+			Process process = new Process();
 			ProcessStartInfo inf = new ProcessStartInfo(exePath, args);
 			// Runs the executable from its own folder so relative paths resolve; for a bare name
 			// such as "iexplore.exe" this is an empty string.
 			inf.WorkingDirectory = Path.GetDirectoryName(exePath);
-			procDevEnv.StartInfo = inf;
-			procDevEnv.Start();
+			process.StartInfo = inf;
+			process.Start();
 		}
 		bool StartProcessAndWait(string exePath, string args)
 		{
