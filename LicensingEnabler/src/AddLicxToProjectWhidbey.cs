@@ -112,7 +112,7 @@ namespace EnableLicensing
 			{
 				if (n.ChildNodes.Count > 0 && n.ChildNodes[0].Name=="Reference")
 				{
-					XmlNode refs = n as XmlNode;
+					XmlNode refs = n;
 					// first see if Syncfusion.Core exists
 					bool exists = false;
 
