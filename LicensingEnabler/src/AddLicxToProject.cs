@@ -243,8 +243,7 @@ namespace EnableLicensing
 		private bool HasWebInfoFileName(string name)
 		{
 			string fileName = string.Format("{0}.{1}", name, "webinfo");
-			bool bretaval = File.Exists(fileName);
-			return bretaval;
+			return File.Exists(fileName);
 		}
 
 		/// <summary>
