@@ -138,8 +138,7 @@ namespace EnableLicensing
 
 		private string GetLicenseFileText()
 		{
-			string text = "Syncfusion.Core.Licensing.LicensedComponent, Syncfusion.Core";
-			return text;
+			return "Syncfusion.Core.Licensing.LicensedComponent, Syncfusion.Core";
 		}
 	}
 }
