@@ -40,8 +40,7 @@ namespace EnableLicensing
 
 		private bool DoesFileExist(string projectPath)
 		{
-			bool bTrue = true;
-			return File.Exists(projectPath) == bTrue;
+			return File.Exists(projectPath);
 		}
 
 		private string ExtractProductVersion(string projectPath)
