@@ -126,8 +126,8 @@ namespace EnableLicensing
 			try
 			{
 				ProjectModifierFactory factory = new ProjectModifierFactory();
-				IAddLicxToProject IAdd = factory.GetModifier(projectPath);
-				IAdd.ModifyProject(projectPath);
+				IAddLicxToProject modifier = factory.GetModifier(projectPath);
+				modifier.ModifyProject(projectPath);
 				logger.Project.Success.Add(new LogItem(projectPath));
 			}
 			catch(Exception e)
