@@ -40,8 +40,8 @@ namespace EnableLicensing
 			fb.Description    = _description;
 			// The dialog always starts at My Computer, whatever path was chosen last.
 			fb.RootFolder     = System.Environment.SpecialFolder.MyComputer;
-			System.Windows.Forms.DialogResult val = fb.ShowDialog();
-			if(val == System.Windows.Forms.DialogResult.OK)
+			System.Windows.Forms.DialogResult result = fb.ShowDialog();
+			if(result == System.Windows.Forms.DialogResult.OK)
 			{
 				_returnPath = fb.SelectedPath;
 			}
@@ -49,7 +49,7 @@ namespace EnableLicensing
 			{
 				_returnPath = string.Empty;
 			}
-			return val;
+			return result;
 		}
 	}
 }
