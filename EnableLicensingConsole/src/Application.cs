@@ -34,11 +34,11 @@ namespace EnableLicensing
 			{
 				Console.WriteLine("Processing files. Please wait...") ;
 			}
-			Enabler Lic = new Enabler(args[0]) ;
-			bool result = Lic.DoIt() ;
+			Enabler enabler = new Enabler(args[0]) ;
+			bool result = enabler.DoIt() ;
 
 			//this will return OS dependent path on which where log files are created
-			string logfilesPath = Lic.GetLogFilesPath() ;
+			string logfilesPath = enabler.GetLogFilesPath() ;
 			string displayMsg = string.Empty;
 
 			if (result)
