@@ -73,9 +73,9 @@ namespace CallEnableLicensing
 			return ok;
 		}
 
-		bool CheckForProjectsOfType(DirectoryInfo dir, string csFilter)
+		bool CheckForProjectsOfType(DirectoryInfo dir, string filter)
 		{
-			FileInfo[] files = dir.GetFiles(csFilter);
+			FileInfo[] files = dir.GetFiles(filter);
 			if (files.GetLength(0) > 0)
 			{
 				return true;
