@@ -57,12 +57,12 @@ namespace CallEnableLicensing
 			return false;
 		}
 
-		bool CheckForProjectFiles(string p)
+		bool CheckForProjectFiles(string folderPath)
 		{
 			string csFilter = "*.csproj";
 			string vbFilter = "*.vbproj";
 
-			DirectoryInfo dir = new DirectoryInfo(p);
+			DirectoryInfo dir = new DirectoryInfo(folderPath);
 			// C# projects are looked for before VB ones; either match returns the same folder.
 			bool ok = CheckForProjectsOfType(dir, csFilter);
 			if ( ! ok )
