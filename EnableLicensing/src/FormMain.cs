@@ -231,7 +231,7 @@ namespace EnableLicensing
 			{
 				Enabler enabler = new Enabler(node);
 				enabler.FileFound +=new FileFoundDelegate(OnProjectFileFound);
-				bool ret = enabler.DoIt();
+				bool succeeded = enabler.DoIt();
 				enabler.FileFound -=new FileFoundDelegate(OnProjectFileFound);
 				// Restores the path because OnProjectFileFound overwrote the text box with
 				// progress messages during DoIt.
@@ -241,7 +241,7 @@ namespace EnableLicensing
 				// disabled.
 				this.logPath = enabler.GetLogFilesPath();
 				string msg = string.Empty;
-				if (ret)
+				if (succeeded)
 				{
 					msg = string.Format("Operation completed. Details are logged in log (.log) files available under {0}", this.logPath);
 				}
