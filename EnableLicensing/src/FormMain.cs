@@ -218,8 +218,7 @@ namespace EnableLicensing
 
 			if (node == FormMain.InfoCaption)
 			{
-				string caption = FormMain.InfoCaption;
-				MessageBox.Show (caption, FormMain.ApplicationCaption,  MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show (FormMain.InfoCaption, FormMain.ApplicationCaption,  MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 
