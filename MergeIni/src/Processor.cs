@@ -57,20 +57,20 @@ namespace MergeIni
 
 		private Hashtable GetUniqueEntries(string composite)
 		{
-			Hashtable plateform = new Hashtable();
+			Hashtable entries = new Hashtable();
 
 			string[] split = composite.Split(';');
 			if(split.GetLength(0) <= 0 )
-				return plateform;
+				return entries;
 
 			for(int i = 0; i < split.GetLength(0); i++)
 			{
 				split[i] = split[i].Trim();
 				if(split[i] != string.Empty && split[i].Length > 0)
-					plateform[split[i]] = "dummy";
+					entries[split[i]] = "dummy";
 			}
 			
-			return plateform;
+			return entries;
 		}
 		
 		private string ReadContents( )
