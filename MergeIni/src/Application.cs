@@ -28,9 +28,9 @@ namespace MergeIni
 			else
 				processor = new Processor();
 
-			bool ret = processor.Process();
+			bool merged = processor.Process();
 
-			if( ret )
+			if( merged )
 				System.Console.WriteLine("Merged contents");
 
 			else
