@@ -21,14 +21,14 @@ namespace ReplaceTool
             {
                 string iniFile = args[0];
                 string basePath = args[1];
-                string repl1 = args[2];
-                string repl2 = args[3];
+                string toReplace = args[2];
+                string replaceWith = args[3];
 
 
                 System.Console.WriteLine("Processing files...");
                 // The pattern is parsed and compiled here, so a malformed pattern fails before any
                 // file is read.
-                Replacer r = new Replacer(repl1, repl2);
+                Replacer r = new Replacer(toReplace, replaceWith);
 
                 r.ReplaceInList(iniFile, basePath);
 
