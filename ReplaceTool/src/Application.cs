@@ -28,9 +28,9 @@ namespace ReplaceTool
                 System.Console.WriteLine("Processing files...");
                 // The pattern is parsed and compiled here, so a malformed pattern fails before any
                 // file is read.
-                Replacer r = new Replacer(toReplace, replaceWith);
+                Replacer replacer = new Replacer(toReplace, replaceWith);
 
-                r.ReplaceInList(iniFile, basePath);
+                replacer.ReplaceInList(iniFile, basePath);
 
                 System.Console.WriteLine("Done.");
             }
