@@ -68,16 +68,14 @@ namespace ReplaceTool
 
         private static string[] ReadIniFile(string iniFilePath)
         {
-            string file = ReadFile(iniFilePath);
-            return file.Split(';');
+            return ReadFile(iniFilePath).Split(';');
         }
 
         private string DoReplace(string text)
         {
             // A count of 1 replaces only the first match per file. The replacement text may use $
             // substitutions such as $1.
-            text = regex.Replace(text, replaceWith, 1);
-            return text;
+            return regex.Replace(text, replaceWith, 1);
         }
 
         private static void WriteFile(string filePath, string text)
