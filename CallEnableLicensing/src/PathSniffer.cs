@@ -57,12 +57,12 @@ namespace CallEnableLicensing
 			return false;
 		}
 
-		bool CheckForProjectFiles(string p)
+		bool CheckForProjectFiles(string folderPath)
 		{
 			string csFilter = "*.csproj";
 			string vbFilter = "*.vbproj";
 
-			DirectoryInfo dir = new DirectoryInfo(p);
+			DirectoryInfo dir = new DirectoryInfo(folderPath);
 			// C# projects are looked for before VB ones; either match returns the same folder.
 			bool ok = CheckForProjectsOfType(dir, csFilter);
 			if ( ! ok )
@@ -73,9 +73,9 @@ namespace CallEnableLicensing
 			return ok;
 		}
 
-		bool CheckForProjectsOfType(DirectoryInfo dir, string csFilter)
+		bool CheckForProjectsOfType(DirectoryInfo dir, string filter)
 		{
-			FileInfo[] files = dir.GetFiles(csFilter);
+			FileInfo[] files = dir.GetFiles(filter);
 			if (files.GetLength(0) > 0)
 			{
 				return true;

@@ -112,7 +112,7 @@ namespace EnableLicensing
 			{
 				if (n.ChildNodes.Count > 0 && n.ChildNodes[0].Name=="Reference")
 				{
-					XmlNode refs = n as XmlNode;
+					XmlNode refs = n;
 					// first see if Syncfusion.Core exists
 					bool exists = false;
 
@@ -157,8 +157,7 @@ namespace EnableLicensing
 		private bool HasWebInfoFileName(string name)
 		{
 			string fileName = string.Format("{0}.{1}", name, "webinfo");
-			bool bretaval = File.Exists(fileName);
-			return bretaval;
+			return File.Exists(fileName);
 		}
 
 		/// <summary>
