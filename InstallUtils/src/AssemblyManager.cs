@@ -306,8 +306,7 @@ namespace Syncfusion.Install.Utils
 			// instead of an exception.
 			if(!File.Exists(uninstallLogFile))
 			{
-				string[] assemblies = new string[0];
-				return assemblies;
+				return new string[0];
 			}
 
 			return	GetAssembliesImpl(uninstallLogFile);
@@ -355,8 +354,7 @@ namespace Syncfusion.Install.Utils
 
 				return	null;
 			}
-			string[] assemb = new string[0];
-			return assemb;
+			return new string[0];
 		}
     }
 }
