@@ -232,8 +232,8 @@ namespace BuildManagerCore
 		{
 			// The value is a comma-separated list of dependencies; a missing key means the product
 			// has none.
-			string stringCount =ConfigurationSettings.AppSettings[tempProduct];
-			if(stringCount == null)
+			string dependencyList =ConfigurationSettings.AppSettings[tempProduct];
+			if(dependencyList == null)
 			{
                 if (this.product == tempProduct)
                 {
@@ -250,18 +250,18 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				string[] substringCount = stringCount.Split(',');
-				foreach(string SubCount in substringCount)
+				string[] dependencyNames = dependencyList.Split(',');
+				foreach(string dependencyName in dependencyNames)
 				{
                     // "Edit.Windows.Legacy" is the one name whose last segment is not its product
                     // type, so its type is set by hand.
-                    if (SubCount.ToLower() == "edit.windows.legacy")
+                    if (dependencyName.ToLower() == "edit.windows.legacy")
                         this.depType = "Windows";
                     else
-                        this.depType = SubCount.Substring(SubCount.LastIndexOf('.') + 1);
+                        this.depType = dependencyName.Substring(dependencyName.LastIndexOf('.') + 1);
                     // Recursion has no cycle check, so dependency lists in the config must not
                     // refer back to a product that is still being checked.
-                    this.DependencyCheckForPreBuilt(studioVersion, SubCount, depType);
+                    this.DependencyCheckForPreBuilt(studioVersion, dependencyName, depType);
 				}
 
 				if(this.product == tempProduct || !dependency.Contains(tempProduct))
@@ -306,7 +306,7 @@ namespace BuildManagerCore
 		/// </summary>
 		private void DependencyCheck(string studioVersion, string product, string productType)
 		{
-			string stringCount = ConfigurationSettings.AppSettings[product];
+			string dependencyList = ConfigurationSettings.AppSettings[product];
             
             // "core" is never built from source; only its precompiled copy is used.
             if (product.ToLower() == "core")
@@ -318,7 +318,7 @@ namespace BuildManagerCore
             }
 
 			// A product with no dependency list is built once, on its first visit.
-			if(stringCount == null)
+			if(dependencyList == null)
 			{
 				if(!this.hashTable.Contains(product))
 				{
@@ -331,20 +331,20 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				string[] substringCount = stringCount.Split(',');
-				foreach(string SubCount in substringCount)
+				string[] dependencyNames = dependencyList.Split(',');
+				foreach(string dependencyName in dependencyNames)
 				{
-                    if (SubCount.ToLower() == "edit.windows.legacy")
+                    if (dependencyName.ToLower() == "edit.windows.legacy")
                     {
                         this.depType = "Windows";
                     }
                     else
                     {
-                        this.depType = SubCount.Substring(SubCount.LastIndexOf('.') + 1);
+                        this.depType = dependencyName.Substring(dependencyName.LastIndexOf('.') + 1);
                     }
                         
                         
-					this.DependencyCheck(studioVersion, SubCount, depType);
+					this.DependencyCheck(studioVersion, dependencyName, depType);
 				}
 					
 				if(!this.hashTable.Contains(product))
