@@ -436,12 +436,12 @@ namespace BuildManagerCore
 					solutionFile = "\"" + solutionFile + "\"";
 					solutionFile += string.Format(" /out {0}", GetBuildLogFileName(studioVersion));
 					p.Arguments = solutionFile + " /build " + this.configuration;
-					Process proGis = Process.Start(p);
-					proGis.WaitForExit();
+					Process buildProcess = Process.Start(p);
+					buildProcess.WaitForExit();
 
 					// The exit code is only reported. Success is decided later, by whether the DLL
 					// exists.
-					if(proGis.ExitCode != 0)
+					if(buildProcess.ExitCode != 0)
 					{
 						log.LogMessage("Error occured during Build Process for {0}", solutionName);
 						System.Console.WriteLine("***********************************************");
@@ -451,7 +451,7 @@ namespace BuildManagerCore
                         System.Console.WriteLine("Will use precompiled assembly instead if available.");
 						System.Console.WriteLine("***********************************************");
 					}
-					proGis.Close();
+					buildProcess.Close();
 				}
 				catch(System.Exception e)
 				{
