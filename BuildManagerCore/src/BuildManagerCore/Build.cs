@@ -63,8 +63,7 @@ namespace BuildManagerCore
             {
                 // Resolved against the current directory, so the tool has to be started two levels
                 // below the suite root.
-                string rootFolder = Path.GetFullPath(@"..\..");
-                return rootFolder;
+                return Path.GetFullPath(@"..\..");
             }
         }
 		/// <summary>
