@@ -76,7 +76,7 @@ namespace BuildManagerCore
 		/// Keyed by product name: true once an assembly was built or copied, false if that failed.
 		/// A key that is present means the product was already tried.
 		/// </summary>
-		private Hashtable hashTable = new Hashtable();
+		private Hashtable buildResults = new Hashtable();
 		/// <summary>
 		/// Only products copied from precompiled assemblies are marked here, so they are not copied
 		/// a second time.
@@ -237,9 +237,9 @@ namespace BuildManagerCore
                 if (this.product == tempProduct)
                 {
                     this.ToBuild(studioVersion, this.product, this.productType);
-                    // ToBuild always sets the hashTable entry when the solution exists or the
+                    // ToBuild always sets the buildResults entry when the solution exists or the
                     // precompiled copy runs, so the entry is expected here.
-                    if (this.hashTable[this.product].ToString().ToLower() == "false")
+                    if (this.buildResults[this.product].ToString().ToLower() == "false")
                         this.log.LogMessage("Failed to build product.");
                 }
                 else if (!this.dependency.Contains(tempProduct) || this.dependency[tempProduct].ToString().ToLower() == "false")
@@ -268,7 +268,7 @@ namespace BuildManagerCore
 					if(this.product == tempProduct)
 					{
 						this.ToBuild(studioVersion, this.product, this.productType);
-						if(this.hashTable[this.product].ToString().ToLower() == "false")
+						if(this.buildResults[this.product].ToString().ToLower() == "false")
 						{
 						}
 					}
@@ -300,7 +300,7 @@ namespace BuildManagerCore
 		}
 
 		/// <summary>
-		/// Checks dependencies before the product itself; the hashTable keeps each product from
+		/// Checks dependencies before the product itself; buildResults keeps each product from
 		/// being built more than once.
 		/// </summary>
 		private void DependencyCheck(string studioVersion, string product, string productType)
@@ -319,10 +319,10 @@ namespace BuildManagerCore
 			// A product with no dependency list is built once, on its first visit.
 			if(dependencyList == null)
 			{
-				if(!this.hashTable.Contains(product))
+				if(!this.buildResults.Contains(product))
 				{
 					this.ToBuild(studioVersion, product, productType);
-					if(this.hashTable[product].ToString().ToLower() == "false")
+					if(this.buildResults[product].ToString().ToLower() == "false")
 					{
 						
 					}
@@ -346,10 +346,10 @@ namespace BuildManagerCore
 					this.DependencyCheck(studioVersion, dependencyName, depType);
 				}
 					
-				if(!this.hashTable.Contains(product))
+				if(!this.buildResults.Contains(product))
 				{
 					this.ToBuild(studioVersion, product, productType);
-					if(this.hashTable[product].ToString().ToLower() == "false")
+					if(this.buildResults[product].ToString().ToLower() == "false")
 					{
 					}
 				}
@@ -472,7 +472,7 @@ namespace BuildManagerCore
 					log.LogMessage("{0} Built Successfully",solutionName);
 					System.Console.WriteLine("{0} Built Successfully",solutionName);
 					System.Console.WriteLine("\r\n");
-					this.hashTable[product] = true;
+					this.buildResults[product] = true;
 					try
 					{
 						PublicAssemblyDestination = GetPublicAssemblyDestination(product);
@@ -517,7 +517,7 @@ namespace BuildManagerCore
 				}
 				else
 				{
-					this.hashTable[product] = false;
+					this.buildResults[product] = false;
 					log.LogMessage("Build Failed for {0}",solutionName);
 					log.LogMessage("\r\n");
 
@@ -598,7 +598,7 @@ namespace BuildManagerCore
 			{
                 preCompiledFileInfo.CopyTo(PublicAssemblyDestination, true);
 				dependency[tempProduct] = true;
-				this.hashTable[tempProduct] = true;
+				this.buildResults[tempProduct] = true;
 				log.LogMessage("({0}) Copied from PreCompiledAssemblies.", preCompiledFileInfo.Name);
 				log.LogMessage("\r\n");
 
@@ -607,7 +607,7 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				this.hashTable[tempProduct] = false;
+				this.buildResults[tempProduct] = false;
 				log.LogMessage("({0}) does not exist in PreCompiledAssemblies.", preCompiledFileInfo.Name);
 				log.LogMessage("\r\n");
 
