@@ -29,7 +29,7 @@ namespace Syncfusion.Install.Utils
 				string SelectedProduct =null;
 				string SelectedProductType=null;
 				string BuildConfiguration=null;
-				string ProductFullFlag=null;
+				string ProductFullName=null;
 				string InstalledVersion=null;
 				string DevEnvLoc=null;
 				string PublicAssembliesLoc=null;
@@ -60,11 +60,11 @@ namespace Syncfusion.Install.Utils
 					// A specific product and type combine as "Product.Type"; the legacy edit
 					// product goes alone, and "all" in either argument leaves the filter empty.
 					if(SelectedProduct.ToLower()!="all" && SelectedProductType.ToLower()!="all" && SelectedProduct.ToLower() !="edit.windows.legacy")
-						ProductFullFlag=SelectedProduct+"."+SelectedProductType;
+						ProductFullName=SelectedProduct+"."+SelectedProductType;
 					else if(SelectedProduct.ToLower()=="edit.windows.legacy")
-						ProductFullFlag=SelectedProduct;
+						ProductFullName=SelectedProduct;
 					else
-						ProductFullFlag=string.Empty;
+						ProductFullName=string.Empty;
 				}
 				else
 				{
@@ -157,7 +157,7 @@ namespace Syncfusion.Install.Utils
 							{
 								// The PrebuiltFlag tests in each condition cover both values, so
 								// only the VS and product arguments select the branch.
-								Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullFlag,SelectedProduct,SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
+								Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullName,SelectedProduct,SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
 								newBuild.CloseLog();
 							}
 							//for specific Product - Calling Constructor with arguments - Start
@@ -229,7 +229,7 @@ namespace Syncfusion.Install.Utils
 											InstalledVersion=Info[infoCount].MajorVersion+"."+Info[infoCount].MinorVersion;
 											DevEnvLoc =Info[infoCount].DevEnvLocation ;
 											PublicAssembliesLoc=Info[infoCount].PublicAssembliesLocation ;
-											Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullFlag,SelectedProduct,
+											Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullName,SelectedProduct,
 												SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
 											newBuild.CloseLog();
 										}
