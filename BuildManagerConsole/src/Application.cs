@@ -78,17 +78,17 @@ namespace Syncfusion.Install.Utils
 				DevStudioInfo[] Info =devStudio.InstalledStudioInformation;
 
 				//Only Non Express Versions are supported
-				bool isEST ;
-				isEST = false;
+				bool isNonExpressFound ;
+				isNonExpressFound = false;
 
-				// Only the first non-Express installation triggers the build; isEST then makes
+				// Only the first non-Express installation triggers the build; isNonExpressFound then makes
 				// later entries stop the loop, so the build runs at most once however many
 				// versions are installed.
 				foreach (DevStudioInfo DevStudio in Info)
 				{
-					if (DevStudio.IsExpress == false && isEST == false)
+					if (DevStudio.IsExpress == false && isNonExpressFound == false)
 					{
-						isEST = true;
+						isNonExpressFound = true;
 
 						// The foreach has already indexed Info, so this test only guards against
 						// an empty array.
@@ -250,7 +250,7 @@ namespace Syncfusion.Install.Utils
 					}
 					else
 					{
-						if(isEST)
+						if(isNonExpressFound)
 						{
 							break;
 						}
