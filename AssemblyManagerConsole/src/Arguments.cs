@@ -49,8 +49,8 @@ namespace Syncfusion.Install.Utils
                     // A missing or empty value makes Enum.Parse throw, and the error is rethrown
                     // as ArgumentException. Matching ignores case. Numeric strings are also
                     // accepted by Enum.Parse, even ones that match no defined member.
-                    string str = this.GetArgValue("config").Trim();
-                    value = (ConfigType)Enum.Parse(typeof(ConfigType), str, true);
+                    string configName = this.GetArgValue("config").Trim();
+                    value = (ConfigType)Enum.Parse(typeof(ConfigType), configName, true);
                 }
                 catch (Exception)
                 {
@@ -70,8 +70,8 @@ namespace Syncfusion.Install.Utils
 
                 try
                 {
-                    string str = this.GetArgValue("assembly").Trim();
-                    value = (AssemblyType)Enum.Parse(typeof(AssemblyType), str, true);
+                    string assemblyTypeName = this.GetArgValue("assembly").Trim();
+                    value = (AssemblyType)Enum.Parse(typeof(AssemblyType), assemblyTypeName, true);
                 }
                 catch (Exception)
                 {
