@@ -29,7 +29,7 @@ namespace Syncfusion.Install.Utils
 				string SelectedProduct =null;
 				string SelectedProductType=null;
 				string BuildConfiguration=null;
-				string ProductFullFlag=null;
+				string ProductFullName=null;
 				string InstalledVersion=null;
 				string DevEnvLoc=null;
 				string PublicAssembliesLoc=null;
@@ -60,11 +60,11 @@ namespace Syncfusion.Install.Utils
 					// A specific product and type combine as "Product.Type"; the legacy edit
 					// product goes alone, and "all" in either argument leaves the filter empty.
 					if(SelectedProduct.ToLower()!="all" && SelectedProductType.ToLower()!="all" && SelectedProduct.ToLower() !="edit.windows.legacy")
-						ProductFullFlag=SelectedProduct+"."+SelectedProductType;
+						ProductFullName=SelectedProduct+"."+SelectedProductType;
 					else if(SelectedProduct.ToLower()=="edit.windows.legacy")
-						ProductFullFlag=SelectedProduct;
+						ProductFullName=SelectedProduct;
 					else
-						ProductFullFlag=string.Empty;
+						ProductFullName=string.Empty;
 				}
 				else
 				{
@@ -78,17 +78,17 @@ namespace Syncfusion.Install.Utils
 				DevStudioInfo[] Info =devStudio.InstalledStudioInformation;
 
 				//Only Non Express Versions are supported
-				bool isEST ;
-				isEST = false;
+				bool isNonExpressFound ;
+				isNonExpressFound = false;
 
-				// Only the first non-Express installation triggers the build; isEST then makes
+				// Only the first non-Express installation triggers the build; isNonExpressFound then makes
 				// later entries stop the loop, so the build runs at most once however many
 				// versions are installed.
 				foreach (DevStudioInfo DevStudio in Info)
 				{
-					if (DevStudio.IsExpress == false && isEST == false)
+					if (DevStudio.IsExpress == false && isNonExpressFound == false)
 					{
-						isEST = true;
+						isNonExpressFound = true;
 
 						// The foreach has already indexed Info, so this test only guards against
 						// an empty array.
@@ -157,7 +157,7 @@ namespace Syncfusion.Install.Utils
 							{
 								// The PrebuiltFlag tests in each condition cover both values, so
 								// only the VS and product arguments select the branch.
-								Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullFlag,SelectedProduct,SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
+								Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullName,SelectedProduct,SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
 								newBuild.CloseLog();
 							}
 							//for specific Product - Calling Constructor with arguments - Start
@@ -229,7 +229,7 @@ namespace Syncfusion.Install.Utils
 											InstalledVersion=Info[infoCount].MajorVersion+"."+Info[infoCount].MinorVersion;
 											DevEnvLoc =Info[infoCount].DevEnvLocation ;
 											PublicAssembliesLoc=Info[infoCount].PublicAssembliesLocation ;
-											Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullFlag,SelectedProduct,
+											Build newBuild=new Build(InstalledVersion,VsDescriptor,ProductFullName,SelectedProduct,
 												SelectedProductType ,BuildConfiguration,DevEnvLoc,PublicAssembliesLoc,PrebuiltFlag);
 											newBuild.CloseLog();
 										}
@@ -250,7 +250,7 @@ namespace Syncfusion.Install.Utils
 					}
 					else
 					{
-						if(isEST)
+						if(isNonExpressFound)
 						{
 							break;
 						}

@@ -63,8 +63,7 @@ namespace BuildManagerCore
             {
                 // Resolved against the current directory, so the tool has to be started two levels
                 // below the suite root.
-                string rootFolder = Path.GetFullPath(@"..\..");
-                return rootFolder;
+                return Path.GetFullPath(@"..\..");
             }
         }
 		/// <summary>
@@ -77,7 +76,7 @@ namespace BuildManagerCore
 		/// Keyed by product name: true once an assembly was built or copied, false if that failed.
 		/// A key that is present means the product was already tried.
 		/// </summary>
-		private Hashtable hashTable = new Hashtable();
+		private Hashtable buildResults = new Hashtable();
 		/// <summary>
 		/// Only products copied from precompiled assemblies are marked here, so they are not copied
 		/// a second time.
@@ -232,15 +231,15 @@ namespace BuildManagerCore
 		{
 			// The value is a comma-separated list of dependencies; a missing key means the product
 			// has none.
-			string stringCount =ConfigurationSettings.AppSettings[tempProduct];
-			if(stringCount == null)
+			string dependencyList =ConfigurationSettings.AppSettings[tempProduct];
+			if(dependencyList == null)
 			{
                 if (this.product == tempProduct)
                 {
                     this.ToBuild(studioVersion, this.product, this.productType);
-                    // ToBuild always sets the hashTable entry when the solution exists or the
+                    // ToBuild always sets the buildResults entry when the solution exists or the
                     // precompiled copy runs, so the entry is expected here.
-                    if (this.hashTable[this.product].ToString().ToLower() == "false")
+                    if (this.buildResults[this.product].ToString().ToLower() == "false")
                         this.log.LogMessage("Failed to build product.");
                 }
                 else if (!this.dependency.Contains(tempProduct) || this.dependency[tempProduct].ToString().ToLower() == "false")
@@ -250,18 +249,18 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				string[] substringCount = stringCount.Split(',');
-				foreach(string SubCount in substringCount)
+				string[] dependencyNames = dependencyList.Split(',');
+				foreach(string dependencyName in dependencyNames)
 				{
                     // "Edit.Windows.Legacy" is the one name whose last segment is not its product
                     // type, so its type is set by hand.
-                    if (SubCount.ToLower() == "edit.windows.legacy")
+                    if (dependencyName.ToLower() == "edit.windows.legacy")
                         this.depType = "Windows";
                     else
-                        this.depType = SubCount.Substring(SubCount.LastIndexOf('.') + 1);
+                        this.depType = dependencyName.Substring(dependencyName.LastIndexOf('.') + 1);
                     // Recursion has no cycle check, so dependency lists in the config must not
                     // refer back to a product that is still being checked.
-                    this.DependencyCheckForPreBuilt(studioVersion, SubCount, depType);
+                    this.DependencyCheckForPreBuilt(studioVersion, dependencyName, depType);
 				}
 
 				if(this.product == tempProduct || !dependency.Contains(tempProduct))
@@ -269,7 +268,7 @@ namespace BuildManagerCore
 					if(this.product == tempProduct)
 					{
 						this.ToBuild(studioVersion, this.product, this.productType);
-						if(this.hashTable[this.product].ToString().ToLower() == "false")
+						if(this.buildResults[this.product].ToString().ToLower() == "false")
 						{
 						}
 					}
@@ -301,12 +300,12 @@ namespace BuildManagerCore
 		}
 
 		/// <summary>
-		/// Checks dependencies before the product itself; the hashTable keeps each product from
+		/// Checks dependencies before the product itself; buildResults keeps each product from
 		/// being built more than once.
 		/// </summary>
 		private void DependencyCheck(string studioVersion, string product, string productType)
 		{
-			string stringCount = ConfigurationSettings.AppSettings[product];
+			string dependencyList = ConfigurationSettings.AppSettings[product];
             
             // "core" is never built from source; only its precompiled copy is used.
             if (product.ToLower() == "core")
@@ -318,12 +317,12 @@ namespace BuildManagerCore
             }
 
 			// A product with no dependency list is built once, on its first visit.
-			if(stringCount == null)
+			if(dependencyList == null)
 			{
-				if(!this.hashTable.Contains(product))
+				if(!this.buildResults.Contains(product))
 				{
 					this.ToBuild(studioVersion, product, productType);
-					if(this.hashTable[product].ToString().ToLower() == "false")
+					if(this.buildResults[product].ToString().ToLower() == "false")
 					{
 						
 					}
@@ -331,26 +330,26 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				string[] substringCount = stringCount.Split(',');
-				foreach(string SubCount in substringCount)
+				string[] dependencyNames = dependencyList.Split(',');
+				foreach(string dependencyName in dependencyNames)
 				{
-                    if (SubCount.ToLower() == "edit.windows.legacy")
+                    if (dependencyName.ToLower() == "edit.windows.legacy")
                     {
                         this.depType = "Windows";
                     }
                     else
                     {
-                        this.depType = SubCount.Substring(SubCount.LastIndexOf('.') + 1);
+                        this.depType = dependencyName.Substring(dependencyName.LastIndexOf('.') + 1);
                     }
                         
                         
-					this.DependencyCheck(studioVersion, SubCount, depType);
+					this.DependencyCheck(studioVersion, dependencyName, depType);
 				}
 					
-				if(!this.hashTable.Contains(product))
+				if(!this.buildResults.Contains(product))
 				{
 					this.ToBuild(studioVersion, product, productType);
-					if(this.hashTable[product].ToString().ToLower() == "false")
+					if(this.buildResults[product].ToString().ToLower() == "false")
 					{
 					}
 				}
@@ -436,12 +435,12 @@ namespace BuildManagerCore
 					solutionFile = "\"" + solutionFile + "\"";
 					solutionFile += string.Format(" /out {0}", GetBuildLogFileName(studioVersion));
 					p.Arguments = solutionFile + " /build " + this.configuration;
-					Process proGis = Process.Start(p);
-					proGis.WaitForExit();
+					Process buildProcess = Process.Start(p);
+					buildProcess.WaitForExit();
 
 					// The exit code is only reported. Success is decided later, by whether the DLL
 					// exists.
-					if(proGis.ExitCode != 0)
+					if(buildProcess.ExitCode != 0)
 					{
 						log.LogMessage("Error occured during Build Process for {0}", solutionName);
 						System.Console.WriteLine("***********************************************");
@@ -451,7 +450,7 @@ namespace BuildManagerCore
                         System.Console.WriteLine("Will use precompiled assembly instead if available.");
 						System.Console.WriteLine("***********************************************");
 					}
-					proGis.Close();
+					buildProcess.Close();
 				}
 				catch(System.Exception e)
 				{
@@ -473,7 +472,7 @@ namespace BuildManagerCore
 					log.LogMessage("{0} Built Successfully",solutionName);
 					System.Console.WriteLine("{0} Built Successfully",solutionName);
 					System.Console.WriteLine("\r\n");
-					this.hashTable[product] = true;
+					this.buildResults[product] = true;
 					try
 					{
 						PublicAssemblyDestination = GetPublicAssemblyDestination(product);
@@ -518,7 +517,7 @@ namespace BuildManagerCore
 				}
 				else
 				{
-					this.hashTable[product] = false;
+					this.buildResults[product] = false;
 					log.LogMessage("Build Failed for {0}",solutionName);
 					log.LogMessage("\r\n");
 
@@ -599,7 +598,7 @@ namespace BuildManagerCore
 			{
                 preCompiledFileInfo.CopyTo(PublicAssemblyDestination, true);
 				dependency[tempProduct] = true;
-				this.hashTable[tempProduct] = true;
+				this.buildResults[tempProduct] = true;
 				log.LogMessage("({0}) Copied from PreCompiledAssemblies.", preCompiledFileInfo.Name);
 				log.LogMessage("\r\n");
 
@@ -608,7 +607,7 @@ namespace BuildManagerCore
 			}
 			else
 			{
-				this.hashTable[tempProduct] = false;
+				this.buildResults[tempProduct] = false;
 				log.LogMessage("({0}) does not exist in PreCompiledAssemblies.", preCompiledFileInfo.Name);
 				log.LogMessage("\r\n");
 
