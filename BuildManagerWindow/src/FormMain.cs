@@ -831,10 +831,9 @@ namespace Syncfusion.Install.Utils
 
 		private void DisplayCompletion()
 		{
-			string componentsFound = "Express Edition";
 			// A status text mentioning "Express Edition" disables the Assembly Manager button and
 			// shows no completion message.
-			if (this.txtStatus.Text.IndexOf(componentsFound) != -1)
+			if (this.txtStatus.Text.IndexOf("Express Edition") != -1)
 			{
 			   // Express Edition does not require the Assembly Manager as there are no build actions involved
 			   btnAssemblyManager.Enabled = false;
@@ -857,8 +856,7 @@ namespace Syncfusion.Install.Utils
 		{
 			// This matches "ERROR" anywhere in the accumulated output and is case-sensitive, so a
 			// line merely mentioning the word also counts.
-			string componentsFound = "ERROR";
-			if (this.txtStatus.Text.IndexOf(componentsFound) != -1)
+			if (this.txtStatus.Text.IndexOf("ERROR") != -1)
 			{
 				return true;
 			}
@@ -946,8 +944,7 @@ namespace Syncfusion.Install.Utils
 
 		private void DisplayAssemblyManagerStartError()
 		{
-			string message	= "Unable to run Syncfusion Assembly Manager.";
-			MessageBox.Show(message, Info.Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show("Unable to run Syncfusion Assembly Manager.", Info.Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		private void btnLog_Click(object sender, System.EventArgs e)
