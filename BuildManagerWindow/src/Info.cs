@@ -94,8 +94,7 @@ namespace Syncfusion.Install.Utils
 
                 if (File.Exists(file))
                 {
-                    string productName = Path.GetFileName(childDirectory);
-                    return productName;
+                    return Path.GetFileName(childDirectory);
                 }
             }
 
@@ -109,8 +108,7 @@ namespace Syncfusion.Install.Utils
 
                 // Two levels above the current working directory, not the executable location, so
                 // launching from another directory changes every path.
-                string basePath = Path.GetFullPath(@"..\..");
-                return basePath;
+                return Path.GetFullPath(@"..\..");
 			}
 		}
 	}
