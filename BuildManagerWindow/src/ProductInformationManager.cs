@@ -54,16 +54,16 @@ namespace Syncfusion.Install.Utils
             return false;
         }
 
-        private bool LookupProduct(Array arr, string name)
+        private bool LookupProduct(Array products, string name)
         {
-            if (arr == null)
+            if (products == null)
             {
                 return false;
             }
 
             // BinarySearch needs the array sorted, which GatherSrcProducts guarantees by sorting
             // after collection.
-            return Array.BinarySearch(arr, name) >= 0;
+            return Array.BinarySearch(products, name) >= 0;
         }
         private void GatherSrcProducts()
         {
@@ -105,11 +105,11 @@ namespace Syncfusion.Install.Utils
 
             Hashtable names = new Hashtable();
             string[][] productArrays = new string[][] { baseSrcProducts, windowsSrcProducts, webSrcProducts };
-            foreach(var array in productArrays)
+            foreach(var products in productArrays)
             {
-                if (array != null)
+                if (products != null)
                 {
-                    foreach(var name in array)
+                    foreach(var name in products)
                     {
                         // Keys are display-cased, so "button" from two types yields one "Button"
                         // entry; the value is never read.
@@ -152,8 +152,8 @@ namespace Syncfusion.Install.Utils
 			ArrayList products = new ArrayList();
             foreach(var directory in typeDirs)
             {
-                string pathFor = $"{directory}\\{"src"}";
-                if (Directory.Exists(pathFor))
+                string srcPath = $"{directory}\\src";
+                if (Directory.Exists(srcPath))
                 {
                     // A product folder whose name contains "legacy" is skipped; the root path
                     // above it is not looked at.
