@@ -179,9 +179,7 @@ namespace Syncfusion.Install.Utils
             string folder = Path.GetFileName(path);
             // Strips the type suffix anywhere in the folder name, for example "button.windows"
             // becomes "button".
-            string product = folder.Replace("." + type, "");
-
-            return product;
+            return folder.Replace("." + type, "");
         }
 
         /// <summary>
@@ -196,8 +194,7 @@ namespace Syncfusion.Install.Utils
                 if (i == 0 || chars[i-1] == '.')
                 {
                     string upper = new string(chars[i], 1).ToUpper();
-                    char upperc = upper.ToCharArray()[0];
-                    chars[i] = upperc;
+                    chars[i] = upper.ToCharArray()[0];
                 }
             }
             return new string(chars);
