@@ -229,13 +229,11 @@ namespace Syncfusion.Install.Utils
 		{
 			// Only GetLogFor calls this, after finding no entry, so the assert holds.
 			System.Diagnostics.Debug.Assert( this.logTable[ info.Descriptor ] == null );
-			object retVal = null;
 
 			Log log = new Log( this.GetFileNameFor( info ) );
 			this.logTable[ info.Descriptor ] = log;
-			retVal = log;
 
-			return retVal;
+			return log;
 		}
 
 		private void LogMessage( string type, IInfoBase info, string action, string status, string assemblyName )
