@@ -72,8 +72,8 @@ namespace Syncfusion.Install.Utils
 			Text				= Info.Title;
 			lblDescription.Text	= Info.Description;
 			btnCancel.Visible	= false;
-			// rbAllVersion is hidden and sits in no group box with the VS buttons. This check is
-			// cleared when SetStatusOfInstalledDevStudioVersions checks an installed version.
+			// rbAllVersion is hidden and sits in no group box with the VS buttons, so this check
+			// stays set when SetStatusOfInstalledDevStudioVersions checks an installed version.
 			rbAllVersion.Checked = true;
 			FillProductInfo();
 			rbAllType.Checked			= true;
