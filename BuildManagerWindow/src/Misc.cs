@@ -409,16 +409,16 @@ namespace Syncfusion.Install.Utils
 		{
 			try
 			{
-				string[] arr = text.Split( new char[] { '.' } );
+				string[] tokens = text.Split( new char[] { '.' } );
 				
 				// this is the most stringent validation.
-				if(arr.GetLength( 0 ) != 2)
+				if(tokens.GetLength( 0 ) != 2)
 				{
 					return Version.Default;
 				}
 
-				int versionMajor = Convert.ToInt32( arr[ 0 ] );
-				int versionMinor = Convert.ToInt32( arr[ 1 ] );
+				int versionMajor = Convert.ToInt32( tokens[ 0 ] );
+				int versionMinor = Convert.ToInt32( tokens[ 1 ] );
 
 				return new Version( versionMajor, versionMinor );
 			}
