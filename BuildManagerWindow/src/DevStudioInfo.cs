@@ -242,7 +242,7 @@ namespace Syncfusion.Install.Utils
 		{
 			get
 			{
-				return this.IsExpressEnv;
+				return this.isExpress;
 			}
 		}
 
@@ -429,22 +429,22 @@ namespace Syncfusion.Install.Utils
 			if(keyName == @"SOFTWARE\Microsoft\VCSExpress\8.0")
             {
 				installPath = this.GetPath( keyName, VCSExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
             }
 			else if(keyName == @"SOFTWARE\Microsoft\VCExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VCExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VBExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VBExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VWDExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VWDExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VisualStudio\7.0" ||
 					keyName == @"SOFTWARE\Microsoft\VisualStudio\7.1" ||
@@ -534,7 +534,7 @@ namespace Syncfusion.Install.Utils
 		InstalledState installedState = InstalledState.NotChecked;
 		string devEnvLocation = string.Empty;
 		string publicAssembliesLocation = string.Empty;
-		bool IsExpressEnv = false;
+		bool isExpress = false;
 		#endregion
 
 		#region IComparable Members

@@ -89,12 +89,12 @@ namespace Syncfusion.Install.Utils
         /// <summary>
         /// Set when an Express edition key supplied the path; it is only set to true, never reset.
         /// </summary>
-        private bool flag = false;
+        private bool isExpress = false;
         public bool IsExpress
         {
             get 
             {
-                return this.flag;
+                return this.isExpress;
             }
         }
 
@@ -221,22 +221,22 @@ namespace Syncfusion.Install.Utils
             if (keyName == "SOFTWARE\\Microsoft\\VCSExpress\\8.0")
             {
                 keyValue = this.GetPath(keyName, this.VCSExpressEnv);
-                this.flag = true;
+                this.isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VCExpress\\8.0")
             {
                 keyValue = this.GetPath(keyName, this.VCExpressEnv);
-                this.flag = true;
+                this.isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VBExpress\\8.0")
             {
                 keyValue = this.GetPath(keyName, this.VBExpressEnv);
-                this.flag = true;
+                this.isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VWDExpress\\8.0")
             {
                 keyValue = this.GetPath(keyName, this.VWDExpressEnv);
-                this.flag = true;
+                this.isExpress = true;
             }
             else
             {

@@ -71,11 +71,11 @@ namespace Syncfusion.Install.Utils
 		/// Set only when InternalGetInstallPath matches one of the Express keys; it stays false
 		/// until the install check has run.
 		/// </summary>
-		private bool flag = false;
+		private bool isExpress = false;
 
 		public bool IsExpress
 		{
-			get { return flag; } 
+			get { return isExpress; } 
 		}
 
 		public string DevEnvLocation
@@ -185,22 +185,22 @@ namespace Syncfusion.Install.Utils
 			if (keyName == @"SOFTWARE\Microsoft\VCSExpress\8.0")
 			{
 				devEnvLocation = this.GetPath(keyName, this.VCSExpressEnv);
-				flag = true;
+				isExpress = true;
 			}
 			else if (keyName == @"SOFTWARE\Microsoft\VCExpress\8.0")
 			{
 				devEnvLocation = this.GetPath(keyName, this.VCExpressEnv);
-				flag = true;
+				isExpress = true;
 			}
 			else if (keyName == @"SOFTWARE\Microsoft\VBExpress\8.0")
 			{
 				devEnvLocation = this.GetPath(keyName, this.VBExpressEnv);
-				flag = true;
+				isExpress = true;
 			}
 			else if (keyName == @"SOFTWARE\Microsoft\VWDExpress\8.0")
 			{
 				devEnvLocation = this.GetPath(keyName, this.VWDExpressEnv);
-				flag = true;
+				isExpress = true;
 			}
 			else if (keyName == @"SOFTWARE\Microsoft\VisualStudio\7.0" || 
 				keyName == @"SOFTWARE\Microsoft\VisualStudio\7.1" || 

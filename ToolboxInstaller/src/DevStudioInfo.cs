@@ -47,7 +47,7 @@ namespace Syncfusion.Install.Utils
         /// Set to true only when an Express key produced the lookup; it is never reset, so once set
         /// it stays true even if a later lookup hits a full Visual Studio key.
         /// </summary>
-        private bool flag;
+        private bool isExpress;
 		#region Protected helper methods - To be overriden by subclasses
 		
 		/// <summary>
@@ -130,7 +130,7 @@ namespace Syncfusion.Install.Utils
             {
                 // Only meaningful after IsInstalled has run, because the lookup that sets it
                 // happens inside CheckIfInstalled.
-                return flag;
+                return isExpress;
             }
         }
 
@@ -309,22 +309,22 @@ namespace Syncfusion.Install.Utils
             if (keyName == "SOFTWARE\\Microsoft\\VCSExpress\\8.0")
             {
                 path = this.GetPath(keyName, this.VCSExpressEnv);
-                flag = true;
+                isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VCExpress\\8.0")
             {
                 path = this.GetPath(keyName, this.VCExpressEnv);
-                flag = true;
+                isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VBExpress\\8.0")
             {
                 path = this.GetPath(keyName, this.VBExpressEnv);
-                flag = true;
+                isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VWDExpress\\8.0")
             {
                 path = this.GetPath(keyName, this.VWDExpressEnv);
-                flag = true;
+                isExpress = true;
             }
             else if (keyName == "SOFTWARE\\Microsoft\\VisualStudio\\7.0" ||
                     keyName == "SOFTWARE\\Microsoft\\VisualStudio\\7.1" ||
@@ -333,7 +333,7 @@ namespace Syncfusion.Install.Utils
                     keyName == "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\7.1" ||
                     keyName == "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\8.0")
             {
-                // Full Visual Studio keys leave flag unchanged.
+                // Full Visual Studio keys leave isExpress unchanged.
                 path = this.GetPath(keyName, this.DevEnv);
             }
 			return path;

@@ -52,7 +52,7 @@ namespace Syncfusion.Install.Utils
 					@"SOFTWARE\Microsoft\VCExpress\8.0",                    
 					@"SOFTWARE\Microsoft\VWDExpress\8.0"
 				};
-				// Each attempt that hits an Express key sets flag even when no executable is
+				// Each attempt that hits an Express key sets isExpress even when no executable is
 				// found.
 				foreach (string keyname in keyNames)
 				{
