@@ -117,18 +117,18 @@ namespace Syncfusion.Install.Utils
 			if (obj == null)
 				return 1;
 			
-			SDKInfo devStudioInfo = obj as SDKInfo;
-			if (devStudioInfo == null)
+			SDKInfo sdkInfo = obj as SDKInfo;
+			if (sdkInfo == null)
 			{
 				throw new ArgumentException("Value compared to must be of type DevStudioInfo");
 			}
-			if (this.version.Major != devStudioInfo.Version.Major)
+			if (this.version.Major != sdkInfo.Version.Major)
 			{
-				return this.Version.Major - devStudioInfo.Version.Major;
+				return this.Version.Major - sdkInfo.Version.Major;
 			}
-			if (this.Version.Minor != devStudioInfo.Version.Minor)
+			if (this.Version.Minor != sdkInfo.Version.Minor)
 			{
-				return this.Version.Minor - devStudioInfo.Version.Minor;
+				return this.Version.Minor - sdkInfo.Version.Minor;
 			}
 			return 0;
 		}

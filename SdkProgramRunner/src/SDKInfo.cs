@@ -133,21 +133,21 @@ namespace Syncfusion.Install.Utils
 				return 1;
 			}
 
-			SDKInfo vs = obj as SDKInfo;
-			if ( vs == null )
+			SDKInfo sdkInfo = obj as SDKInfo;
+			if ( sdkInfo == null )
 			{
 				throw new ArgumentException( "Value compared to must be of type DevStudioInfo" );
 			}
 
 			// The differences stay small for real versions, so subtracting cannot overflow; e.g.
 			// 2.0 against 1.1 gives 1.
-			if ( this.Version.Major != vs.Version.Major )
+			if ( this.Version.Major != sdkInfo.Version.Major )
 			{
-				return this.Version.Major - vs.Version.Major;
+				return this.Version.Major - sdkInfo.Version.Major;
 			}
-			else if ( this.Version.Minor != vs.Version.Minor )
+			else if ( this.Version.Minor != sdkInfo.Version.Minor )
 			{
-				return this.Version.Minor - vs.Version.Minor;
+				return this.Version.Minor - sdkInfo.Version.Minor;
 			}
 
 			return 0;
