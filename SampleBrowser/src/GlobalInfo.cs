@@ -45,11 +45,11 @@ namespace Syncfusion.Install.Utils
 
 				if (key != null)
 				{
-					string s = key.GetValue(valueName) as string;
+					string value = key.GetValue(valueName) as string;
 					// A trailing backslash is trimmed so callers can append "\name" without
 					// doubling the separator.
-					if (s != null)
-						return s.TrimEnd('\\');
+					if (value != null)
+						return value.TrimEnd('\\');
 				}
 			}
 			catch (Exception)

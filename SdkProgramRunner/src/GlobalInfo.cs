@@ -48,12 +48,12 @@ namespace Syncfusion.Install.Utils
 				if ( key != null )
 				{
 					// A value that is not a string counts as missing.
-					string toReturn = key.GetValue( valueName ) as string;
-					if ( toReturn != null )
+					string value = key.GetValue( valueName ) as string;
+					if ( value != null )
 					{
 						// Trailing backslashes are removed, so callers can add "\bin" and the
 						// like.
-						return toReturn.TrimEnd( '\\' );
+						return value.TrimEnd( '\\' );
 					}
 				}
 			}
