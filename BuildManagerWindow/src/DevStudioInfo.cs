@@ -107,7 +107,7 @@ namespace Syncfusion.Install.Utils
 		/// <returns>An array of all Studios found in the system</returns>
 		private DevStudioInfo[] GatherInstalledStudioInformation()
 		{
-			System.Collections.ArrayList al = new System.Collections.ArrayList();
+			System.Collections.ArrayList installedStudioList = new System.Collections.ArrayList();
 
 			foreach(DevStudioInfo studio in StudiosToCheck)
 			{
@@ -115,24 +115,24 @@ namespace Syncfusion.Install.Utils
 				// that studio from the list.
 				if(studio.IsInstalled == true)
 				{
-					al.Add(studio);
+					installedStudioList.Add(studio);
 				}
 			}
 
-			if(al.Count == 0)
+			if(installedStudioList.Count == 0)
 			{
 				// Returns null, not an empty array; callers test for null before reading the
 				// length.
 				return null;
 			}
 
-			DevStudioInfo[] retVal = new DevStudioInfo[al.Count];
-			al.CopyTo(retVal);
+			DevStudioInfo[] installedStudios = new DevStudioInfo[installedStudioList.Count];
+			installedStudioList.CopyTo(installedStudios);
 			// Sorts through DevStudioInfo.CompareTo, ascending by major then minor version, e.g.
 			// 1.0, 1.1, 2.0.
-			System.Array.Sort(retVal);
+			System.Array.Sort(installedStudios);
 
-			return retVal;
+			return installedStudios;
 		} 
 		#endregion
 	}

@@ -74,12 +74,12 @@ namespace Syncfusion.Install.Utils
 			if (installedStudioList.Count == 0)
 				return null;
 
-			DevStudioInfo[] retArray = new DevStudioInfo[installedStudioList.Count];
-			installedStudioList.CopyTo(retArray);
+			DevStudioInfo[] installedStudios = new DevStudioInfo[installedStudioList.Count];
+			installedStudioList.CopyTo(installedStudios);
 			// Sorting uses DevStudioInfo.CompareTo, so GetLatestStudio's last element is the
 			// highest version.
-			Array.Sort(retArray);
-			return retArray;
+			Array.Sort(installedStudios);
+			return installedStudios;
 		}
 
 	}

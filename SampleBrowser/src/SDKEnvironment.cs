@@ -59,10 +59,10 @@ namespace Syncfusion.Install.Utils
 			if (installedSDKInfoList.Count == 0)
 				return null;
 
-			SDKInfo[] retArray = new SDKInfo[installedSDKInfoList.Count];
-			installedSDKInfoList.CopyTo(retArray);
-			Array.Sort(retArray);
-			return retArray;
+			SDKInfo[] installedSDKs = new SDKInfo[installedSDKInfoList.Count];
+			installedSDKInfoList.CopyTo(installedSDKs);
+			Array.Sort(installedSDKs);
+			return installedSDKs;
 		}
 
 		
