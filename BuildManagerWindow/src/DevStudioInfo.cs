@@ -712,10 +712,10 @@ namespace Syncfusion.Install.Utils
 			if( key == null)
 			{
 				// If the key isn't found, we've on 32-bit!
-				String[] expresses = { @"SOFTWARE\Microsoft\VisualStudio\8.0", @"SOFTWARE\Microsoft\VCSExpress\8.0", @"SOFTWARE\Microsoft\VBExpress\8.0", @"SOFTWARE\Microsoft\VCExpress\8.0", @"SOFTWARE\Microsoft\VWDExpress\8.0" };
-				foreach(string express in expresses)
+				String[] keyNames = { @"SOFTWARE\Microsoft\VisualStudio\8.0", @"SOFTWARE\Microsoft\VCSExpress\8.0", @"SOFTWARE\Microsoft\VBExpress\8.0", @"SOFTWARE\Microsoft\VCExpress\8.0", @"SOFTWARE\Microsoft\VWDExpress\8.0" };
+				foreach(string studioKeyName in keyNames)
                 {
-					installLocation = this.InternalGetInstallPath( express );
+					installLocation = this.InternalGetInstallPath( studioKeyName );
 					// The loop stops at the first non-empty path; if none is found the last
 					// probe's empty string is returned.
 					if(installLocation != null && installLocation != string.Empty && installLocation != "")

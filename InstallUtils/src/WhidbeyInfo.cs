@@ -109,13 +109,13 @@ namespace Syncfusion.Install.Utils
             {
                 // Reads the key's default value; a trailing backslash is removed so callers can
                 // join paths with "\\".
-                object foo = AFE.GetValue("");
-                if (foo != null)
+                object value = AFE.GetValue("");
+                if (value != null)
                 {
-                    string val = foo as string;
-                    if (val != null)
+                    string folder = value as string;
+                    if (folder != null)
                     {
-                        return val.TrimEnd('\\');
+                        return folder.TrimEnd('\\');
                     }
                 }
             }

@@ -459,12 +459,12 @@ namespace Syncfusion.Install.Utils
             RegistryKey assemblyKey = key.OpenSubKey(@"AssemblyFoldersEx\Public Assemblies", false);
             if (assemblyKey != null)
             {
-                object obj = assemblyKey.GetValue("");
-                if (obj != null)
+                object value = assemblyKey.GetValue("");
+                if (value != null)
                 {
-                    string s = obj as string;
-                    if (s != null)
-                        return s.TrimEnd('\\');
+                    string folder = value as string;
+                    if (folder != null)
+                        return folder.TrimEnd('\\');
                 }
             }
 

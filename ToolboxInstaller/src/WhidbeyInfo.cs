@@ -54,9 +54,9 @@ namespace Syncfusion.Install.Utils
 				};
 				// Each attempt that hits an Express key sets isExpress even when no executable is
 				// found.
-				foreach (string keyname in keyNames)
+				foreach (string studioKeyName in keyNames)
 				{
-					instalPath = InternalGetInstallPath(keyname);
+					instalPath = InternalGetInstallPath(studioKeyName);
 					if (instalPath != null && instalPath != string.Empty && instalPath != "")
 					{
 						break;
@@ -103,15 +103,15 @@ namespace Syncfusion.Install.Utils
 			// Ordinal sort, so the reverse loop below meets the highest "v2." name first.
 			Array.Sort(names);
 			
-			int versionsInstalled;
+			int index;
 			// Find .NET Framework v2.0
-			for (versionsInstalled = names.Length - 1;versionsInstalled >= 0;versionsInstalled --)
+			for (index = names.Length - 1;index >= 0;index --)
 			{
-				if (names[versionsInstalled].StartsWith("v2."))
+				if (names[index].StartsWith("v2."))
 				{
 					// If no "v2." subkey exists, frameworkKey stays the .NETFramework root and
 					// AssemblyFoldersEx is looked up there.
-					frameworkKey = frameworkKey.OpenSubKey(names[versionsInstalled], true);
+					frameworkKey = frameworkKey.OpenSubKey(names[index], true);
 					break;
 				}
 			}
