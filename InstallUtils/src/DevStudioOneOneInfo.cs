@@ -18,17 +18,17 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         protected override string GetInstallPath()
         {
-            string wow64KeyPath = "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\7.1";
-            Microsoft.Win32.RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(wow64KeyPath);
+            string keyName = "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\7.1";
+            Microsoft.Win32.RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
             if (keyAsSubKey == null)
             {
-                wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.1";
+                keyName = "SOFTWARE\\Microsoft\\VisualStudio\\7.1";
             }
             else
             {
                 keyAsSubKey.Close();
             }
-            return this.InternalGetInstallPath(wow64KeyPath);
+            return this.InternalGetInstallPath(keyName);
         }
 
         public override Version AsVersion()
@@ -41,17 +41,17 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         protected override string GetPublicAssembliesPath()
         {
-            string wow64KeyPath = "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\7.1\\AssemblyFolders\\PublicAssemblies";
-            Microsoft.Win32.RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(wow64KeyPath);
+            string keyName = "SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\7.1\\AssemblyFolders\\PublicAssemblies";
+            Microsoft.Win32.RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
             if (keyAsSubKey == null)
             {
-                wow64KeyPath = "SOFTWARE\\Microsoft\\VisualStudio\\7.1\\AssemblyFolders\\PublicAssemblies";
+                keyName = "SOFTWARE\\Microsoft\\VisualStudio\\7.1\\AssemblyFolders\\PublicAssemblies";
             }
             else
             {
                 keyAsSubKey.Close();
             }
-            return this.InternalGetPublicAssembliesPath(wow64KeyPath);
+            return this.InternalGetPublicAssembliesPath(keyName);
         }
     }
 }

@@ -72,16 +72,16 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         private string PrivateGetPublicAssembliesPath()
         {
-            string wow64Key = "SOFTWARE\\Wow6432Node\\Microsoft\\.NETFramework";
-            RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(wow64Key);
+            string keyName = "SOFTWARE\\Wow6432Node\\Microsoft\\.NETFramework";
+            RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
             if (keyAsSubKey == null)
             {
-                wow64Key = "SOFTWARE\\Microsoft\\.NETFramework";
+                keyName = "SOFTWARE\\Microsoft\\.NETFramework";
             }
 
             // Opened writable, which needs administrative rights; without them the call can throw
             // and IsInstalled reports not installed.
-            RegistryKey baseKey = Registry.LocalMachine.OpenSubKey(wow64Key, true);
+            RegistryKey baseKey = Registry.LocalMachine.OpenSubKey(keyName, true);
             if (baseKey == null)
             {
                 return string.Empty;
