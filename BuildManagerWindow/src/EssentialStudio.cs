@@ -33,14 +33,10 @@ namespace Syncfusion.Install.Utils
 		/// <returns>The location to download assemblies for the product / version.</returns>
 		public string GetAssembliesPath( Version frameworkVersion )
 		{
-			string productDownloadFolder = this.studioPath;
-			
 			// Yields "<studioPath>\PreCompiledAssemblies\<product version>\<framework
 			// major.minor>", e.g. "...\PreCompiledAssemblies\3.2\2.0"; an empty studioPath gives a
 			// rooted "\..." path.
-			string path = string.Format( @"{0}\PreCompiledAssemblies\{1}\{2}", productDownloadFolder, this.studioVersion, frameworkVersion.ToShortString() );
-			
-			return path;
+			return string.Format( @"{0}\PreCompiledAssemblies\{1}\{2}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString() );
 		}
 		
 		/// <summary>
@@ -50,11 +46,7 @@ namespace Syncfusion.Install.Utils
 		/// <returns>The location to download assemblies for the product / version.</returns>
 		public string GetUserAssembliesPath( Version frameworkVersion )
 		{
-			string productDownloadFolder = this.studioPath;
-			
-			string path = string.Format( @"{0}\UserAssemblies\{1}\{2}", productDownloadFolder, this.studioVersion, frameworkVersion.ToShortString() );
-			
-			return path;
+			return string.Format( @"{0}\UserAssemblies\{1}\{2}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString() );
 		}
 		/// <summary>
 		/// Get the location for the download assemblies.
@@ -65,12 +57,8 @@ namespace Syncfusion.Install.Utils
 		/// <returns></returns>
 		public string GetUserAssembliesLocation(string assemblyname, Version frameworkVersion, ConfigType configType )
 		{
-			string productDownloadFolder = this.studioPath;
-			
 			// configType is written as its enum name, "Debug" or "Release".
-			string path = string.Format( @"{0}\UserAssemblies\{1}\{2}\{3}\{4}", productDownloadFolder, this.studioVersion, frameworkVersion.ToShortString(), configType, assemblyname );
-			
-			return path;
+			return string.Format( @"{0}\UserAssemblies\{1}\{2}\{3}\{4}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString(), configType, assemblyname );
 		}
 		
 		/// <summary>
@@ -209,9 +197,7 @@ namespace Syncfusion.Install.Utils
 		{
 			string assembliesLocation = this.GetAssembliesPath( info.AsVersion() );
 			
-			string fileName = @"{0}\{1}";
-
-			return string.Format( fileName, assembliesLocation, assemblyFileName );
+			return string.Format( @"{0}\{1}", assembliesLocation, assemblyFileName );
 		}
 
 		#region private methods

@@ -29,8 +29,7 @@ namespace Syncfusion.Install.Utils
         /// </summary>
 		public string GetAssembliesPath(Version frameworkVersion)
 		{
-			string studioPath = this.studioPath;
-			return string.Format(@"{0}\PreCompiledAssemblies\{1}\{2}", studioPath, this.studioVersion, frameworkVersion.ToShortString());
+			return string.Format(@"{0}\PreCompiledAssemblies\{1}\{2}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString());
         }
 
         /// <summary>
@@ -40,14 +39,12 @@ namespace Syncfusion.Install.Utils
         /// </summary>
 		public string GetUserAssembliesPath(Version frameworkVersion)
 		{
-			string studioPath = this.studioPath;
-			return string.Format(@"{0}\UserAssemblies\{1}\{2}", studioPath, this.studioVersion, frameworkVersion.ToShortString());
+			return string.Format(@"{0}\UserAssemblies\{1}\{2}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString());
         }
 		
 		public string GetUserAssembliesLocation(string assemblyname, Version frameworkVersion, ConfigType configType)
 		{
-			string studioPath = this.studioPath;
-			return string.Format(@"{0}\UserAssemblies\{1}\{2}\{3}\{4}", studioPath, this.studioVersion, frameworkVersion.ToShortString(), configType.ToString(),  assemblyname);
+			return string.Format(@"{0}\UserAssemblies\{1}\{2}\{3}\{4}", this.studioPath, this.studioVersion, frameworkVersion.ToShortString(), configType.ToString(),  assemblyname);
 		}
 
 		public string Version
@@ -143,8 +140,7 @@ namespace Syncfusion.Install.Utils
 		public string GetAssemblyLocation(string assemblyFileName, IInfoBase info)
 		{
 			string assemblyPath = GetAssembliesPath(info.AsVersion());
-			string assemblyLocation = "{0}\\{1}";
-			return string.Format(assemblyLocation, assemblyPath, assemblyFileName);
+			return string.Format("{0}\\{1}", assemblyPath, assemblyFileName);
 		}
 	
 		#region LookupKeyValue

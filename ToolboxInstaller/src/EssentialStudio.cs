@@ -39,25 +39,21 @@ namespace Syncfusion.Install.Utils
         /// <returns>full path for Essential Studio Assemblies</returns>
         public string GetAssembliesPath(Version frameworkVersion)
         {
-            string productInstalFolder = installPath;
-            string webassemblypath = string.Format("{0}\\PreCompiledAssemblies\\{1}\\{2}", productInstalFolder,
+            return string.Format("{0}\\PreCompiledAssemblies\\{1}\\{2}", installPath,
                                                         versionEssential, frameworkVersion.ToShortString());
-            return webassemblypath;
         }
 
         public string GetUserAssembliesPath(Version frameworkVersion)
         {
-            string productInstalFolder = installPath;
-            return string.Format("{0}\\UserAssemblies\\{1}\\{2}", productInstalFolder,
+            return string.Format("{0}\\UserAssemblies\\{1}\\{2}", installPath,
                                                         versionEssential, frameworkVersion.ToShortString());
         }
 
         public string GetUserAssembliesLocation(string assemblyname, Version frameworkVersion, ConfigType configType)
         {
-            string productInstalFolder = installPath;
             // configType is written with its enum name, e.g. "Prebuilt"; Default has the same
             // value as Prebuilt and formats as "Prebuilt" as well.
-            return string.Format("{0}\\UserAssemblies\\{1}\\{2}\\{3}\\{4}", productInstalFolder,
+            return string.Format("{0}\\UserAssemblies\\{1}\\{2}\\{3}\\{4}", installPath,
                                                         versionEssential, frameworkVersion.ToShortString(), configType, assemblyname);
         }
 		/// <summary>
@@ -172,8 +168,7 @@ namespace Syncfusion.Install.Utils
 		public string GetAssemblyLocation(string assemblyFileName, IInfoBase info)
 		{
             string path = GetAssembliesPath(info.AsVersion());
-			string assemblyFullPath = @"{0}\{1}";
-            return string.Format(assemblyFullPath, path, assemblyFileName);
+            return string.Format(@"{0}\{1}", path, assemblyFileName);
 		}
 
 		#region Private Helpers
