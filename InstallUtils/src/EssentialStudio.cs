@@ -130,8 +130,8 @@ namespace Syncfusion.Install.Utils
         public string GetAssemblyLocationInLegacyPublicAssemblies(string assemblyFileName, string subPath)
         {
             
-            string studioPath = this.GetLegacyPublicAssembliesFolder();
-            return string.Format("{0}\\{1}\\{2}", studioPath, subPath, assemblyFileName);
+            string legacyAssembliesFolder = this.GetLegacyPublicAssembliesFolder();
+            return string.Format("{0}\\{1}\\{2}", legacyAssembliesFolder, subPath, assemblyFileName);
         }
 
         /// <summary>
@@ -177,10 +177,10 @@ namespace Syncfusion.Install.Utils
 
 			if(keyAsSubKey != null)
 			{
-                string val = keyAsSubKey.GetValue(valueName) as string;
-				if(val != null)
+                string value = keyAsSubKey.GetValue(valueName) as string;
+				if(value != null)
 				{
-					return val.TrimEnd('\\');
+					return value.TrimEnd('\\');
 				}
 			}
 
@@ -209,11 +209,11 @@ namespace Syncfusion.Install.Utils
             {
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(this.studioPathOverride))
                 {
-                    string val = reader.ReadToEnd();
-                    val = val.Trim();
-                    if (System.IO.Directory.Exists(val))
+                    string overridePath = reader.ReadToEnd();
+                    overridePath = overridePath.Trim();
+                    if (System.IO.Directory.Exists(overridePath))
                     {
-                        return val;
+                        return overridePath;
                     }
                 }
             }
