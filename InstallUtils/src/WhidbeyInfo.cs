@@ -104,12 +104,12 @@ namespace Syncfusion.Install.Utils
 				return string.Empty;
 			}
 			
-            RegistryKey AFE = baseKey.OpenSubKey("AssemblyFoldersEx\\Public Assemblies", true);
-            if (AFE != null)
+            RegistryKey assemblyFoldersKey = baseKey.OpenSubKey("AssemblyFoldersEx\\Public Assemblies", true);
+            if (assemblyFoldersKey != null)
             {
                 // Reads the key's default value; a trailing backslash is removed so callers can
                 // join paths with "\\".
-                object value = AFE.GetValue("");
+                object value = assemblyFoldersKey.GetValue("");
                 if (value != null)
                 {
                     string folder = value as string;
