@@ -107,7 +107,7 @@ namespace Syncfusion.Install.Utils
 		/// <returns>An array of all Studios found in the system</returns>
 		private DevStudioInfo[] GatherInstalledStudioInformation()
 		{
-			System.Collections.ArrayList al = new System.Collections.ArrayList();
+			System.Collections.ArrayList installedStudioList = new System.Collections.ArrayList();
 
 			foreach(DevStudioInfo studio in StudiosToCheck)
 			{
@@ -115,24 +115,24 @@ namespace Syncfusion.Install.Utils
 				// that studio from the list.
 				if(studio.IsInstalled == true)
 				{
-					al.Add(studio);
+					installedStudioList.Add(studio);
 				}
 			}
 
-			if(al.Count == 0)
+			if(installedStudioList.Count == 0)
 			{
 				// Returns null, not an empty array; callers test for null before reading the
 				// length.
 				return null;
 			}
 
-			DevStudioInfo[] retVal = new DevStudioInfo[al.Count];
-			al.CopyTo(retVal);
+			DevStudioInfo[] installedStudios = new DevStudioInfo[installedStudioList.Count];
+			installedStudioList.CopyTo(installedStudios);
 			// Sorts through DevStudioInfo.CompareTo, ascending by major then minor version, e.g.
 			// 1.0, 1.1, 2.0.
-			System.Array.Sort(retVal);
+			System.Array.Sort(installedStudios);
 
-			return retVal;
+			return installedStudios;
 		} 
 		#endregion
 	}
@@ -242,7 +242,7 @@ namespace Syncfusion.Install.Utils
 		{
 			get
 			{
-				return this.IsExpressEnv;
+				return this.isExpress;
 			}
 		}
 
@@ -429,22 +429,22 @@ namespace Syncfusion.Install.Utils
 			if(keyName == @"SOFTWARE\Microsoft\VCSExpress\8.0")
             {
 				installPath = this.GetPath( keyName, VCSExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
             }
 			else if(keyName == @"SOFTWARE\Microsoft\VCExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VCExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VBExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VBExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VWDExpress\8.0")
 			{
 				installPath = this.GetPath( keyName, VWDExpressEnv );
-				this.IsExpressEnv = true;
+				this.isExpress = true;
 			}
 			else if(keyName == @"SOFTWARE\Microsoft\VisualStudio\7.0" ||
 					keyName == @"SOFTWARE\Microsoft\VisualStudio\7.1" ||
@@ -534,7 +534,7 @@ namespace Syncfusion.Install.Utils
 		InstalledState installedState = InstalledState.NotChecked;
 		string devEnvLocation = string.Empty;
 		string publicAssembliesLocation = string.Empty;
-		bool IsExpressEnv = false;
+		bool isExpress = false;
 		#endregion
 
 		#region IComparable Members
@@ -712,10 +712,10 @@ namespace Syncfusion.Install.Utils
 			if( key == null)
 			{
 				// If the key isn't found, we've on 32-bit!
-				String[] expresses = { @"SOFTWARE\Microsoft\VisualStudio\8.0", @"SOFTWARE\Microsoft\VCSExpress\8.0", @"SOFTWARE\Microsoft\VBExpress\8.0", @"SOFTWARE\Microsoft\VCExpress\8.0", @"SOFTWARE\Microsoft\VWDExpress\8.0" };
-				foreach(string express in expresses)
+				String[] keyNames = { @"SOFTWARE\Microsoft\VisualStudio\8.0", @"SOFTWARE\Microsoft\VCSExpress\8.0", @"SOFTWARE\Microsoft\VBExpress\8.0", @"SOFTWARE\Microsoft\VCExpress\8.0", @"SOFTWARE\Microsoft\VWDExpress\8.0" };
+				foreach(string studioKeyName in keyNames)
                 {
-					installLocation = this.InternalGetInstallPath( express );
+					installLocation = this.InternalGetInstallPath( studioKeyName );
 					// The loop stops at the first non-empty path; if none is found the last
 					// probe's empty string is returned.
 					if(installLocation != null && installLocation != string.Empty && installLocation != "")

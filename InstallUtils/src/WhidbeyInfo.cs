@@ -72,16 +72,16 @@ namespace Syncfusion.Install.Utils
         /// </summary>
         private string PrivateGetPublicAssembliesPath()
         {
-            string wow64Key = "SOFTWARE\\Wow6432Node\\Microsoft\\.NETFramework";
-            RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(wow64Key);
+            string keyName = "SOFTWARE\\Wow6432Node\\Microsoft\\.NETFramework";
+            RegistryKey keyAsSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
             if (keyAsSubKey == null)
             {
-                wow64Key = "SOFTWARE\\Microsoft\\.NETFramework";
+                keyName = "SOFTWARE\\Microsoft\\.NETFramework";
             }
 
             // Opened writable, which needs administrative rights; without them the call can throw
             // and IsInstalled reports not installed.
-            RegistryKey baseKey = Registry.LocalMachine.OpenSubKey(wow64Key, true);
+            RegistryKey baseKey = Registry.LocalMachine.OpenSubKey(keyName, true);
             if (baseKey == null)
             {
                 return string.Empty;
@@ -104,18 +104,18 @@ namespace Syncfusion.Install.Utils
 				return string.Empty;
 			}
 			
-            RegistryKey AFE = baseKey.OpenSubKey("AssemblyFoldersEx\\Public Assemblies", true);
-            if (AFE != null)
+            RegistryKey assemblyFoldersKey = baseKey.OpenSubKey("AssemblyFoldersEx\\Public Assemblies", true);
+            if (assemblyFoldersKey != null)
             {
                 // Reads the key's default value; a trailing backslash is removed so callers can
                 // join paths with "\\".
-                object foo = AFE.GetValue("");
-                if (foo != null)
+                object value = assemblyFoldersKey.GetValue("");
+                if (value != null)
                 {
-                    string val = foo as string;
-                    if (val != null)
+                    string folder = value as string;
+                    if (folder != null)
                     {
-                        return val.TrimEnd('\\');
+                        return folder.TrimEnd('\\');
                     }
                 }
             }
