@@ -17,23 +17,23 @@ namespace Syncfusion.Install.Utils
 			try
 			{
 				FrameworkCollection frameworks = new FrameworkCollection();
-				string windowsVersion = string.Empty;
+				string frameworkVersion = string.Empty;
 				string vdirectory = string.Empty;
 
 				// With no arguments the first installed framework listed in config is used, e.g.
 				// "2.0" gives the directory format filled with "2_0".
 				if(args.GetLength(0) == 0)
 				{
-					windowsVersion = frameworks.PreferredFramework;
+					frameworkVersion = frameworks.PreferredFramework;
 					string vdirdefaultformat = ConfigurationSettings.AppSettings["vdirdefaultformat"];
 
 					// Format the vdirformat to create the actual vdirectory - replace the first occurence of {0}
 					// with the URL format of the version
-					vdirectory = string.Format(vdirdefaultformat, ToUrlVersionFormat(windowsVersion));
+					vdirectory = string.Format(vdirdefaultformat, ToUrlVersionFormat(frameworkVersion));
 				}
 				else if(args.GetLength(0) == 2)
 				{
-					windowsVersion = args[0];
+					frameworkVersion = args[0];
 					vdirectory = args[1];
 				}
 				// incorrect usage
@@ -45,10 +45,10 @@ namespace Syncfusion.Install.Utils
 
 				// Lookup key is "Major.Minor", so a command-line version like "2.0.50727" finds
 				// nothing and is reported as not installed.
-				Framework currentFramework = frameworks[windowsVersion];
+				Framework currentFramework = frameworks[frameworkVersion];
 				if(currentFramework == null || !currentFramework.IsInstalled())
 				{
-					TraceFrameworkNotInstalled(windowsVersion);
+					TraceFrameworkNotInstalled(frameworkVersion);
 					return 1;
 				}
 
@@ -56,7 +56,7 @@ namespace Syncfusion.Install.Utils
 				if(retval == 0)
 				{
 					// The browser only opens after the tool exits with 0.
-					DisplaySampleBrowser(windowsVersion);
+					DisplaySampleBrowser(frameworkVersion);
 				}
 				else
 				{
