@@ -40,7 +40,7 @@ namespace Syncfusion.Install.Utils
 				else
 				{
 					TraceUsage();
-					return 1;
+					return DefaultErrorCode;
 				}
 
 				// Lookup key is "Major.Minor", so a command-line version like "2.0.50727" finds
@@ -49,7 +49,7 @@ namespace Syncfusion.Install.Utils
 				if(currentFramework == null || !currentFramework.IsInstalled())
 				{
 					TraceFrameworkNotInstalled(frameworkVersion);
-					return 1;
+					return DefaultErrorCode;
 				}
 
 				retval = currentFramework.RegisterVirtualDirectory(vdirectory);
