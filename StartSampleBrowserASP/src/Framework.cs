@@ -28,8 +28,7 @@ namespace Syncfusion.Install.Utils
 			// Installed means the server tool exists under the version's folder in the system
 			// root.
 			string path = GetRegIISPath();
-			bool retval = File.Exists(path);
-			return retval;
+			return File.Exists(path);
 		}
 
 		public int RegisterVirtualDirectory(string directory)
@@ -136,8 +135,7 @@ namespace Syncfusion.Install.Utils
 					// The first installed entry in config order wins; later ones never replace it.
 					if(framework.IsInstalled() && preferredFramework == string.Empty)
 					{
-						System.Version fver = new System.Version(version);
-						preferredFramework = fver.ToString(2);
+						preferredFramework = new System.Version(version).ToString(2);
 					}
 				}
 			}
