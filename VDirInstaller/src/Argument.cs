@@ -72,7 +72,7 @@ namespace Syncfusion.Install.Utils
         private bool IsArgPresent(string name)
         {
             // StringDictionary lookups are case-insensitive and return null for an absent key.
-            string value = (string)sd[name];
+            string value = sd[name];
             if (value != null)
                 return true;
             return false;
@@ -80,7 +80,7 @@ namespace Syncfusion.Install.Utils
 
         public string GetArgValue(string name)
         {
-            string value = (string)sd[name];
+            string value = sd[name];
             if (value != null)
                 return value;
             return string.Empty;
@@ -107,7 +107,7 @@ namespace Syncfusion.Install.Utils
 
         private bool IsRecursive(string name)
         {
-            string value = (string)sd[name];
+            string value = sd[name];
             if (value != "")
                 return true;
             return false;
@@ -120,7 +120,7 @@ namespace Syncfusion.Install.Utils
 
         private string VersionFilter(string filterSamples)
         {
-            string value = (string)sd[filterSamples];
+            string value = sd[filterSamples];
             if (value != null)
                 return value;
             return string.Empty;
