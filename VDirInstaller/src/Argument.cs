@@ -9,7 +9,7 @@ namespace Syncfusion.Install.Utils
 	/// </summary>
 	public class Argument
 	{
-        private StringDictionary sd = new StringDictionary();
+        private StringDictionary switches = new StringDictionary();
         /// <summary>
         /// The value group is optional, so "/remove" stores an empty string and still counts as
         /// present.
@@ -23,7 +23,7 @@ namespace Syncfusion.Install.Utils
 
         public StringDictionary Args
         {
-            get { return sd; }
+            get { return switches; }
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Syncfusion.Install.Utils
         private bool IsArgPresent(string name)
         {
             // StringDictionary lookups are case-insensitive and return null for an absent key.
-            string value = sd[name];
+            string value = switches[name];
             if (value != null)
                 return true;
             return false;
@@ -80,7 +80,7 @@ namespace Syncfusion.Install.Utils
 
         public string GetArgValue(string name)
         {
-            string value = sd[name];
+            string value = switches[name];
             if (value != null)
                 return value;
             return string.Empty;
@@ -94,7 +94,7 @@ namespace Syncfusion.Install.Utils
                 if (!match.Success)
                     throw new ArgumentException("Invalid arguments specified: " + arg);
                 // Add throws on a repeated switch name, so each switch may appear only once.
-                sd.Add(match.Groups["name"].Value, match.Groups["value"].Value);
+                switches.Add(match.Groups["name"].Value, match.Groups["value"].Value);
             }
         }
             
@@ -107,7 +107,7 @@ namespace Syncfusion.Install.Utils
 
         private bool IsRecursive(string name)
         {
-            string value = sd[name];
+            string value = switches[name];
             if (value != "")
                 return true;
             return false;
@@ -120,7 +120,7 @@ namespace Syncfusion.Install.Utils
 
         private string VersionFilter(string filterSamples)
         {
-            string value = sd[filterSamples];
+            string value = switches[filterSamples];
             if (value != null)
                 return value;
             return string.Empty;
