@@ -208,9 +208,9 @@ namespace Syncfusion.Install.Utils
         {
             if (log == null)
             {
-                ILogger temp = TextLogger.FromFilePath(filePath);
-                if (temp != null)
-                    log = temp;
+                ILogger fileLogger = TextLogger.FromFilePath(filePath);
+                if (fileLogger != null)
+                    log = fileLogger;
                 else
                     return new DoNothingLogger();
             }
