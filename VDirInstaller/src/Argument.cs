@@ -118,9 +118,9 @@ namespace Syncfusion.Install.Utils
             get { return VersionFilter("filter"); }
         }
 
-        private string VersionFilter(string filterSamples)
+        private string VersionFilter(string name)
         {
-            string value = switches[filterSamples];
+            string value = switches[name];
             if (value != null)
                 return value;
             return string.Empty;
