@@ -75,12 +75,12 @@ namespace Samples
 				
 					rk = rk.OpenSubKey("SOFTWARE\\Microsoft\\ASP.NET"); 
 
-					string temp= rk.GetValue("RootVer").ToString(); 
-					if( temp.IndexOf("1.1") >= 0 )
+					string rootVersion= rk.GetValue("RootVer").ToString(); 
+					if( rootVersion.IndexOf("1.1") >= 0 )
 					{
 						return "1_1";
 					}
-					else if(temp.IndexOf("2.0")>= 0 )
+					else if(rootVersion.IndexOf("2.0")>= 0 )
 					{
 						return "2_0";
 					}
