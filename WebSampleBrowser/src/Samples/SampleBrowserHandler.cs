@@ -59,9 +59,9 @@ namespace Samples
 			// Create Guid and create ini file
 			guid=System.Guid.NewGuid().ToString();
 			StreamWriter sw = File.CreateText(resultPath+"\\BuildJobs\\"+guid+".ini");
-			string temp= csPath+"/"+GetCsProjName();
-			temp=temp.Replace("/","\\");
-			sw.WriteLine("build="+ temp);
+			string projectPath= csPath+"/"+GetCsProjName();
+			projectPath=projectPath.Replace("/","\\");
+			sw.WriteLine("build="+ projectPath);
 			sw.Close();
 		}
 		private string GetCsProjName()
