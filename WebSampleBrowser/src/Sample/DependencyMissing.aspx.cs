@@ -24,16 +24,16 @@ namespace Sample
 			String[] dlls=null;
 			dlls=dllnames.Split(',');
 			
-			int flag=0;
+			int anyMissing=0;
 			
 			foreach(string s in dlls)
 			{
 				if(products.IndexOf(s)<0)
 				{
-					if(flag==0)
+					if(anyMissing==0)
 					{
 						appends+=s;
-						flag=1;
+						anyMissing=1;
 					}
 					else
 					{
