@@ -20,7 +20,7 @@ namespace Sample
 
 			String dllnames=Request.QueryString["dependentDlls"]+"";
 
-			String appends="";
+			String missingDlls="";
 			String[] dlls=null;
 			dlls=dllnames.Split(',');
 			
@@ -32,17 +32,17 @@ namespace Sample
 				{
 					if(anyMissing==0)
 					{
-						appends+=s;
+						missingDlls+=s;
 						anyMissing=1;
 					}
 					else
 					{
-						appends=appends+" , "+s;
+						missingDlls=missingDlls+" , "+s;
 					}
 				}
 			}
 
-			lblMissingDll.Text="Need to install "+HttpUtility.HtmlEncode(appends)+" to view this sample";
+			lblMissingDll.Text="Need to install "+HttpUtility.HtmlEncode(missingDlls)+" to view this sample";
 		}
 
 		#region Web Form Designer generated code
