@@ -22,21 +22,21 @@ namespace Samples
         /// Copies the sort number from the sample's additional-category entries of the form
         /// "name:number". An entry whose name is this category matches, and the last match wins.
         /// </summary>
-        public CategoryDir(string str, SampleDir s, string pName)
+        public CategoryDir(string name, SampleDir s, string pName)
         {
-            categoryDirName = str;
+            categoryDirName = name;
             productName = pName;
             noOfSamples = 0;
             exclude = false;
             sampleDir = new ArrayList();
 
             string[] sortArray;
-            foreach (string str1 in s.AdditionalCategorySortNumber)// Checks for the category's additional sort number in the sample.ini        
+            foreach (string sortEntry in s.AdditionalCategorySortNumber)// Checks for the category's additional sort number in the sample.ini        
             {
-                if (str1.Split(':')[0] == categoryDirName)            //File in each sample.
+                if (sortEntry.Split(':')[0] == categoryDirName)            //File in each sample.
                 {
                     sortArray = null;
-                    sortArray = str1.Split(':');
+                    sortArray = sortEntry.Split(':');
                     // Throws if a matching entry has no number after the colon or the number is
                     // not an integer.
                     sortNumber = Convert.ToInt32(sortArray[1]);
