@@ -20,29 +20,29 @@ namespace Sample
 
 			String dllnames=Request.QueryString["dependentDlls"]+"";
 
-			String appends="";
+			String missingDlls="";
 			String[] dlls=null;
 			dlls=dllnames.Split(',');
 			
-			int flag=0;
+			int anyMissing=0;
 			
 			foreach(string s in dlls)
 			{
 				if(products.IndexOf(s)<0)
 				{
-					if(flag==0)
+					if(anyMissing==0)
 					{
-						appends+=s;
-						flag=1;
+						missingDlls+=s;
+						anyMissing=1;
 					}
 					else
 					{
-						appends=appends+" , "+s;
+						missingDlls=missingDlls+" , "+s;
 					}
 				}
 			}
 
-			lblMissingDll.Text="Need to install "+HttpUtility.HtmlEncode(appends)+" to view this sample";
+			lblMissingDll.Text="Need to install "+HttpUtility.HtmlEncode(missingDlls)+" to view this sample";
 		}
 
 		#region Web Form Designer generated code
