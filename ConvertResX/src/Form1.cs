@@ -94,8 +94,8 @@ using Microsoft.Win32;
 						string subkey = subkeys[i];
 
 						// Only names starting with a digit are taken, so the highest sorted
-						// version-like key wins. The sort is ordinal, so "10.x" sorts before
-						// "4.x".
+						// version-like key wins. The sort compares text, not numbers, so
+						// "10.x" sorts before "4.x".
 						if(subkey.Length > 0 && char.IsDigit(subkey, 0))
 
 						{									
