@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class AssemblyManagerConsoleTests
 	{
-		static readonly string Exe = Machine.ProgramPath("AssemblyManagerConsole", "AssemblyManagerConsole");
+		static readonly string Exe = Machine.ProgramPath("AssemblyManagerConsole");
 
 		// The stand-in machine's vendor install folder 4.4.0.51 holds Vendor.Grid.dll and
 		// Vendor.Tools.dll for framework 2.0 and the Assemblies.ini listing them; it is the

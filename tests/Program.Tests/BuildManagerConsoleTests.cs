@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class BuildManagerConsoleTests
 	{
-		static readonly string Exe = Machine.ProgramPath("BuildManagerConsole", "BuildManagerConsole");
+		static readonly string Exe = Machine.ProgramPath("BuildManagerConsole");
 
 		/// <summary>
 		/// Lays out the example studio tree (examples/BuildManagerConsole) in the machine with the built program two

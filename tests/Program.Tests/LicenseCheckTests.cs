@@ -6,9 +6,9 @@ namespace Program.Tests
 	/// <summary>002's Checker behind the refusing key decoder, through 019, 023 and 024.</summary>
 	public class LicenseCheckTests
 	{
-		static readonly string Component = Machine.ProgramPath("ComponentLicenseCheck", "ComponentLicenseCheck");
-		static readonly string KeyValidity = Machine.ProgramPath("KeyValidityCheck", "KeyValidityCheck");
-		static readonly string MergeIni = Machine.ProgramPath("MergeIni", "MergeIni");
+		static readonly string Component = Machine.ProgramPath("ComponentLicenseCheck");
+		static readonly string KeyValidity = Machine.ProgramPath("KeyValidityCheck");
+		static readonly string MergeIni = Machine.ProgramPath("MergeIni");
 
 		[Fact]
 		public void ComponentIsNotLicensedAndBadArgumentsExit1()

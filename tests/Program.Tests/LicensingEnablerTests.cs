@@ -6,7 +6,7 @@ namespace Program.Tests
 	/// <summary>013 LicensingEnabler through 008 EnableLicensingConsole.</summary>
 	public class LicensingEnablerTests
 	{
-		static readonly string Exe = Machine.ProgramPath("EnableLicensingConsole", "EnableLicensingConsole");
+		static readonly string Exe = Machine.ProgramPath("EnableLicensingConsole");
 		static readonly string Examples = Path.Combine(Machine.Root, "examples", "EnableLicensingConsole");
 
 		static string Copy(Machine m, string name)

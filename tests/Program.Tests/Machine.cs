@@ -49,10 +49,10 @@ namespace Program.Tests
 			}
 		}
 
-		/// <summary>The built program of a part: ProgramPath("ReplaceTool", "ReplaceTool").</summary>
-		public static string ProgramPath(string folder, string name)
+		/// <summary>The built program of a part, in the folder named after it: ProgramPath("ReplaceTool").</summary>
+		public static string ProgramPath(string name)
 		{
-			return Path.Combine(Root, folder, "bin", Configuration, "net48", name + ".exe");
+			return Path.Combine(Root, name, "bin", Configuration, "net48", name + ".exe");
 		}
 
 		/// <summary>Runs a built program under mono in the working folder (or the one given).</summary>

@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class ReplaceToolTests
 	{
-		static readonly string Exe = Machine.ProgramPath("ReplaceTool", "ReplaceTool");
+		static readonly string Exe = Machine.ProgramPath("ReplaceTool");
 
 		[Fact]
 		public void ReplacesFirstMatchInEachListedFile()

@@ -16,12 +16,12 @@ namespace Program.Tests
 				foreach (string v in new[] { "1.1", "2.0" })
 				{
 					Directory.CreateDirectory(Path.Combine(m.Work, v));
-					File.Copy(Machine.ProgramPath("ReplaceTool", "ReplaceTool"), Path.Combine(m.Work, v, "ReplaceTool.exe"));
+					File.Copy(Machine.ProgramPath("ReplaceTool"), Path.Combine(m.Work, v, "ReplaceTool.exe"));
 					m.File(v + "/list.ini", "t" + v + ".txt");
 					m.File("t" + v + ".txt", "old");
 				}
 				Directory.CreateDirectory(Path.Combine(m.Work, "3.0"));
-				Result r = m.Run(Machine.ProgramPath("SdkProgramRunner", "SdkProgramRunner"), "list.ini " + Machine.Quote(m.Work) + " old \"new text\"");
+				Result r = m.Run(Machine.ProgramPath("SdkProgramRunner"), "list.ini " + Machine.Quote(m.Work) + " old \"new text\"");
 				Assert.Equal(0, r.Code);
 				Assert.Equal("new text", File.ReadAllText(m.File("t1.1.txt")));
 				Assert.Equal("new text", File.ReadAllText(m.File("t2.0.txt")));

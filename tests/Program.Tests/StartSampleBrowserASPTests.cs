@@ -6,7 +6,7 @@ namespace Program.Tests
 {
 	public class StartSampleBrowserASPTests
 	{
-		static readonly string Exe = Machine.ProgramPath("StartSampleBrowserASP", "StartSampleBrowserASP");
+		static readonly string Exe = Machine.ProgramPath("StartSampleBrowserASP");
 
 		static string Metabase(Machine m)
 		{

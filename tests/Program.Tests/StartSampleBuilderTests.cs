@@ -15,7 +15,7 @@ namespace Program.Tests
 				string dir = m.File("builder");
 				Directory.CreateDirectory(Path.Combine(dir, "BuildJobs"));
 				Directory.CreateDirectory(Path.Combine(dir, "BuildOutput"));
-				File.Copy(Machine.ProgramPath("StartSampleBuilder", "StartSampleBuilder"), Path.Combine(dir, "StartSampleBuilder.exe"));
+				File.Copy(Machine.ProgramPath("StartSampleBuilder"), Path.Combine(dir, "StartSampleBuilder.exe"));
 				foreach (string lib in new[] { "good", "bad" })
 				{
 					m.File(lib + "/Lib.csproj", "<Project xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\"><PropertyGroup><OutputType>Library</OutputType>"

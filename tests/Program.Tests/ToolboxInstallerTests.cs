@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class ToolboxInstallerTests
 	{
-		static readonly string Exe = Machine.ProgramPath("ToolboxInstaller", "ToolboxInstaller");
+		static readonly string Exe = Machine.ProgramPath("ToolboxInstaller");
 		const string Assemblies = "PreCompiledAssemblies\\4.4.0.51\\2.0\\";
 
 		// The user's documents (HOME) and temporary files stay inside the stand-in machine.

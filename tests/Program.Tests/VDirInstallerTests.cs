@@ -5,7 +5,7 @@ namespace Program.Tests
 {
 	public class VDirInstallerTests
 	{
-		static readonly string Exe = Machine.ProgramPath("VDirInstaller", "VDirInstaller");
+		static readonly string Exe = Machine.ProgramPath("VDirInstaller");
 
 		static string Metabase(Machine m)
 		{

@@ -33,7 +33,7 @@ namespace Program.Tests
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 			Url = "http://127.0.0.1:" + port + "/";
-			Machine.Env["CONFIGURATION"] = new FileInfo(Machine.ProgramPath("StartSampleBuilder", "StartSampleBuilder")).Directory.Parent.Name;
+			Machine.Env["CONFIGURATION"] = new FileInfo(Machine.ProgramPath("StartSampleBuilder")).Directory.Parent.Name;
 			host = Background(Machine, Path.Combine(Machine.Root, "WebSampleBrowser/host/start") + " " + Machine.Quote(Studio) + " " + port, Machine.Work);
 			for (int i = 0; ; i++)
 			{
